@@ -1,0 +1,609 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Security.Cryptography;
+using System.Text;
+using Quatevia.ePMSI;
+using Quatevia.ePMSI.ePmsiInfo;
+using Quatevia.ePMSI.Tools;
+using Quatevia.ENCC.AramisBase.COMMON;
+using Quatevia.ENCC.AramisBase.DOMAINE;
+using Quatevia.ENCC.AramisBase.ISERVICE;
+using Quatevia.ENCC.AramisBase.Common;
+using Quatevia.Outils.ZipLib;
+
+namespace Quatevia.ENCC.AramisBase.SERVICE
+{
+	public class ImporterSrv : ControlerSrv, IImporterSrv
+	{
+		private EPOPClientConfiguration _configClientEpop;
+
+		private string _nomArchivePMSI;
+
+		private Hashtable _infosPmsi;
+
+		private string _signatureArchivePMSI;
+
+		public EPOPClientConfiguration ConfigParamEpop
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				_configClientEpop = new EPOPClientConfiguration();
+				try
+				{
+					_configClientEpop.LoadFromFile();
+					return _configClientEpop;
+				}
+				catch (Exception ex)
+				{
+					throw new AramisException(Message.ERREUR_CONFIG_EPMSI + ex.Message, Message.ERREUR_LECTURE_FICHIER);
+				}
+			}
+		}
+
+		public string NomArchivePMSI
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return _nomArchivePMSI;
+			}
+		}
+
+		public Hashtable InfoPMSI
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return _infosPmsi;
+			}
+		}
+
+		public string SignatureArchivePMSI
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return _signatureArchivePMSI;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool ImportArcanH(string fichier)
+		{
+			Dictionary<string, string> dataEtabSuppl = new Dictionary<string, string>();
+			return ImportArcanH(fichier, ref dataEtabSuppl);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool ImportArcanH(string fichier, ref Dictionary<string, string> dataEtabSuppl)
+		{
+			bool flag = false;
+			SaSrv saSrv = new SaSrv();
+			QuateviaZipNetLib quateviaZipNetLib = new QuateviaZipNetLib();
+			try
+			{
+				// The extraction folder is emptied and recreated on every import, so files left by
+				// an earlier archive cannot satisfy the presence checks below.
+				string text = Etat.EtabEnCours.CheminEtablissement + ConfigurationManager.AppSettings["Dezip"];
+				if (Directory.Exists(text))
+				{
+					Directory.Delete(text, recursive: true);
+				}
+				Directory.CreateDirectory(text);
+				if (!File.Exists(fichier))
+				{
+					throw new AramisInfoException(Message.FICHIER_INTROUVABLE);
+				}
+				quateviaZipNetLib.ZipFileName = fichier;
+				quateviaZipNetLib.OutputFolder = text;
+				try
+				{
+					quateviaZipNetLib.Unzip();
+				}
+				catch (UnauthorizedAccessException ex)
+				{
+					// Access errors pass through unchanged. Other IO errors report a read failure,
+					// and any other unzip failure is treated as a corrupt archive.
+					throw ex;
+				}
+				catch (IOException ex2)
+				{
+					throw new AramisException(Message.ERREUR_LECTURE_FICHIER + ex2.Message, Message.ERREUR_LECTURE_FICHIER_TITRE);
+				}
+				catch (Exception)
+				{
+					throw new AramisInfoException(Message.FICHIER_CORROMPU, Message.ERREUR_LECTURE_FICHIER_TITRE);
+				}
+				if (!File.Exists(text + "\\" + NamingConvention.NOM_FICHIER_DESCRIPTION))
+				{
+					throw new AramisInfoException(Message.FICHIER_CORROMPU);
+				}
+				if (!File.Exists(text + "\\" + NamingConvention.NOM_FICHIER_NOT_PUBLI_MOIS_COURRANT))
+				{
+					throw new AramisInfoException(Message.FICHIER_CORROMPU);
+				}
+				if (!File.Exists(text + "\\" + NamingConvention.NOM_FICHIER_CODE_MO))
+				{
+					throw new AramisInfoException(Message.FICHIER_CORROMPU);
+				}
+				StreamReader streamReader = new StreamReader(text + "\\" + NamingConvention.NOM_FICHIER_CODE_MO);
+				string text2 = streamReader.ReadLine();
+				streamReader.Close();
+				// The control code in the code file must match the one computed over the
+				// description file and the specialty file together. Any change to either file
+				// after packaging makes it differ.
+				if (text2 != ControlIntegrite.CalculVersion(new string[2]
+				{
+					text + "\\" + NamingConvention.NOM_FICHIER_DESCRIPTION,
+					text + "\\" + NamingConvention.NOM_FICHIER_NOT_PUBLI_MOIS_COURRANT
+				}))
+				{
+					// With a debugger attached, a mismatch only shows a message and the import
+					// goes on. Otherwise the import stops here.
+					if (!Debugger.IsAttached)
+					{
+						throw new AramisInfoException(Message.FICHIER_CORROMPU_DONNE_CHANGEE);
+					}
+					MessageEnc.MessageInfo("Code de contrôle du fichier de paramétrage incorrect", Message.FICHIER_CORROMPU_DONNE_CHANGEE);
+				}
+				StreamReader streamReader2 = null;
+				try
+				{
+					streamReader2 = new StreamReader(text + "\\" + NamingConvention.NOM_FICHIER_DESCRIPTION, Encoding.Default);
+					// The first line of the description file is skipped. Lines two to four hold
+					// the establishment identifier, the company name and the funding status, in
+					// that order.
+					streamReader2.ReadLine();
+					string text3 = streamReader2.ReadLine();
+					string raisonSociale = streamReader2.ReadLine();
+					// The status is lower-cased so that "DGF" and "dgf" both match. If the file
+					// has fewer than four lines, ReadLine returns null here and the call throws.
+					string text4 = streamReader2.ReadLine().ToLower();
+					if (text3 != Etat.EtabEnCours.FINESS)
+					{
+						throw new AramisInfoException(Message.FICHIERS_PARAMETRE_ERRONE + text3);
+					}
+					// Only dgf and oqn establishments are checked against the file. Any other
+					// current status accepts whatever status the file declares.
+					if ((Etat.EtabEnCours.Statut == Statut.dgf && text4 != "dgf") || (Etat.EtabEnCours.Statut == Statut.oqn && text4 != "oqn"))
+					{
+						throw new AramisInfoException(Message.FICHIERS_PARAMETRE_ERRONE_STATUT + text4);
+					}
+					Etat.EtabEnCours.RaisonSociale = raisonSociale;
+					string text5;
+					int num = 1;
+					// Each remaining line becomes one entry, keyed by the text before the first
+					// ';'. A line with no ';' is stored under a numbered "#ErreurNomChamp" key so
+					// its content is kept. A repeated key makes Add throw, which aborts the
+					// import.
+					while ((text5 = streamReader2.ReadLine()) != null)
+					{
+						string[] array = text5.Split(';');
+						if (array.Length > 1)
+						{
+							dataEtabSuppl.Add(array[0], array[1]);
+						}
+						else
+						{
+							dataEtabSuppl.Add("#ErreurNomChamp" + num, array[0]);
+						}
+						num++;
+					}
+				}
+				finally
+				{
+					if (streamReader2 != null)
+					{
+						streamReader2.Close();
+					}
+				}
+				// The old unit rows are cleared before the specialty rows, and the new data is
+				// saved only after every check above has passed. A file that fails a check
+				// therefore leaves the existing tables untouched.
+				saSrv.SupprimerTableUMSA();
+				saSrv.SupprimerTableSA();
+				if (!saSrv.Enregistrer(text + "\\" + NamingConvention.NOM_FICHIER_NOT_PUBLI_MOIS_COURRANT))
+				{
+					throw new AramisInfoException(Message.IMPOSSIBLE_ME_RENDRE_SPACIALITE);
+				}
+				// The archive path is recorded only once the data is stored, so it always points
+				// at the last archive that imported successfully.
+				Etat.EtabEnCours.FichierParam = fichier;
+				flag = true;
+			}
+			catch (AramisInfoException ex3)
+			{
+				ex3.TitreFenetre = Message.ERREUR_LECTURE_FICHIER_TITRE;
+				throw ex3;
+			}
+			catch (Exception ex4)
+			{
+				throw new AramisException(ex4, Message.ERREUR_LECTURE_FICHIER_TITRE);
+			}
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool ChargerInfoPMSI(Periode periodeChoisie)
+		{
+			try
+			{
+				// An identifier, a dgf or oqn status and a PMSI field are all required before any
+				// remote call is made.
+				if (Etat.EtabEnCours == null || string.IsNullOrEmpty(Etat.EtabEnCours.FINESS) || (Etat.EtabEnCours.Statut != Statut.dgf && Etat.EtabEnCours.Statut != Statut.oqn) || Etat.ChampPMSI == champPMSI.AUCUN)
+				{
+					throw new Exception(Message.FINESS_OU_STATUT_NON_POSITIONNE);
+				}
+				_nomArchivePMSI = string.Empty;
+				try
+				{
+					_configClientEpop = ConfigParamEpop;
+				}
+				catch (Exception ex)
+				{
+					throw ex;
+				}
+				ParamInfoPMSI paramInfoPMSI = CreerParamInfoPMSI(periodeChoisie, Etat.EtabEnCours.FINESS, Etat.EtabEnCours.Statut);
+				// When the connection test fails, false is returned and the archive name stays
+				// empty.
+				if (!TestConnexion())
+				{
+					return false;
+				}
+				// For SSR only the main establishment is queried. If the archive-name key is
+				// absent, "ND" marks the name as unavailable.
+				if (Etat.ChampPMSI == champPMSI.SSR)
+				{
+					GetInfoPMSI getInfoPMSI = ChargerInfoPMSI_Etablissement(Etat.EtabEnCours.FINESS, paramInfoPMSI);
+					_signatureArchivePMSI = getInfoPMSI.SignatureArchive;
+					if (getInfoPMSI.InfosPMSI != null && getInfoPMSI.InfosPMSI.Contains(GetInfoPMSI.enumValeurCle.val_A.ToString()))
+					{
+						_nomArchivePMSI = getInfoPMSI.InfosPMSI[GetInfoPMSI.enumValeurCle.val_A.ToString()].ToString();
+					}
+					else
+					{
+						_nomArchivePMSI = "ND";
+					}
+				}
+				else
+				{
+					// For the other fields each geographic site is queried in turn. Names are
+					// joined with a trailing ';', for example "a;b;". One site without a name sets
+					// the whole value to "ND", but later sites keep appending to it. The signature
+					// kept is the one from the last site.
+					foreach (EtablissementGeo item in Etat.EtabEnCours.ListEtabGeoDialyse)
+					{
+						if (item.FinessGeo == "940033460")
+						{
+							// The changed period stays on the shared parameter object, so every
+							// site queried after this one uses it as well.
+							paramInfoPMSI.Periode = 6;
+						}
+						GetInfoPMSI getInfoPMSI2 = ChargerInfoPMSI_Etablissement(item.FinessGeo, paramInfoPMSI);
+						item.InfoPMSI = getInfoPMSI2.InfosPMSI;
+						if (item.InfoPMSI != null && item.InfoPMSI.Contains(GetInfoPMSI.enumValeurCle.val_A.ToString()))
+						{
+							_nomArchivePMSI = _nomArchivePMSI + item.NomArchivePMSI + ";";
+						}
+						else
+						{
+							_nomArchivePMSI = "ND";
+						}
+						_signatureArchivePMSI = getInfoPMSI2.SignatureArchive;
+					}
+				}
+				return true;
+			}
+			catch (Exception ex2)
+			{
+				throw new AramisException(ex2, Message.ERREUR_CHARGEMENT_INFO_PMSI);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ParamInfoPMSI CreerParamInfoPMSI(Periode periodeChoisie, string finess, Statut statut)
+		{
+			ParamInfoPMSI paramInfoPMSI = new ParamInfoPMSI();
+			paramInfoPMSI.Finess = finess;
+			string text = new ParamSrv().ObtenirEnvironnementPMSI();
+			// The environment name is compared without regard to case. Any value other than DEV or
+			// TEST selects the production address.
+			if (text.ToUpper() == "DEV")
+			{
+				paramInfoPMSI.UrlAdressEpmsi = "https://dev.plateforme.example/epopserver.v156/epop.aspx";
+			}
+			else if (text.ToUpper() == "TEST")
+			{
+				paramInfoPMSI.UrlAdressEpmsi = "https://test.plateforme.example/epopserver.v240/epop.aspx";
+			}
+			else
+			{
+				paramInfoPMSI.UrlAdressEpmsi = "https://prod.plateforme.example/epopserver.v157/epop.aspx";
+			}
+			paramInfoPMSI.Annee = periodeChoisie.Annee;
+			paramInfoPMSI.Periode = periodeChoisie.Mois;
+			if (Etat.ChampPMSI == champPMSI.SSR)
+			{
+				paramInfoPMSI.ChampDuPMSI = EnumParamEpmsi.ChampPMSI.SSR;
+			}
+			else if (Etat.ChampPMSI == champPMSI.HAD)
+			{
+				paramInfoPMSI.ChampDuPMSI = EnumParamEpmsi.ChampPMSI.HAD;
+			}
+			else if (Etat.ChampPMSI == champPMSI.MCO)
+			{
+				paramInfoPMSI.ChampDuPMSI = EnumParamEpmsi.ChampPMSI.MCO;
+			}
+			// Every status other than dgf is sent as Oqn.
+			if (statut == Statut.dgf)
+			{
+				paramInfoPMSI.StatutEtablissement = EnumParamEpmsi.StatutEtab.Dgf;
+			}
+			else
+			{
+				paramInfoPMSI.StatutEtablissement = EnumParamEpmsi.StatutEtab.Oqn;
+			}
+			return paramInfoPMSI;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public GetInfoPMSI ChargerInfoPMSI_Etablissement(string finess, ParamInfoPMSI param)
+		{
+			param.Finess = finess;
+			GetInfoPMSI getInfoPMSI = new GetInfoPMSI(param);
+			// A proxy is attached only when the configuration asks for one.
+			if (_configClientEpop.UseProxy)
+			{
+				getInfoPMSI.ProxyParam = Library.CreateProxy(_configClientEpop.UseProxy, _configClientEpop.ProxyHost, _configClientEpop.ProxyPort, _configClientEpop.UseProxyAutentification, _configClientEpop.ProxyUser, _configClientEpop.ProxyPassword);
+			}
+			return getInfoPMSI;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool TestConnexion()
+		{
+			try
+			{
+				_configClientEpop = ConfigParamEpop;
+				Basket basket = new Basket(string.Empty);
+				// The connection is either direct to the platform address or through the
+				// configured relay server with optional encryption.
+				if (_configClientEpop.DirectConnect)
+				{
+					basket.Connect(_configClientEpop.EpmsiURL, _configClientEpop.EpmsiUser, _configClientEpop.EpmsiPassword, _configClientEpop.UseProxy, _configClientEpop.ProxyHost, _configClientEpop.ProxyPort, _configClientEpop.UseProxyAutentification, _configClientEpop.ProxyUser, _configClientEpop.ProxyPassword);
+				}
+				else
+				{
+					basket.Connect(_configClientEpop.EpopServerIP, _configClientEpop.EpopServerPort, _configClientEpop.EpmsiUser, _configClientEpop.EpmsiPassword, _configClientEpop.EncryptTransmission);
+				}
+				basket.Transmitter.TestURL();
+				return true;
+			}
+			catch (Exception)
+			{
+				// Any failure, including a configuration read error, is reported as false rather
+				// than thrown.
+				return false;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string RecupereFichierValiderEPmsi(string finess, ref Periode periodeChoisie, string dossiersauvegardePMSI)
+		{
+			return RecupereFichierValiderEPmsi(finess, ref periodeChoisie, SignatureArchivePMSI, NomArchivePMSI, dossiersauvegardePMSI, null);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string RecupereFichierValiderEPmsi(EtablissementGeo etab, ref Periode periodeChoisie, string dossiersauvegardePMSI)
+		{
+			return RecupereFichierValiderEPmsi(etab.FinessGeo, ref periodeChoisie, etab.SignaturePmsi, etab.NomArchivePMSI, dossiersauvegardePMSI, null);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string RecupereFichierValiderEPmsi(string finess, ref Periode periodeChoisie, string signatureArchiv, string nomArchiv, string dossiersauvegardePMSI, string dossiersauvegardeLAMBDA)
+		{
+			string result;
+			try
+			{
+				Archive archive = null;
+				string fichierSourceArchive = null;
+				if (!periodeChoisie.ModeTest)
+				{
+					string text = finess + "." + periodeChoisie.Annee + "." + periodeChoisie.Mois;
+					string text2 = string.Empty;
+					string empty = string.Empty;
+					if (Etat.ChampPMSI == champPMSI.MCO || Etat.ChampPMSI == champPMSI.HAD)
+					{
+						if (Etat.EtabEnCours.Statut == Statut.dgf)
+						{
+							empty = ".DGF";
+						}
+						if (Etat.EtabEnCours.Statut == Statut.oqn)
+						{
+							empty = ".OQN";
+						}
+						text2 = "exhaustivite" + finess + "_202107_CT" + periodeChoisie.Mois.ToString("00") + ".pop_" + empty + ".";
+					}
+					else
+					{
+						text2 = "exhaustivite" + finess + "_202107_CT" + periodeChoisie.Mois.ToString("00") + ".pop_" + Etat.EtabEnCours.Statut.ToString().ToUpper() + ".";
+					}
+					string text3 = "MCO";
+					if (Etat.ChampPMSI == champPMSI.SSR)
+					{
+						text3 = "SSR";
+					}
+					else if (Etat.ChampPMSI == champPMSI.HAD)
+					{
+						text3 = "HAD";
+					}
+					// An "ND" or empty signature means no archive was found remotely, so the
+					// backup search is not attempted.
+					if (signatureArchiv == "ND" || signatureArchiv == "")
+					{
+						throw new AramisInfoException(Message.IMPOSIBLE_RECUPERER_ARCHIVE + text2);
+					}
+					archive = new Archive();
+					archive.DossierSauvegarde = dossiersauvegardePMSI;
+					archive.RepertoireTmp = Etat.EtabEnCours.CheminEtablissement + ConfigurationManager.AppSettings["Dezip"];
+					try
+					{
+						archive.ExtensionsFiltrees = "Ext_Filtre".Split(';');
+						fichierSourceArchive = archive.SearchBackUpFile(finess, periodeChoisie.Annee.ToString(), periodeChoisie.Mois.ToString(), signatureArchiv, nomArchiv);
+					}
+					catch (EPmsiInfoException ex)
+					{
+						string text4 = "";
+						if (ex.CodeErreur == EPmsiInfoException.CodErreur.BACNETWORK)
+						{
+							text4 = "Aucun dossier de sauvegarde n'a été configuré pour l'import des archives MCO.\r\nMerci de contacter l'ARS pour en configurer un.\r\n" + text3;
+						}
+						else if (ex.CodeErreur == EPmsiInfoException.CodErreur.BACINEXISTANT)
+						{
+							text4 = "Le dossier de sauvegarde configuré pour l'import des archives MCO est inexistant.\r\nMerci de contacter l'ARS pour en configurer un existant.\r\n" + text + "\r\n" + text + "\r\n";
+						}
+						else if (ex.CodeErreur == EPmsiInfoException.CodErreur.NOMARCHIVEKO || ex.CodeErreur == EPmsiInfoException.CodErreur.BACVIDE)
+						{
+							text4 = ((!(nomArchiv != string.Empty)) ? "Pas de dossier de sauvegarde configuré\r\nMerci de prendre contact avec votre DIM" : ("L'archive " + nomArchiv + " est introuvable \r\nMerci de prendre contact avec votre DIM"));
+						}
+						else
+						{
+							text4 = ex.Message;
+						}
+						throw new AramisInfoException(text4, Message.ERREUR_LECTURE_FICHIER_TITRE);
+					}
+					catch (Exception ex2)
+					{
+						throw new AramisException(ex2.Message, Message.ERREUR_LECTURE_FICHIER_TITRE);
+					}
+					// A search that returns nothing without throwing is still treated as a missing
+					// archive.
+					if (string.IsNullOrEmpty(fichierSourceArchive))
+					{
+						throw new Exception(Message.ARCHIVE_INTROUVABLE);
+					}
+				}
+				else
+				{
+					// In test mode the chosen folder must contain exactly one archive and exactly
+					// one matching ".zip.xml" file. Their names must have at least five
+					// dot-separated parts and begin with the identifier.
+					if (dossiersauvegardePMSI == string.Empty)
+					{
+						throw new AramisInfoException(Message.DOSSIERS_CHOISIE_VIDE, Message.ERROR);
+					}
+					DirectoryInfo directoryInfo = new DirectoryInfo(dossiersauvegardePMSI);
+					if (!directoryInfo.Exists)
+					{
+						throw new AramisInfoException(Message.DOSSIER_INTROUVABLE, Message.AVERTISSEMENT_TITRE_FEN);
+					}
+					FileInfo[] files = directoryInfo.GetFiles(finess + ".*.*.zip");
+					FileInfo[] files2 = directoryInfo.GetFiles(finess + ".*.*.zip.xml");
+					int num = -1;
+					int num2 = -1;
+					int num3 = -1;
+					int num4 = -1;
+					string text5 = "Dossier : " + dossiersauvegardePMSI + "  ou fichier : " + finess + "." + periodeChoisie.Annee + ".**.zip ou fichier " + finess + "." + periodeChoisie.Annee + ".**.zip.xml";
+					bool flag = false;
+					if (files.Length == 0 || files2.Length == 0)
+					{
+						flag = true;
+					}
+					else if (files.Length > 1 || files2.Length > 1)
+					{
+						flag = true;
+					}
+					else
+					{
+						string[] array = files[0].Name.Split('.');
+						string[] array2 = files2[0].Name.Split('.');
+						if (array.Length < 5 || array2.Length < 5)
+						{
+							flag = true;
+						}
+						else if (array[0] != finess || array2[0] != finess)
+						{
+							flag = true;
+						}
+						else
+						{
+							// A part that does not parse leaves -1, and -1 differs from any value
+							// parsed from the other name.
+							int.TryParse(array[1], out num);
+							int.TryParse(array2[1], out num2);
+							if (num != num2 || (num < Etat.ANNEE_EN_COURS && num > Etat.ANNEE_EN_COURS + 1) || (num2 < Etat.ANNEE_EN_COURS && num2 > Etat.ANNEE_EN_COURS + 1))
+							{
+								flag = true;
+							}
+							int.TryParse(array[2], out num3);
+							int.TryParse(array2[2], out num4);
+							if (num3 != num4 || (num3 < 0 && num3 > 12) || (num4 < 0 && num4 > 12))
+							{
+								flag = true;
+							}
+						}
+						// The chosen period is overwritten with the year and month read from the
+						// archive name. This happens even when a check above has set the error
+						// flag; that flag throws just below.
+						periodeChoisie.Annee = num;
+						periodeChoisie.Mois = num3;
+						// The returned path is the folder plus the archive file name.
+						fichierSourceArchive = dossiersauvegardePMSI + "\\" + files[0].Name.Replace(".zip.xml", "");
+					}
+					if (flag)
+					{
+						throw new AramisInfoException(text5, Message.FICHIER_INTROUVABLE);
+					}
+				}
+				result = fichierSourceArchive;
+			}
+			catch (AramisInfoException ex4)
+			{
+				if (string.IsNullOrEmpty(ex4.TitreFenetre))
+				{
+					ex4.TitreFenetre = Message.ERREUR_LECTURE_FICHIER_TITRE;
+				}
+				throw ex4;
+			}
+			catch (Exception ex5)
+			{
+				throw new AramisException(ex5, Message.ERREUR_LECTURE_FICHIER_TITRE);
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string CalculerCodeM0(string signatureArchive)
+		{
+			string result = "";
+			try
+			{
+				StringBuilder stringBuilder = new StringBuilder();
+				MD5 mD = MD5.Create();
+				byte[] array = mD.ComputeHash(Encoding.ASCII.GetBytes(signatureArchive));
+				for (int i = 0; i < array.Length; i++)
+				{
+					stringBuilder.Append(array[i].ToString("X2"));
+				}
+				array = mD.ComputeHash(Encoding.ASCII.GetBytes(stringBuilder.ToString().ToUpper()));
+				stringBuilder = new StringBuilder();
+				for (int j = 0; j < array.Length; j++)
+				{
+					stringBuilder.Append(array[j].ToString("X2"));
+				}
+				result = stringBuilder.ToString().ToUpper();
+			}
+			catch (Exception ex)
+			{
+				throw new AramisException(ex, "CalculCodeM0");
+			}
+			return result;
+		}
+	}
+}
