@@ -60,7 +60,7 @@ namespace Quatevia.ENCC.Aramis
                 }
 
                 // These globals must be set before the main form is created.
-                Etat.ChampPMSI = champPMSI.PMSIMCO;
+                Etat.ChampPMSI = champPMSI.MCO;
                 Etat.ANNEE_EN_COURS = 2017;
 
                 // The main form is not shown at all when Etat reports a user conflict.

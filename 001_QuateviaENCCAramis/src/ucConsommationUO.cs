@@ -34,7 +34,7 @@ namespace Quatevia.ENCC.Aramis
         /// <summary>
         /// Enum Etape en cours
         /// </summary>
-        private EnumEtape _etapeEnCours = EnumEtape.ConsommationUO;
+        private EnumEtape _etapeEnCours = EnumEtape.FichierEntree;
 
         /// <summary>
         /// Service Etape
@@ -105,7 +105,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSAMT_HorsLAbo.BtEnregistrerVisible = true;
             // Directory mode is decided once, at construction, from the current establishment; a
             // later change of TypeImportFichiers does not reach an open screen.
-            this.ifConsoSAMT_HorsLAbo.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Repertoire);
+            this.ifConsoSAMT_HorsLAbo.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
             //
             this.ifConsoSAMT_Labo.TitreFichier = "04 - Consommations de SAM T Labo";
             this.ifConsoSAMT_Labo.TitreRapport = "FICHIER CONSOMMATIONS SAMT Labo";
@@ -120,7 +120,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSAMT_Labo.Enabled = true;
             this.ifConsoSAMT_Labo.FicImport = _srvfiimport.RecupererFichierImportParId(4);
             this.ifConsoSAMT_Labo.BtEnregistrerVisible = true;
-            this.ifConsoSAMT_Labo.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Repertoire);
+            this.ifConsoSAMT_Labo.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
             //
             this.ifFic4bis.TitreFichier = "04-bis - ASN";
             this.ifFic4bis.TitreRapport = "FICHIER DES ASN";
@@ -135,7 +135,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifFic4bis.Enabled = true;
             this.ifFic4bis.FicImport = _srvfiimport.RecupererFichierImportParId(11);
             this.ifFic4bis.BtEnregistrerVisible = true;
-            this.ifFic4bis.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Repertoire);
+            this.ifFic4bis.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
             //
             this.ifConsoSAMX_Rea.TitreFichier = "05 - Consommations de SAM X Rea";
             this.ifConsoSAMX_Rea.TitreRapport = "FICHIER CONSOMMATIONS SAMX Rea";
@@ -150,7 +150,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSAMX_Rea.Enabled = true;
             this.ifConsoSAMX_Rea.FicImport = _srvfiimport.RecupererFichierImportParId(5);
             this.ifConsoSAMX_Rea.BtEnregistrerVisible = true;
-            this.ifConsoSAMX_Rea.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Repertoire);
+            this.ifConsoSAMX_Rea.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
             //
             this.ifConsoSiips.TitreFichier = "06 - Consommations Siips";
             this.ifConsoSiips.TitreRapport = "FICHIER CONSOMMATION SIIPS";
@@ -165,7 +165,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSiips.Enabled = true;
             this.ifConsoSiips.FicImport = _srvfiimport.RecupererFichierImportParId(6);
             this.ifConsoSiips.BtEnregistrerVisible = true;
-            this.ifConsoSiips.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Repertoire);
+            this.ifConsoSiips.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
         }
 
         #endregion
@@ -377,7 +377,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSAMT_HorsLAbo.BtEnregistrerVisible = false;
             this.ifConsoSAMT_HorsLAbo.CheminTextBox = "";
             this.ifConsoSAMT_HorsLAbo.Enabled = false;
-            this.ifConsoSAMT_HorsLAbo.EtapeEnCours = EnumEtape.ConsommationUO;
+            this.ifConsoSAMT_HorsLAbo.EtapeEnCours = EnumEtape.FichierEntree;
             this.ifConsoSAMT_HorsLAbo.FichierObligatoire = true;
             this.ifConsoSAMT_HorsLAbo.FicImport = null;
             this.ifConsoSAMT_HorsLAbo.Location = new System.Drawing.Point(0, 35);
@@ -395,7 +395,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSAMT_Labo.BtEnregistrerVisible = false;
             this.ifConsoSAMT_Labo.CheminTextBox = "";
             this.ifConsoSAMT_Labo.Enabled = false;
-            this.ifConsoSAMT_Labo.EtapeEnCours = EnumEtape.ConsommationUO;
+            this.ifConsoSAMT_Labo.EtapeEnCours = EnumEtape.FichierEntree;
             this.ifConsoSAMT_Labo.FichierObligatoire = false;
             this.ifConsoSAMT_Labo.FicImport = null;
             this.ifConsoSAMT_Labo.Location = new System.Drawing.Point(0, 133);
@@ -413,7 +413,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSAMX_Rea.BtEnregistrerVisible = false;
             this.ifConsoSAMX_Rea.CheminTextBox = "";
             this.ifConsoSAMX_Rea.Enabled = false;
-            this.ifConsoSAMX_Rea.EtapeEnCours = EnumEtape.ConsommationUO;
+            this.ifConsoSAMX_Rea.EtapeEnCours = EnumEtape.FichierEntree;
             this.ifConsoSAMX_Rea.FichierObligatoire = false;
             this.ifConsoSAMX_Rea.FicImport = null;
             this.ifConsoSAMX_Rea.Location = new System.Drawing.Point(-2, 327);
@@ -442,7 +442,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifFic4bis.BtEnregistrerVisible = false;
             this.ifFic4bis.CheminTextBox = "";
             this.ifFic4bis.Enabled = false;
-            this.ifFic4bis.EtapeEnCours = EnumEtape.ConsommationUO;
+            this.ifFic4bis.EtapeEnCours = EnumEtape.FichierEntree;
             this.ifFic4bis.FichierObligatoire = false;
             this.ifFic4bis.FicImport = null;
             this.ifFic4bis.Location = new System.Drawing.Point(0, 225);
@@ -459,7 +459,7 @@ namespace Quatevia.ENCC.Aramis
             // 
             this.ifConsoSiips.BtEnregistrerVisible = false;
             this.ifConsoSiips.CheminTextBox = "";
-            this.ifConsoSiips.EtapeEnCours = EnumEtape.ConsommationUO;
+            this.ifConsoSiips.EtapeEnCours = EnumEtape.FichierEntree;
             this.ifConsoSiips.FichierObligatoire = false;
             this.ifConsoSiips.FicImport = null;
             this.ifConsoSiips.Location = new System.Drawing.Point(0, 425);

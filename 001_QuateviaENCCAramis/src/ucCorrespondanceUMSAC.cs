@@ -87,7 +87,7 @@ namespace Quatevia.ENCC.Aramis
             _srvFicImport = new FichierImportSrv();
             _srvFicEntree = new FichierEntreeMCOSrv();
             _srvEtape = new EtapeSrv();
-            _etapeEnCours = EnumEtape.CorrespondanceUmSac;
+            _etapeEnCours = EnumEtape.E_UMSAC;
             _srvverpmsi = new VerPMSISRV();
             _srvSa = new SaSrv();
             _srvRss = new RSSSrv();
@@ -106,7 +106,7 @@ namespace Quatevia.ENCC.Aramis
             // shows that file's last path.
             this.ifUmSac.FicImport = this._srvFicImport.RecupererFichierImportParId(_srvCorrespondanceumsac.Idfichier);
             // Folder import mode is taken from the current establishment setting.
-            this.ifUmSac.GererEnRepertoire = (Quatevia.ENCC.AramisBase.SERVICE.Etat.EtabEnCours.TypeImportFichiers == TypeImport.Par_repertoire);
+            this.ifUmSac.GererEnRepertoire = (Quatevia.ENCC.AramisBase.SERVICE.Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
 
             //Controle des fichiers parcours
             this.ifParcoursPatient.TitreFichier = "Importer votre fichier de PARCOURS PATIENT :";
@@ -124,7 +124,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifParcoursPatient.Location = new Point(this.ifParcoursPatient.Location.X, 180);
             this.ifParcoursPatient.BtEnregistrerVisible = true;
             this.ifParcoursPatient.FicImport = this._srvFicImport.RecupererFichierImportParId(_srvParcoursPatient.Idfichier);
-            this.ifParcoursPatient.GererEnRepertoire = (Quatevia.ENCC.AramisBase.SERVICE.Etat.EtabEnCours.TypeImportFichiers == TypeImport.Par_repertoire);
+            this.ifParcoursPatient.GererEnRepertoire = (Quatevia.ENCC.AramisBase.SERVICE.Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
         }
 
 
@@ -138,7 +138,7 @@ namespace Quatevia.ENCC.Aramis
             try
             {
                 //Récupère les SAMT et les SAIO pour les inscrire dans les combobox de la grille
-                _lstSAPourCorresp = _srvSa.RecupererSAParType(TypeSA.MouvementsInternes);
+                _lstSAPourCorresp = _srvSa.RecupererSAParType(TypeSA.SAC);
 
                 // Authorised SAMT sections are appended after the internal-movement sections, so
                 // the combo lists both.
@@ -149,7 +149,7 @@ namespace Quatevia.ENCC.Aramis
                 }
                 // The FINESS column is shown only for multi-FINESS dialysis establishments or for
                 // imports by folder.
-                dataGridView1.Columns[_idxFinessUM].Visible = (Etat.EtabEnCours.EstMultiFinessDialyse || (Quatevia.ENCC.AramisBase.SERVICE.Etat.EtabEnCours.TypeImportFichiers == TypeImport.Par_repertoire));
+                dataGridView1.Columns[_idxFinessUM].Visible = (Etat.EtabEnCours.EstMultiFinessDialyse || (Quatevia.ENCC.AramisBase.SERVICE.Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier));
 
                 // Stays without a UM, or a dialysis establishment without stays, cannot be linked
                 // to sections by UM. Only the pathway import is offered, and the method returns
@@ -191,7 +191,7 @@ namespace Quatevia.ENCC.Aramis
                     {
                         // No mode has been saved yet, so every option stays unchecked and nothing
                         // is shown until the user picks one.
-                        case VerPMSISRV.TypeImportUMSAC.Aucun:
+                        case VerPMSISRV.TypeImportUMSAC.ValeurNull:
                             rdbSaisieManuel.Checked = false;
                             rdbFichierCorresp.Checked = false;
                             rdbFichierParcours.Checked = false;
@@ -203,7 +203,7 @@ namespace Quatevia.ENCC.Aramis
                             ifParcoursPatient.Visible = false;
                             break;
 
-                        case VerPMSISRV.TypeImportUMSAC.SaisieEcran:
+                        case VerPMSISRV.TypeImportUMSAC.Manuel:
                         // Any unknown saved mode falls back to grid entry.
                         default:
                             rdbSaisieManuel.Checked = true;
@@ -216,7 +216,7 @@ namespace Quatevia.ENCC.Aramis
                             ifParcoursPatient.Visible = false;
                             break;
 
-                        case VerPMSISRV.TypeImportUMSAC.FichierCorrespondance:
+                        case VerPMSISRV.TypeImportUMSAC.FichierCorresp:
                             rdbSaisieManuel.Checked = false;
                             rdbFichierCorresp.Checked = true;
                             rdbFichierParcours.Checked = false;
@@ -231,7 +231,7 @@ namespace Quatevia.ENCC.Aramis
 
                             break;
 
-                        case VerPMSISRV.TypeImportUMSAC.FichierParcours:
+                        case VerPMSISRV.TypeImportUMSAC.FichierPatient:
                             rdbSaisieManuel.Checked = false;
                             rdbFichierCorresp.Checked = false;
                             rdbFichierParcours.Checked = true;
@@ -406,7 +406,7 @@ namespace Quatevia.ENCC.Aramis
                         _fic.NbErreurNB = 0;
                         _srvFicImport.EnregistrerFichierImporter(_fic);
                         // Saving the mode lets the next load reopen the screen on grid entry.
-                        _srvverpmsi.EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.SaisieEcran);
+                        _srvverpmsi.EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.Manuel);
                         GererEtapeApresControles(true);
                     }
                     else
@@ -578,7 +578,7 @@ namespace Quatevia.ENCC.Aramis
             {
                 // Pathway control is refused while stays are identified by stay number. The
                 // message asks for the unique identifier so the DSP file is controlled only once.
-                if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.NumSejour)
+                if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.NumSejourPMSI)
                 {
                     MessageEnc.MessageError("Choix du type d'identifiant de séjour", "Afin que ne soit opéré que UN seul contrôle du fichier DSP, veuillez choisir le type de numéro de séjour \"IDENTIFIANT_UNIQUE\" dans votre paramétrage ARAMIS");
                     return;
@@ -588,7 +588,7 @@ namespace Quatevia.ENCC.Aramis
                 _nbligne = _srvParcoursPatient.NbLigne;
                 // Recorded before GererEtapeApresControles for the same reason, so the
                 // correspondence file is the one cancelled on success.
-                _srvverpmsi.EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.FichierParcours);
+                _srvverpmsi.EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.FichierPatient);
 
                 string m_exportpath = ifParcoursPatient.NomFichierHtml.FullName.ToLower().Replace(".htm", "");
 
@@ -636,7 +636,7 @@ namespace Quatevia.ENCC.Aramis
             {
                 // The mode is recorded before the control runs. GererEtapeApresControles reads it
                 // back to decide which of the two imported files to cancel.
-                _srvverpmsi.EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.FichierCorrespondance);
+                _srvverpmsi.EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.FichierCorresp);
                 _srvCorrespondanceumsac.Idfichier = 1;
                 _srvCorrespondanceumsac.Nomfichier = ifUmSac.CheminTextBox;
                 ifUmSac.DsControle = _srvCorrespondanceumsac.ControleUMSAC(ifUmSac.CheminTextBox);
@@ -694,7 +694,7 @@ namespace Quatevia.ENCC.Aramis
                     // On success, only the file of the mode now recorded stays imported. If the
                     // mode is not pathway, the pathway file is cancelled; otherwise the
                     // correspondence file is cancelled.
-                    if (_srvverpmsi.ObtenirTypeUmSac() != VerPMSISRV.TypeImportUMSAC.FichierParcours)
+                    if (_srvverpmsi.ObtenirTypeUmSac() != VerPMSISRV.TypeImportUMSAC.FichierPatient)
                     {
                         _srvFicImport.AnnulerFichierImporte(_srvParcoursPatient.Idfichier, _etapeEnCours);
                     }
@@ -709,7 +709,7 @@ namespace Quatevia.ENCC.Aramis
                     // On failure the step is reset as accessible but not validated, and the Import
                     // step is validated again so the user can rerun this step.
                     _srvEtape.MAJEtape(new Etape(_etapeEnCours, true, false));
-                    _srvEtape.ValiderEtape(EnumEtape.Import);
+                    _srvEtape.ValiderEtape(EnumEtape.E_UMSAC);
                 }
             }
             catch (Exception ex)
@@ -891,7 +891,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifParcoursPatient.BtEnregistrerVisible = false;
             this.ifParcoursPatient.CheminTextBox = "";
             this.ifParcoursPatient.Enabled = false;
-            this.ifParcoursPatient.EtapeEnCours = Quatevia.ENCC.AramisBase.DOMAINE.EnumEtape.Controle;
+            this.ifParcoursPatient.EtapeEnCours = Quatevia.ENCC.AramisBase.DOMAINE.EnumEtape.E_UMSAC;
             this.ifParcoursPatient.FichierObligatoire = false;
             this.ifParcoursPatient.FicImport = null;
             this.ifParcoursPatient.Location = new System.Drawing.Point(4, 753);
@@ -910,7 +910,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifUmSac.BtEnregistrerVisible = false;
             this.ifUmSac.CheminTextBox = "";
             this.ifUmSac.Enabled = false;
-            this.ifUmSac.EtapeEnCours = Quatevia.ENCC.AramisBase.DOMAINE.EnumEtape.Controle;
+            this.ifUmSac.EtapeEnCours = Quatevia.ENCC.AramisBase.DOMAINE.EnumEtape.E_UMSAC;
             this.ifUmSac.FichierObligatoire = false;
             this.ifUmSac.FicImport = null;
             this.ifUmSac.Location = new System.Drawing.Point(8, 686);

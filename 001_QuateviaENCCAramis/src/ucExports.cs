@@ -173,12 +173,12 @@ namespace Quatevia.ENCC.Aramis
                 // The source depends on the import type. SAC reads from the third imported file
                 // and UM or MiXTE from the second, each only if that import succeeded. Any other
                 // type leaves the list empty.
-                if (typeSac == VerPMSISRV.TypeImportUMSAC.SAC)
+                if (typeSac == VerPMSISRV.TypeImportUMSAC.FichierPatient)
                 {
                     if (lstFichiers[2].ImportOK == true)
                         listDSP = dspSrv.ExportDonneesDSP();
                 }
-                else if (typeSac == VerPMSISRV.TypeImportUMSAC.UM || typeSac == VerPMSISRV.TypeImportUMSAC.MiXTE)
+                else if (typeSac == VerPMSISRV.TypeImportUMSAC.FichierCorresp || typeSac == VerPMSISRV.TypeImportUMSAC.Manuel)
                 {
                     if (lstFichiers[1].ImportOK == true)
                         listDSP = dspSrv.ExportDonneesUMSAC();

@@ -48,7 +48,7 @@ namespace Quatevia.ENCC.Aramis
             // 
             this.ifInfoProg.BtEnregistrerVisible = true;
             this.ifInfoProg.CheminTextBox = "";
-            this.ifInfoProg.EtapeEnCours = Quatevia.ENCC.AramisBase.DOMAINE.EnumEtape.SaisieRelations;
+            this.ifInfoProg.EtapeEnCours = Quatevia.ENCC.AramisBase.DOMAINE.EnumEtape.FichierEntree;
             this.ifInfoProg.FichierObligatoire = true;
             this.ifInfoProg.FicImport = null;
             this.ifInfoProg.Location = new System.Drawing.Point(0, 32);

@@ -14,7 +14,7 @@ namespace Quatevia.ENCC.Aramis
         private string _repTrav = string.Empty;
         private dsControle _dsControleInfoSejourProg;
         private EtapeSrv _srvEtape = new EtapeSrv();
-        private AramisBase.DOMAINE.EnumEtape _etapeEnCours = AramisBase.DOMAINE.EnumEtape.SaisieRelations;
+        private AramisBase.DOMAINE.EnumEtape _etapeEnCours = AramisBase.DOMAINE.EnumEtape.FichierEntree;
         private F0X_FichiersAnnexesSrv srvFicAnnexe = new F0X_FichiersAnnexesSrv();
 
         public ucFichierAnnexe()
@@ -42,7 +42,7 @@ namespace Quatevia.ENCC.Aramis
             ifInfoProg.BtEnregistrerVisible = true;
 
             // Directory mode is on only when the establishment imports its files as a directory.
-            ifInfoProg.GererEnRepertoire = Etat.EtabEnCours.TypeImportFichiers == AramisBase.DOMAINE.TypeImport.Repertoire;
+            ifInfoProg.GererEnRepertoire = Etat.EtabEnCours.TypeImportFichiers == AramisBase.DOMAINE.TypeImport.Dossier;
 
         }
 
@@ -54,15 +54,15 @@ namespace Quatevia.ENCC.Aramis
             {
                 string messErr = "Pour que les édition soient à jour, les actions suivantes doivent avoir\nété effectuées :\n";
 
-                if (!_srvEtape.RecupererEtape(AramisBase.DOMAINE.EnumEtape.ImportSejour).Valide)
+                if (!_srvEtape.RecupererEtape(AramisBase.DOMAINE.EnumEtape.B_IMPORT).Valide)
                 {
                     messErr += "\n-import de sejours";
                 }
-                if (!_srvEtape.RecupererEtape(AramisBase.DOMAINE.EnumEtape.ValidationQualifSejours).Valide)
+                if (!_srvEtape.RecupererEtape(AramisBase.DOMAINE.EnumEtape.B_IMPORT).Valide)
                 {
                     messErr += "\n-validation des qualificatifs de séjours";
                 }
-                if (!_srvEtape.RecupererEtape(AramisBase.DOMAINE.EnumEtape.ValidationQualifRSF).Valide)
+                if (!_srvEtape.RecupererEtape(AramisBase.DOMAINE.EnumEtape.B_IMPORT).Valide)
                 {
                     messErr += "\n-validation des qualificatifs de RSF";
                 }

@@ -40,7 +40,7 @@ namespace Quatevia.ENCC.Aramis
             this.ifIdentSej.BtEnregistrerVisible = false;
             // This keeps the picker's folder mode in line with the saved import type before any
             // radio event fires.
-            this.ifIdentSej.GererEnRepertoire = Etat.EtabEnCours.TypeImportFichiers == TypeImport.DOSSIER;
+            this.ifIdentSej.GererEnRepertoire = Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier;
 
             // The constructor reads Etat.EtabEnCours without a null check, so an establishment
             // must already be selected.
@@ -58,7 +58,7 @@ namespace Quatevia.ENCC.Aramis
         private F00_IdentificationSejourSrv _srvFichier0 = new F00_IdentificationSejourSrv();
         private FichierImportSrv _srvFicImport = new FichierImportSrv();
         private EtapeSrv _srvEtape = new EtapeSrv();
-        private EnumEtape _etapeEnCours = EnumEtape.IdentificationSejour;
+        private EnumEtape _etapeEnCours = EnumEtape.D_IDENT_SEJ;
         private dsControle _dsControle = new dsControle();
         private List<SejourDoublon> _lstDoublonTous;
         private List<SejourDoublon> _lstDoublBloquant;
@@ -119,15 +119,15 @@ namespace Quatevia.ENCC.Aramis
                 
                 // An INCONNU identifier leaves all three options unchecked and disables the file
                 // picker until the internal option is chosen.
-                if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.SEJOUR_PREDIAG)
+                if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.NumSejourPMSI)
                 {
                     this.rdbNumeroSejour.Checked = true;
                 }
-                else if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.NUM_ADMIN)
+                else if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.NumAdminPMSI)
                 {
                     this.rdbNumeroAdministratif.Checked = true;
                 }
-                else if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.SEJOUR_INTERNE)
+                else if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.NumSejInterne)
                 {
                     this.rdbNumeroSejourInterne.Checked = true;
                 }
@@ -140,11 +140,11 @@ namespace Quatevia.ENCC.Aramis
                 }
 
 
-                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.FICHIER)
+                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier)
                 {
                     this.rbImportFichier.Checked = true;
                 }
-                else if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.DOSSIER)
+                else if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     this.rbImportDossier.Checked = true;
                 }
@@ -221,25 +221,25 @@ namespace Quatevia.ENCC.Aramis
 
                 if (this.rbImportFichier.Checked == true)
                 {
-                    Etat.EtabEnCours.TypeImportFichiers = TypeImport.FICHIER;
+                    Etat.EtabEnCours.TypeImportFichiers = TypeImport.Fichier;
                 }
                 else if (this.rbImportDossier.Checked == true)
                 {
-                    Etat.EtabEnCours.TypeImportFichiers = TypeImport.DOSSIER;
+                    Etat.EtabEnCours.TypeImportFichiers = TypeImport.Dossier;
                 }
 
                 // Mémorisation pour l'établissement
                 if (rdbNumeroSejour.Checked)
                 {
-                    Etat.EtabEnCours.IdentSej = TypeIdentSejour.SEJOUR_PREDIAG;
+                    Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejourPMSI;
                 }
                 else if (this.rdbNumeroAdministratif.Checked == true)
                 {
-                    Etat.EtabEnCours.IdentSej = TypeIdentSejour.NUM_ADMIN;
+                    Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumAdminPMSI;
                 }
                 else if (this.rdbNumeroSejourInterne.Checked == true)
                 {
-                    Etat.EtabEnCours.IdentSej = TypeIdentSejour.SEJOUR_INTERNE;
+                    Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejInterne;
 
                     // The internal identifier needs a correspondence file path. Without one,
                     // nothing is saved.
@@ -325,14 +325,14 @@ namespace Quatevia.ENCC.Aramis
                         // The identifier is saved again here because this path is reached from the
                         // import or cancel callbacks, which can run before the save button has
                         // stored the choice.
-                        Etat.EtabEnCours.IdentSej = TypeIdentSejour.SEJOUR_INTERNE ;
+                        Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejInterne ;
                         _srvIdentification.Enregistrer(Etat.EtabEnCours);
                     }
 
                     Etape etape = new Etape(_etapeEnCours, true , false );
                     _srvEtape.MAJEtape(etape);
 
-                    _srvEtape.ValiderEtape(EnumEtape.Localisation);
+                    _srvEtape.ValiderEtape(EnumEtape.D_IDENT_SEJ);
                 }
             }
             catch (Exception ex)
@@ -665,7 +665,7 @@ namespace Quatevia.ENCC.Aramis
             // 
             this.ifIdentSej.BtEnregistrerVisible = false;
             this.ifIdentSej.CheminTextBox = "";
-            this.ifIdentSej.EtapeEnCours = Quatevia.ENCC.AramisBase.DOMAINE.EnumEtape.DescriptionSejour;
+            this.ifIdentSej.EtapeEnCours = Quatevia.ENCC.AramisBase.DOMAINE.EnumEtape.D_IDENT_SEJ;
             this.ifIdentSej.FichierObligatoire = false;
             this.ifIdentSej.FicImport = null;
             this.ifIdentSej.Location = new System.Drawing.Point(4, 94);

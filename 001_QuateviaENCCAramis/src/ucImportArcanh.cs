@@ -66,7 +66,7 @@ namespace Quatevia.ENCC.Aramis
 
                 // ViderAffichageParametrage also clears txtParamArcanh, so when the step is not
                 // valid the path set just above is wiped.
-                if (_srvEtape.RecupererEtape(EnumEtape.ParametrageArcanh).Valide)
+                if (_srvEtape.RecupererEtape(EnumEtape.C_PARAM).Valide)
                     ChargerDonneesParametrage();
                 else
                     ViderAffichageParametrage();
@@ -78,7 +78,7 @@ namespace Quatevia.ENCC.Aramis
                 // The step is read again here because ChargerDonneesParametrage and
                 // ViderAffichageParametrage run before it. Green marks a validated step and white
                 // marks a step still to do.
-                if (_srvEtape.RecupererEtape(EnumEtape.ParametrageArcanh).Valide)
+                if (_srvEtape.RecupererEtape(EnumEtape.C_PARAM).Valide)
                     txtParamArcanh.BackColor = Color.FromArgb(192, 255, 192);
                 else
                     txtParamArcanh.BackColor = Color.White;
@@ -101,7 +101,7 @@ namespace Quatevia.ENCC.Aramis
             string strMessage = string.Empty;
 
             string strTitreMessage = "Création de la base du PMSI";
-            strMessage = _srvEtape.GererMessageEtape(EnumEtape.ParametrageArcanh);
+            strMessage = _srvEtape.GererMessageEtape(EnumEtape.C_PARAM);
             if (strMessage != string.Empty)
                 MessageEnc.MessageError(Message.TITRE_ATTENTION, strTitreMessage + strMessage);
 
@@ -167,7 +167,7 @@ namespace Quatevia.ENCC.Aramis
                 // this step.
                 GererEtapeApresControles(true);
 
-                if (_srvEtape.RecupererEtape(EnumEtape.ParametrageArcanh).Valide)
+                if (_srvEtape.RecupererEtape(EnumEtape.C_PARAM).Valide)
                     txtParamArcanh.BackColor = Color.FromArgb(192, 255, 192);
                 else
                     txtParamArcanh.BackColor = Color.White;
@@ -274,19 +274,19 @@ namespace Quatevia.ENCC.Aramis
             {
                 // Both branches first delete the stored input data for this step, so validating or
                 // invalidating always starts from empty data.
-                FichierEntreeMCOSrv.SupprimerDonneesFichierEntree(EnumEtape.ParametrageArcanh);
+                FichierEntreeMCOSrv.SupprimerDonneesFichierEntree(EnumEtape.C_PARAM);
 
                 if (EtapeValide)            
-                    _srvEtape.ValiderEtape(EnumEtape.ParametrageArcanh);            
+                    _srvEtape.ValiderEtape(EnumEtape.C_PARAM);            
                 else
                 {
                     // The fields are reset before Enregistrer so that the save at the end stores
                     // the cleared parameter file, the definitive stay identifier and the "none" UM
                     // SAC import type.
                     Etat.EtabEnCours.FichierParam = string.Empty;
-                    Etat.EtabEnCours.IdentSej = TypeIdentSejour.Definitif;
-                    _srvverpmsi.EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.Aucun);
-                    _srvEtape.DevaliderEtapeImportPMSIOUArcanh(EnumEtape.ParametrageArcanh);
+                    Etat.EtabEnCours.IdentSej = TypeIdentSejour.INCONNU;
+                    _srvverpmsi.EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.ValeurNull);
+                    _srvEtape.DevaliderEtapeImportPMSIOUArcanh(EnumEtape.C_PARAM);
                     _srvIdentification.Enregistrer(Etat.EtabEnCours);                    
                     ViderAffichageParametrage();
                 }                

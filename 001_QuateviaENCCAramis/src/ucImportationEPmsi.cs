@@ -84,7 +84,7 @@ namespace Quatevia.ENCC.Aramis
                     string repertoireCourantUser = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
                     // Selon le statut DGF ou Privé le chemin change.
-                    if (Etat.EtabEnCours.Statut == Statut.DGF)
+                    if (Etat.EtabEnCours.Statut == Statut.dgf)
                         this.txtEmplacementSauvegarde.Text = repertoireCourantUser + @"\ARAMIS_v2019\DossierErreur";
                     else
                         this.txtEmplacementSauvegarde.Text = repertoireCourantUser + @"\ARAMIS_v2019\import";
@@ -130,7 +130,7 @@ namespace Quatevia.ENCC.Aramis
                 this.lkLabErrFmt.Visible = File.Exists(_srvSejErrFormat.CheminFichierCSV);
 
                 // etape en cours ok
-                if (_srvEtape.RecupererEtape(EnumEtape.ImportPMSI).Valide)
+                if (_srvEtape.RecupererEtape(EnumEtape.B_IMPORT).Valide)
                 {
                     // Light green marks a folder whose import step is valid. White marks one that
                     // is not.
@@ -167,7 +167,7 @@ namespace Quatevia.ENCC.Aramis
                 // only shown when that warning is not empty.
                 string msg = @"Il faut d'abord contrôler les Identificateurs de séjour (menu Fichier d'entrée\Contrôle d'accessibilité).\r\nCes contrôles doivent être refaits après chaque modification des Identificateurs de séjour. ";
 
-                msgProbleme = _srvEtape.GererMessageEtape(EnumEtape.ImportPMSI);
+                msgProbleme = _srvEtape.GererMessageEtape(EnumEtape.B_IMPORT);
 
                 if (msgProbleme != string.Empty)
                     MessageEnc.MessageError("Attention", msg + msgProbleme);
@@ -517,11 +517,11 @@ namespace Quatevia.ENCC.Aramis
                 }
 
                 // Initialisation de la variable d'importation [0:Requete; 1:TRA; 2:SA+CPAARHA]
-                Etat.EtabEnCours.IdentSej = TypeIdentSejour.Requete;
+                Etat.EtabEnCours.IdentSej = TypeIdentSejour.INCONNU;
                 _srvEtab.Enregistrer(Etat.EtabEnCours);
 
                 // Supprimer le répertoire de décompression
-                FichierEntreeMCOSrv.SupprimerDonneesFichierEntree(EnumEtape.ImportPMSI);
+                FichierEntreeMCOSrv.SupprimerDonneesFichierEntree(EnumEtape.B_IMPORT);
 
                 // Prendre en compte les UM qui sont exclus de sous-partie
                 SaSrv saSrv = new SaSrv();
@@ -547,7 +547,7 @@ namespace Quatevia.ENCC.Aramis
                 // The step is validated even when the format, duplicate, unit or LEG dialogs
                 // reported problems. Only an exception leads to devalidation.
                 GererEtapeApresControles(true);
-                if (_srvEtape.RecupererEtape(EnumEtape.ImportPMSI).Valide)
+                if (_srvEtape.RecupererEtape(EnumEtape.B_IMPORT).Valide)
                 {
                     this.txtEmplacementSauvegarde.BackColor = System.Drawing.Color.FromArgb(192, 255, 192);
                 }
@@ -717,7 +717,7 @@ namespace Quatevia.ENCC.Aramis
 
                 // Archive information is only shown once the ControlesDivers step is valid.
                 // Otherwise the box keeps its previous text.
-                if (_srvEtape.RecupererEtape(EnumEtape.ControlesDivers).Valide)
+                if (_srvEtape.RecupererEtape(EnumEtape.B_IMPORT).Valide)
                 {
                     if (!p.ModeTest)
                     {
@@ -816,14 +816,14 @@ namespace Quatevia.ENCC.Aramis
             {
 
                 // Supprimer le répertoire de décompression
-                FichierEntreeMCOSrv.SupprimerDonneesFichierEntree(EnumEtape.ImportPMSI);
+                FichierEntreeMCOSrv.SupprimerDonneesFichierEntree(EnumEtape.B_IMPORT);
 
                 // Validation de l'étape de l'import PMSI
                 if (EtapeValide)
-                    _srvEtape.ValiderEtape(EnumEtape.ImportPMSI);
+                    _srvEtape.ValiderEtape(EnumEtape.B_IMPORT);
                 else
                 {
-                    _srvEtape.DevaliderEtapeImportPMSIOUArcanh(EnumEtape.ImportPMSI);
+                    _srvEtape.DevaliderEtapeImportPMSIOUArcanh(EnumEtape.B_IMPORT);
                     _srvEtab.Enregistrer(Etat.EtabEnCours);
                 }
 

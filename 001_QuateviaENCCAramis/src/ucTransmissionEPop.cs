@@ -148,7 +148,7 @@ namespace Quatevia.ENCC.Aramis
 
             // The FINESS step is checked first. When it fails, the per-file import check is
             // skipped and only that message is shown.
-            string sMessageEtapePrecedente = this._srvEtape.GererMessageEtape(EnumEtape.FichierFinessGeographique);
+            string sMessageEtapePrecedente = this._srvEtape.GererMessageEtape(EnumEtape.Cloture);
             if (sMessageEtapePrecedente != string.Empty)
             {
                 messageEtapeBloquante = "[Finess géographiques] : " + sMessageEtapePrecedente;

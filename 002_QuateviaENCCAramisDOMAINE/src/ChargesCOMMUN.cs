@@ -40,7 +40,7 @@ namespace Quatevia.ENCC.Aramis.DOMAINE
 			// A single-site establishment importing into Aramis exports its own identifier, so the
 			// line's stored Finess is ignored. Multi-site dialysis establishments keep the
 			// per-line value.
-			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.ImportDansAramis)
+			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.Fichier)
 				finess = EtabEnCours.FINESS;
 
 			// IdSejour and NumAdmin are not exported; the stay is identified by NumSequentiel.

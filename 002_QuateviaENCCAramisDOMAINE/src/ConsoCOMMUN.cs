@@ -33,7 +33,7 @@ namespace Quatevia.ENCC.Aramis.DOMAINE
 			// Finess must not be null. A single-site establishment importing into Aramis exports
 			// its own identifier instead.
 			string finess = Finess.ToString();
-			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.ImportDansAramis)
+			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.Fichier)
 				finess = EtabEnCours.FINESS;
 
 			// NbLis2, IdSejour and NumAdmin are not exported. NbUO uses default decimal

@@ -37,7 +37,7 @@ namespace Quatevia.ENCC.Aramis.DOMAINE
 		{
 			// Finess must not be null even when it is replaced by the establishment identifier.
 			string finess = Finess.ToString();
-			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.ImportDansAramis)
+			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.Fichier)
 				finess = EtabEnCours.FINESS;
 
 			// The export order differs from the declaration order: the complement value comes

@@ -31,7 +31,7 @@ namespace Quatevia.ENCC.Aramis.DOMAINE
 			// Finess must not be null. A single-site establishment importing into Aramis exports
 			// its own identifier instead.
 			string finess = Finess.ToString();
-			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.ImportDansAramis)
+			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.Fichier)
 				finess = EtabEnCours.FINESS;
 
 			// Nb_OMEGA uses default decimal formatting for the current culture. IdSejour and

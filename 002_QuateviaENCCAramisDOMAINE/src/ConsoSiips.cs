@@ -39,7 +39,7 @@ namespace Quatevia.ENCC.Aramis.DOMAINE
 			string finess = Finess.ToString();
 			// A single-site establishment importing into Aramis exports its own identifier instead
 			// of the stored one.
-			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.ImportDansAramis)
+			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.Fichier)
 				finess = EtabEnCours.FINESS;
 
 			// A null Nb_JourSeances gives an empty field. The other string fields throw on null

@@ -34,7 +34,7 @@ namespace Quatevia.ENCC.Aramis.DOMAINE
 			string finess = Finess.ToString();
 			// A single-site establishment importing into Aramis exports its own identifier instead
 			// of the stored one.
-			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.ImportDansAramis)
+			if (!EtabEnCours.EstMultiFinessDialyse && EtabEnCours.TypeImportFichiers == TypeImport.Fichier)
 				finess = EtabEnCours.FINESS;
 
 			// Every field goes through ToString, so any null string field throws. IdSejour is not

@@ -66,16 +66,16 @@ namespace Quatevia.ENCC.Aramis.Service
                 // IdentSej is switched to Base only while ListIdentifiantPMSI is read, so the PMSI
                 // stay numbers come from the database. It is then set to Autre for the rest of the
                 // import.
-                Etat.EtabEnCours.IdentSej = TypeIdentSejour.Base;
+                Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejourPMSI;
                 _lstIdentifiantSejourPMSI = ListIdentifiantPMSI;//On recupère les identifiants sejour PMSI en base
-                Etat.EtabEnCours.IdentSej = TypeIdentSejour.Autre;
+                Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejInterne;
 
                 TRASrv _traSrv = new TRASrv();
 
                 //Initialisation du nombre de lignes du corpus en cours
                 Nbligne = 0;
                 int intIdErreur;
-                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Multiple)
+                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     // ImportMultiFichiers is true only when the directory holds more than one
                     // file. This decides whether a bad first-line delimiter skips the file instead
@@ -272,8 +272,8 @@ namespace Quatevia.ENCC.Aramis.Service
                             // Multiple mode accepts only three fields (FINESS;PMSI;internal).
                             // Simple mode also accepts two fields (PMSI;internal). Any other count
                             // is a format error, and the rest of the line is not checked.
-                            if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Multiple && lstchpscourant.Length != iNbLigneFichier)
-                                || (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Simple && lstchpscourant.Length != iNbLigneFichier && lstchpscourant.Length != iNbLigneFichier - 1))
+                            if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier && lstchpscourant.Length != iNbLigneFichier)
+                                || (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && lstchpscourant.Length != iNbLigneFichier && lstchpscourant.Length != iNbLigneFichier - 1))
                             {
                                 AjouterErreurDsControl(ref _dsControl, Constantes.BILIRI, Controle.LIB_CG002, line, true, lineNumber);
                                 isError = true;
@@ -282,7 +282,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             // In Simple mode a two-field line carries no FINESS, so the field
                             // indexes shift down by one. These indexes are never reset, so every
                             // later line in the same file is also read with the shifted layout.
-                            if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Simple && lstchpscourant.Length == iNbLigneFichier - 1)
+                            if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && lstchpscourant.Length == iNbLigneFichier - 1)
                             {
                                 iNumSejPmsi = 0; // car dans le fichier, il n'y a pas les champs Finess
                                 iNumSejInterne = 1;

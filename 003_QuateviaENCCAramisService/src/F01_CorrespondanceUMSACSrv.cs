@@ -71,7 +71,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 // Nbligne accumulates across all files of a folder, and ControlerFichierUMSA keeps
                 // adding to it.
                 Nbligne = 0;
-                if(Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichiers)
+                if(Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     // This flag changes how a bad first line is treated in ControlerFichierUMSA.
                     ImportMultiFichiers = (new DirectoryInfo(nomfichierOURep).GetFiles().Length > 1);
@@ -202,8 +202,8 @@ namespace Quatevia.ENCC.Aramis.Service
                     var tValeursLigne = chaineLigne.Split(';');
                     // A file import always needs three fields, site, unit and section. An
                     // establishment import also accepts two fields, unit and section.
-                    if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichiers && tValeursLigne.Length != nbchamp) ||
-                        (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Etablissement && tValeursLigne.Length != nbchamp && tValeursLigne.Length != (nbchamp - 1)))
+                    if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier && tValeursLigne.Length != nbchamp) ||
+                        (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && tValeursLigne.Length != nbchamp && tValeursLigne.Length != (nbchamp - 1)))
                     {
                         AjouterErreurDsControl(ref _dsControl, TITRECONTROLE_CSV, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG002, chaineLigne, true, i);
                         erreur = true;
@@ -213,7 +213,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     // section indexes shift down by one. The shift is never undone, so later
                     // three-field lines in the same file also read unit and section from fields 0
                     // and 1.
-                    if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Etablissement && tValeursLigne.Length == (nbchamp - 1))
+                    if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && tValeursLigne.Length == (nbchamp - 1))
                     {
                         iUM = 0;
                         iSAC = 1;

@@ -63,7 +63,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 _totalSeancesparIdSejour_rsa = RecupererTousSeancesControle();
                 _totalDureeSejouparIdSejour_rsa = RecupererTousDureeSejourControle();
                 Nbligne = 0;
-                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.MULTIFICHIERS)
+                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     // Set before any line is read. A bad delimiter on the first line only stops a
                     // file early when the folder holds more than one file.
@@ -357,8 +357,8 @@ namespace Quatevia.ENCC.Aramis.Service
                         }
                         string[] tabLigne = ligne.Split(";".ToCharArray());
 
-                        if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.MULTIFICHIERS && tabLigne.Length != cpteurParametre)
-                            || (Etat.EtabEnCours.TypeImportFichiers == TypeImport.MONOFICHIERS 
+                        if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier && tabLigne.Length != cpteurParametre)
+                            || (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier 
                             && tabLigne.Length != cpteurParametre && tabLigne.Length != cpteurParametre-1))
                         //2.0 Le fichier respecte t-il le nombre de paramètre requis ?
                         {
@@ -366,7 +366,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                    true, numLigne);
                             erreurLigne = true;
                         }
-                        if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.MONOFICHIERS 
+                        if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier 
                             && tabLigne.Length == cpteurParametre-1)
                         {
                             // Shifts every column one place to the left for the four-field layout.
@@ -694,7 +694,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 if (Etat.BaseEtab.VerificationTableExist(Table.T_MCO_FICHSUP))
                 {
                     // The stay id column depends on the establishment's identifier type.
-                    string idSejourInRsaUm = Etat.EtabEnCours.IdentSej == TypeIdentSejour.AV ? @"ieo.NUM_DOS" : "fs.NOUVEAU_NUM_RSA";
+                    string idSejourInRsaUm = Etat.EtabEnCours.IdentSej == TypeIdentSejour.NumAdminPMSI ? @"ieo.NUM_DOS" : "fs.NOUVEAU_NUM_RSA";
                     if(requete==string.Empty)
                         requete=string.Format(RequeteMCO.SELECT_DSP_SEANCE_PAR_FACTURE,idSejourInRsaUm);
                     else

@@ -83,7 +83,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 Nbligne = 0;
                 #region Multi Fichiers
-                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Lot)
+                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     //Indique si l'import concerne plus d'un fichier
                     ImportMultiFichiers = new DirectoryInfo(nomfichierOURep).GetFiles().Length > 1;
@@ -290,15 +290,15 @@ namespace Quatevia.ENCC.Aramis.Service
                         var param = ligneFichier.Split(';');
 
                         //Controle du nombre de champs
-                        if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Lot && param.Length != nbchampsTotal)
-                            || (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Manuel && (param.Length != nbchampsTotal && param.Length != nbchampsTotal - 1)))
+                        if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier && param.Length != nbchampsTotal)
+                            || (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && (param.Length != nbchampsTotal && param.Length != nbchampsTotal - 1)))
                         {
                             AjouterErreurDsControl(ref _dsControl, MessageResource.Constante_CodeC1C2ErrNbrChamps, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG002,
                                                    ligneFichier, true, compteurLigne);
                             erreursLigne = true;
                         }
 
-                        if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Manuel && param.Length == (nbchampsTotal -1))
+                        if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && param.Length == (nbchampsTotal -1))
                         {
                             idxIdSejour = 0;
                             idxPB = 1;

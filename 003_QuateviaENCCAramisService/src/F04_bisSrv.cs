@@ -61,7 +61,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 // is kept separately in ControlerFichierActesASN.
                 this.Nbligne = 0;
                 // si c'est un répertoire
-                if (EtabEnCours.TypeImportFichiers == TypeImport.Repertoire)
+                if (EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     // More than one file switches on the rule that a file whose first line lacks
                     // the delimiter is skipped instead of reported line by line.

@@ -83,7 +83,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 _lstLissage = new Dictionary<string, LissageConso>();
                 _lstLis = new List<LissageConso>();
                 _lstSAMTX_fichier = new List<string>();
-                _lstSAC = _srvSA.RecupererSAParType(TypeSA.ControlBloquant);
+                _lstSAC = _srvSA.RecupererSAParType(TypeSA.SAC);
                
                 foreach (SA item in _lstSAC)
                 {
@@ -106,7 +106,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 }
 
                 Nbligne = 0;
-                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.MultiFiles)
+                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     DirectoryInfo dir = new DirectoryInfo(nomfichierOURep);
                     var taille = dir.GetFiles().Length;
@@ -251,8 +251,8 @@ namespace Quatevia.ENCC.Aramis.Service
                             // Multi-file imports need exactly 4 fields (establishment, stay,
                             // score, unit); a single file also accepts 3 fields, where the
                             // establishment comes from the current establishment instead.
-                            if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.MultiFiles && param.Length != 4) ||   //fichiers multiples
-                                (Etat.EtabEnCours.TypeImportFichiers == TypeImport.OneFile && param.Length != 4 && param.Length != 3) //monofichier
+                            if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier && param.Length != 4) ||   //fichiers multiples
+                                (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && param.Length != 4 && param.Length != 3) //monofichier
                                 )   
                             {
                                 AjouterErreurDsControl(ref _dsControl, Erreurs.MAUVAIS_FORMAT, Controle.LIB_CG002, Ligne, true, NumLigne);
@@ -266,7 +266,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             // establishment column is absent. The indexes are declared once per
                             // file and are not reset, so after a 3-field line a later 4-field line
                             // in the same file is read with the shifted indexes.
-                            if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.OneFile && param.Length == 3)
+                            if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && param.Length == 3)
                             {
                                 idxSej = 0;
                                 idxOMEGA = 1;

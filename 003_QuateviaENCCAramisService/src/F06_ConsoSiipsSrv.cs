@@ -105,7 +105,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 Nbligne = 0;
 
-                if (EtabEnCours.TypeImportFichiers == TypeImport.REPIMPORT)
+                if (EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     //je recupere la liste des fichier du repertoire
                     DirectoryInfo dir = new DirectoryInfo(nomfichierOURep);
@@ -448,9 +448,9 @@ namespace Quatevia.ENCC.Aramis.Service
                             // Directory imports require exactly 8 fields; cumulative files accept
                             // 8 or 7 (no FINESS). Any other count is a structure error and the
                             // field checks below are skipped for this row.
-                            if ((EtabEnCours.TypeImportFichiers == TypeImport.REPIMPORT &&
+                            if ((EtabEnCours.TypeImportFichiers == TypeImport.Dossier &&
                                 tabChampLigne.Length != nbdelimiteurstd) ||
-                                (EtabEnCours.TypeImportFichiers == TypeImport.FICHIERCUMULE &&
+                                (EtabEnCours.TypeImportFichiers == TypeImport.Fichier &&
                                 (tabChampLigne.Length != nbdelimiteurstd && tabChampLigne.Length != (nbdelimiteurstd - 1))))
                             {
                                 this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_STRU_F06_C02, Controle.LIB_CG002, ligne, true, nbLigneTrait);
@@ -458,7 +458,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             }
                             else
                             {
-                                if (EtabEnCours.TypeImportFichiers == TypeImport.FICHIERCUMULE &&
+                                if (EtabEnCours.TypeImportFichiers == TypeImport.Fichier &&
                                     tabChampLigne.Length == (nbdelimiteurstd - 1))
                                 {
                                     // A cumulative file may omit the FINESS column: every later
@@ -739,9 +739,9 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 List<SA> lstRetour = new List<SA>();
 
-                listrecup = saSrv.RecupererSAParType(TypeSA.DSP);
+                listrecup = saSrv.RecupererSAParType(TypeSA.SAC);
 
-                lstRetour = saSrv.RecupererSAParType(TypeSA.DSP);
+                lstRetour = saSrv.RecupererSAParType(TypeSA.SAC);
 
                 foreach (SA sacurr in listrecup)
                 {

@@ -96,8 +96,8 @@ namespace Quatevia.ENCC.Aramis.Service
                 this._lstLis = new List<LissageCharges>();
 
                 SaSrv _saSrv = new SaSrv();
-                _lstSAC = _saSrv.RecupererSAParType(TypeSA.c);
-                _lstSAMT = _saSrv.RecupererSAParType(TypeSA.M);
+                _lstSAC = _saSrv.RecupererSAParType(TypeSA.SAC);
+                _lstSAMT = _saSrv.RecupererSAParType(TypeSA.SAMT);
 
                 // The two SA lists are merged so that the NumSA check on file 7 accepts a number
                 // of either type.
@@ -109,7 +109,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 base.Nbligne = 0;
 
                 #region TRAITEMENT DES FICHIERS
-                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Plusieurs_Fichiers)
+                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     // ImportMultiFichiers is true only when the folder holds more than one file.
                     // It drives the first-line delimiter rule in ControleFichierChargesCOMMUN.
@@ -123,7 +123,7 @@ namespace Quatevia.ENCC.Aramis.Service
                         else AValider = true;
                     }
                 }
-                else if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Un_Seul_Fichier)
+                else if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier)
                 {
                     ImportMultiFichiers = false;
                     AValider = (!ControleFichierChargesCOMMUN(nomfichierOURep, this.IdFichier_renseigne));
@@ -257,8 +257,8 @@ namespace Quatevia.ENCC.Aramis.Service
                             // With several files the field count must match exactly. With a single
                             // file, one field fewer is also accepted; that form has no leading
                             // FINESS column.
-                            if (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Plusieurs_Fichiers) && param.Length != nb_index)
-                               || (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Un_Seul_Fichier) && param.Length != nb_index) && (param.Length != nb_index - 1)))
+                            if (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier) && param.Length != nb_index)
+                               || (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier) && param.Length != nb_index) && (param.Length != nb_index - 1)))
                             {
                                 base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C02, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG002, ligne, true, nbligne);
                                 aValiderLigne = true;
@@ -267,7 +267,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             // When FINESS is omitted, every index shifts left by one. These
                             // variables are not reset for each line, so the shifted positions stay
                             // in effect for the following lines of this file.
-                            if (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Un_Seul_Fichier) && (param.Length == nb_index - 1)))
+                            if (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier) && (param.Length == nb_index - 1)))
                             {
                                 idxIDSEJ = 0;
                                 idxTypeDep = 1;

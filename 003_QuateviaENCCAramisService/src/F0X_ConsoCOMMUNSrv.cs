@@ -84,7 +84,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 Nbligne = 0;
 
-                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Multiple)
+                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     ImportMultiFichiers = new DirectoryInfo(nomfichierOURep).GetFiles().Length > 1;
                     foreach (FileInfo finfo in new DirectoryInfo(nomfichierOURep).GetFiles())
@@ -219,7 +219,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                         string[] param = nomChamp.Split(new char[] { ';' });
 
-                        if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Multiple && param.Length != inbParam)
+                        if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier && param.Length != inbParam)
                             || (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && param.Length != inbParam && param.Length != inbParam - 1))
                         {
                             AjouterErreurDsControl(ref _dsControl, Constante.GP_CG002, AramisBase.SERVICE.Controle.LIB_CG002, nomChamp, true, numeroPremiereLigne);

@@ -53,7 +53,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 // In ZIP mode the argument is a folder and each file in it is checked; otherwise
                 // it is a single file. Any failing file marks the whole control as failed.
-                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.ZIP_FICH)
+                if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
                     this.ImportMultiFichiers = new DirectoryInfo(nomfichierOURep).GetFiles().Length > 1;
 
@@ -155,15 +155,15 @@ namespace Quatevia.ENCC.Aramis.Service
                             string[] champs = ligne.Split(new char[] { ';' });
 
                             //modif MCO010 118 pour P9603  Le nombre de champs depend du nombre de fichiers : si nbfichier = 1 ,il n'y a pas de colonne finess => nombre de colonnes -1
-                            if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.ZIP_FICH && champs.Length != NbChampsBase) ||
-                                (Etat.EtabEnCours.TypeImportFichiers == TypeImport.FICH && champs.Length != NbChampsBase - 1 && champs.Length != NbChampsBase))
+                            if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier && champs.Length != NbChampsBase) ||
+                                (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && champs.Length != NbChampsBase - 1 && champs.Length != NbChampsBase))
                             {
                                 this.AjouterErreurDsControl(ref this._dsControl, SectionControle.CONTROLE_LIGNE, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG002, ligne, true, nbLigneFic);
                                 erreursurLigne = true;
                             }
 
                             //modif MCO010 118 pour P9603  Le nombre de champs depend du nombre de fichiers : si nbfichier = 1 ,il n'y a pas de colonne finess => nombre de colonnes -1
-                            if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.FICH && champs.Length == NbChampsBase - 1)
+                            if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && champs.Length == NbChampsBase - 1)
                             {
                                 idxSejour = 0;
                                 idxTypeSejour = 1;

@@ -21,7 +21,7 @@ namespace Quatevia.ENCC.Aramis.Service
         protected dsControle _dsControl;
 
         protected static string _finessEnCoursIdentifiantSejour = "";
-        protected static TypeIdentSejour _typeIdentEnCoursIdentifiantSejour = TypeIdentSejour.LIBRE;
+        protected static TypeIdentSejour _typeIdentEnCoursIdentifiantSejour = TypeIdentSejour.INCONNU;
         protected static TypeImport _typeImportEnCoursIdentifiantSejour = TypeImport.INDEFINI;
         protected static Dictionary<string, RSS> _listIdentifiantPMSI = null;
         protected static List<string> _listFinessGeres = null;
@@ -67,13 +67,13 @@ namespace Quatevia.ENCC.Aramis.Service
                     }
                     else
                     {
-                        if (EtabEnCours.TypeImportFichiers == TypeImport.RSS)
+                        if (EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                         {
                             // Only when duplicates exist, none of them blocking, and stays are
                             // identified by RSS, identifiers are gathered from every geographic
                             // facility code except the current one; otherwise only the current
                             // facility code is loaded.
-                            if (_lstDoublonTous != null && _lstDoublonTous.Count > 0 && _lstDoublBloquant.Count <= 0 && EtabEnCours.IdentSej == TypeIdentSejour.RSS)
+                            if (_lstDoublonTous != null && _lstDoublonTous.Count > 0 && _lstDoublBloquant.Count <= 0 && EtabEnCours.IdentSej == TypeIdentSejour.NumSejourPMSI)
                             {
                                 foreach (string finessGeoAGerer in ListFinessGeoRSS)
                                 {
@@ -261,7 +261,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             else
             {
-                servEtap.MAJEtape(new Etape(EnumEtape.ControleFichierEntree, false));
+                servEtap.MAJEtape(new Etape(EnumEtape.FichierEntree, false));
             }
             TreeViewMenu menu = TreeViewMenu.GetInstance();
             menu.GererAffichageMenu();

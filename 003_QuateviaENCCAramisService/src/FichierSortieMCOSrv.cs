@@ -1292,11 +1292,11 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 periode = (periode + ";" + Application.ProductVersion + ";" + edSignatureApp + ";");
 
-                if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.NumSejournverif_5chardroite)
+                if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.NumSejInterne)
                 {
                     periode = periode + " Numérotation propre à l'établissement; ";
                 }
-                else if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.trioRUM_etablissement_annee)
+                else if (Etat.EtabEnCours.IdentSej == TypeIdentSejour.NumSejourPMSI)
                 {
                     periode = periode + " Trio RUM / établissement / année; ";
                 }
@@ -1324,7 +1324,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     periode = periode + ";";
                 }
 
-                if (Etat.EtabEnCours.TypeImportFichiers == Quatevia.ENCC.AramisBase.DOMAINE.TypeImport.Selection)
+                if (Etat.EtabEnCours.TypeImportFichiers == Quatevia.ENCC.AramisBase.DOMAINE.TypeImport.Fichier)
                 {
                     periode = periode + ";Extraction manuelle";
                 }

@@ -242,7 +242,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 // On recupere les infos du .tra
                 switch (TypeIdSejour)
                 {
-                    case TypeIdentSejour.NumSejour:
+                    case TypeIdentSejour.NumSejourPMSI:
                         // Si on est en dialyse pure, on doit recuperer le numadmin convertit en idavis
                         if (isDialysePure) 
                         {
@@ -254,14 +254,14 @@ namespace Quatevia.ENCC.Aramis.Service
                         }
                         break;
 
-                    case TypeIdentSejour.NumAdmin:
+                    case TypeIdentSejour.NumAdminPMSI:
                         // For the current establishment the stay-number column in the query text
                         // is swapped for the patient-number column. Other sites keep the
                         // stay-number column.
                         requete = RequeteMCO.SELECT_IDRSS_TYPE_NUMADMIN.Replace(RequeteMCO.CHAMP_NUMSEJOUR_TRA, (isEtabEjusqua ? RequeteMCO.CHAMP_NUMPATIENT_TRA : RequeteMCO.CHAMP_NUMSEJOUR_TRA));
                         break;
 
-                    case TypeIdentSejour.NumInterne:
+                    case TypeIdentSejour.NumSejInterne:
                         // Si on est en dialyse pure, on doit recuperer le numinterne convertit en idavis
                         if (isDialysePure)
                         {
@@ -289,7 +289,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     rss.DateEntreeUM = Convert.ToString(ligne[4]);
                     rss.DateSortieUM = Convert.ToString(ligne[5]);
 
-                    if (EtabEnCours.TypeImportFichiers == TypeImport.Export)
+                    if (EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                     {
                         // The key is finess + "#" + stay number, for example "123#A42". A second
                         // row with the same stay number throws on Add.
@@ -319,15 +319,15 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 switch (TypeIdSejour)
                 {
-                    case TypeIdentSejour.NumSejour:
+                    case TypeIdentSejour.NumSejourPMSI:
                         champ = RequeteMCO.CHAMP_NUMSEJOUR_TRA;
                         break;
 
-                    case TypeIdentSejour.NumAdmin:
+                    case TypeIdentSejour.NumAdminPMSI:
                         champ = RequeteMCO.CHAMP_NUMADMIN_TRA;
                         break;
 
-                    case TypeIdentSejour.NumInterne:
+                    case TypeIdentSejour.NumSejInterne:
                         champ = RequeteMCO.CHAMP_NUMINTERNE_TRA;
                         break;
                 }
