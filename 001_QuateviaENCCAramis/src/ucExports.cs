@@ -10,7 +10,7 @@ namespace Quatevia.ENCC.Aramis
     using System.IO;
     using System.Runtime.CompilerServices;
     using Quatevia.ENCC.AramisBase.SERVICE;
-    using Quatevia.ENCC.AramisBase.SERVICE.Etat;
+    using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
     using Quatevia.ENCC.AramisBase.COMMON;
     using Quatevia.ENCC.Aramis.Service;
     using Quatevia.ENCC.AramisBase.IHM;

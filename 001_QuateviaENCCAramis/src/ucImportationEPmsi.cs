@@ -7,7 +7,6 @@ namespace Quatevia.ENCC.Aramis
     using Quatevia.ENCC.Model;
     using Quatevia.ENCC.Aramis.Service;
     using Quatevia.ENCC.AramisBase.DOMAINE;
-    using Quatevia.ENCC.AramisBase.Interface;
     using Quatevia.ENCC.AramisBase.IHM;
     using Quatevia.ENCC.AramisBase.SERVICE;
     using Quatevia.Outils.ZipLib;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using Quatevia.ENCC.AramisBase.SERVICE.Etat;
+using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 
 namespace Quatevia.ENCC.Aramis.DOMAINE
 {

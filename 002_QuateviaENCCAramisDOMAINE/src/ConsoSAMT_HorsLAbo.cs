@@ -1,8 +1,7 @@
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using Quatevia.ENCC.AramisBase.SERVICE.Etat;
+using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 using Quatevia.ENCC.Aramis.DOMAINE;
-using Quatevia.ENCC.AramisBase.BASE_LOCALE;
 
 namespace Quatevia.ENCC.Aramis.DOMAINE
 {

@@ -1,7 +1,6 @@
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using Quatevia.ENCC.AramisBase.SERVICE.Etat;
-using Quatevia.ENCC.AramisBase.BASE_LOCALE;
+using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 
 namespace Quatevia.ENCC.Aramis.DOMAINE
 {

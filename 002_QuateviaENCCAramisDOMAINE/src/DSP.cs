@@ -1,6 +1,6 @@
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using Quatevia.ENCC.AramisBase.SERVICE.Etat;
+using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 
 namespace Quatevia.ENCC.Aramis.DOMAINE
 {

@@ -1,7 +1,7 @@
 using System;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using Quatevia.ENCC.AramisBase.SERVICE.Etat;
+using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 
 namespace Quatevia.ENCC.Aramis.DOMAINE
 {

@@ -5,15 +5,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using DataModel.Genere;
-using Quatevia.ENCC.Aramis.DOMAINE.Message;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using Quatevia.ENCC.AramisBase.SERVICE.Etat;
-using Quatevia.ENCC.AramisBase.SERVICE.Message;
+using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 using Quatevia.ENCC.ModelAramisMCO;
-using ServiceReferenceDLL;
 
 #endregion
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Data;
 
-using Quatevia.ENCC.Aramis.Common.Code;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.SERVICE;
@@ -562,7 +561,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (Exception ex)
             {
-                throw new AramisException(ex, Quatevia.ENCC.Aramis.Common.Message.ERREUR_TRANSFORMATION_SQLITE);
+                throw new AramisException(ex, Quatevia.ENCC.Aramis.Service.Message.ERREUR_TRANSFORMATION_SQLITE);
             }
         }
 
@@ -593,7 +592,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (Exception ex)
             {
-                throw new AramisException(ex, Quatevia.ENCC.Aramis.Common.Message.ERREUR_TRANSFORMATION_SQLITE);
+                throw new AramisException(ex, Quatevia.ENCC.Aramis.Service.Message.ERREUR_TRANSFORMATION_SQLITE);
             }
             return listObj;
         }

@@ -2,10 +2,9 @@ using System;
 using System.IO;
 using System.Text;
 using Quatevia.ENCC.AramisBase.Common;
-using Quatevia.ENCC.AramisBase.DAO.Dao.Facturation;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using Quatevia.ENCC.AramisBase.SERVICE.Etat;
+using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 
 namespace Quatevia.ENCC.Aramis.Service
 {

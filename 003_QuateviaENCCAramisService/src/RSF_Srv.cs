@@ -1,4 +1,3 @@
-using Quatevia.ENCC.Aramis.Modele;
 using Quatevia.ENCC.AramisBase.SERVICE;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using System;
@@ -9,7 +8,6 @@ using Quatevia.ENCC.AramisBase.Common;
 using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 using System.IO;
 using System.Data;
-using Quatevia.ENCC.AramisBase.SERVICE.FICHIER.VALEUR;
 
 namespace Quatevia.ENCC.Aramis.Service
 {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using Quatevia.ENCC.AramisBase.SERVICE.Etat;
+using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 using Quatevia.ENCC.Aramis.DOMAINE;
 
 namespace Quatevia.ENCC.Aramis.Service

@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using Quatevia.ENCC.AramisBase.SERVICE;
-using Quatevia.ENCC.AramisBase.SERVICE.SI;
 using Quatevia.ENCC.AramisBase.COMMON;
 using System.Diagnostics.CodeAnalysis;
-using Quatevia.ENCC.AramisBase.DAL.REQUETEProxy;
-using Quatevia.utilitaires;
 using Message = Quatevia.ENCC.AramisBase.SERVICE.Message;
 
 namespace Quatevia.ENCC.AramisBase.IHM
