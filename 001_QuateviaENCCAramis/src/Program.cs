@@ -10,6 +10,7 @@ using Quatevia.ENCC.AramisBase.SERVICE;
 using Quatevia.ENCC.Aramis.Properties;
 
 using Quatevia.ENCC.Aramis.Service;
+using Message = Quatevia.ENCC.Aramis.Service.Message;
 using Quatevia.ENCC.AramisBase.IHM;
 
 namespace Quatevia.ENCC.Aramis

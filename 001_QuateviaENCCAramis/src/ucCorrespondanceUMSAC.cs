@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml.Xsl;
 using Quatevia.ENCC.Aramis.DOMAINE;
 using Quatevia.ENCC.Aramis.Service;
+using Message = Quatevia.ENCC.Aramis.Service.Message;
 using Quatevia.ENCC.AramisBase.COMMON;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.IHM;

@@ -11,6 +11,7 @@ using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
 using Quatevia.ENCC.AramisBase.IHM;
 using Quatevia.ENCC.Aramis.Service;
+using Message = Quatevia.ENCC.Aramis.Service.Message;
 
 namespace Quatevia.ENCC.Aramis
 {

@@ -5,6 +5,7 @@ using System.IO;
 using Quatevia.ENCC.AramisBase.IHM;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.Aramis.Service;
+using Message = Quatevia.ENCC.Aramis.Service.Message;
 using Quatevia.ENCC.AramisBase.SERVICE;
 using Quatevia.ENCC.AramisBase.COMMON;
 

@@ -6,6 +6,7 @@ namespace Quatevia.ENCC.Aramis
     using System.Windows.Forms;
     using Quatevia.ENCC.Model;
     using Quatevia.ENCC.Aramis.Service;
+    using Message = Quatevia.ENCC.Aramis.Service.Message;
     using Quatevia.ENCC.AramisBase.DOMAINE;
     using Quatevia.ENCC.AramisBase.IHM;
     using Quatevia.ENCC.AramisBase.SERVICE;

@@ -9,6 +9,7 @@ using System.IO;
 
 
 using Quatevia.ENCC.Aramis.Service;
+using Message = Quatevia.ENCC.Aramis.Service.Message;
 
 using Quatevia.ENCC.AramisBase.SERVICE;
 

@@ -711,5 +711,227 @@ namespace Quatevia.ENCC.Aramis.Service {
                 return ResourceManager.GetString(StringProtection.StringDecoder.Decode(3276), resourceCulture);
             }
         }
+        
+        public static string CODE_ERREUR_PARAMETRIE {
+            get {
+                return ResourceManager.GetString("CODE_ERREUR_PARAMETRIE", resourceCulture);
+            }
+        }
+        
+        public static string CONTROLE_0 {
+            get {
+                return ResourceManager.GetString("CONTROLE_0", resourceCulture);
+            }
+        }
+        
+        public static string CONTROLE_10 {
+            get {
+                return ResourceManager.GetString("CONTROLE_10", resourceCulture);
+            }
+        }
+        
+        public static string CONTROLE_11 {
+            get {
+                return ResourceManager.GetString("CONTROLE_11", resourceCulture);
+            }
+        }
+        
+        public static string CSV_DETAIL_ERREUR_F5_SAMXREA {
+            get {
+                return ResourceManager.GetString("CSV_DETAIL_ERREUR_F5_SAMXREA", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000201 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000201", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000202 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000202", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000203 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000203", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000204 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000204", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000205 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000205", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000206 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000206", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000207 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000207", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000208 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000208", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000209 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000209", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000210 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000210", resourceCulture);
+            }
+        }
+        
+        public static string EB_MCO_F20_000211 {
+            get {
+                return ResourceManager.GetString("EB_MCO_F20_000211", resourceCulture);
+            }
+        }
+        
+        public static string F7_C12 {
+            get {
+                return ResourceManager.GetString("F7_C12", resourceCulture);
+            }
+        }
+        
+        public static string FCHARGES_C01 {
+            get {
+                return ResourceManager.GetString("FCHARGES_C01", resourceCulture);
+            }
+        }
+        
+        public static string FCHARGES_C02 {
+            get {
+                return ResourceManager.GetString("FCHARGES_C02", resourceCulture);
+            }
+        }
+        
+        public static string FCHARGES_C03 {
+            get {
+                return ResourceManager.GetString("FCHARGES_C03", resourceCulture);
+            }
+        }
+        
+        public static string FCHARGES_C04 {
+            get {
+                return ResourceManager.GetString("FCHARGES_C04", resourceCulture);
+            }
+        }
+        
+        public static string FCHARGES_C05 {
+            get {
+                return ResourceManager.GetString("FCHARGES_C05", resourceCulture);
+            }
+        }
+        
+        public static string FCHARGES_C06 {
+            get {
+                return ResourceManager.GetString("FCHARGES_C06", resourceCulture);
+            }
+        }
+        
+        public static string FCHARGES_C07 {
+            get {
+                return ResourceManager.GetString("FCHARGES_C07", resourceCulture);
+            }
+        }
+        
+        public static string FCHARGES_C08 {
+            get {
+                return ResourceManager.GetString("FCHARGES_C08", resourceCulture);
+            }
+        }
+        
+        public static string FCHARGES_C11 {
+            get {
+                return ResourceManager.GetString("FCHARGES_C11", resourceCulture);
+            }
+        }
+        
+        public static string FIC_CONSOCSAMXREA {
+            get {
+                return ResourceManager.GetString("FIC_CONSOCSAMXREA", resourceCulture);
+            }
+        }
+        
+        public static string GRP_ERR_CG000 {
+            get {
+                return ResourceManager.GetString("GRP_ERR_CG000", resourceCulture);
+            }
+        }
+        
+        public static string LIB_CG001 {
+            get {
+                return ResourceManager.GetString("LIB_CG001", resourceCulture);
+            }
+        }
+        
+        public static string LIB_CG002 {
+            get {
+                return ResourceManager.GetString("LIB_CG002", resourceCulture);
+            }
+        }
+        
+        public static string LIB_CG004 {
+            get {
+                return ResourceManager.GetString("LIB_CG004", resourceCulture);
+            }
+        }
+        
+        public static string LIB_CG006 {
+            get {
+                return ResourceManager.GetString("LIB_CG006", resourceCulture);
+            }
+        }
+        
+        public static string LIB_CG006_DIALYSE {
+            get {
+                return ResourceManager.GetString("LIB_CG006_DIALYSE", resourceCulture);
+            }
+        }
+        
+        public static string LIB_CG007 {
+            get {
+                return ResourceManager.GetString("LIB_CG007", resourceCulture);
+            }
+        }
+        
+        public static string LIB_CG007_DIALYSE {
+            get {
+                return ResourceManager.GetString("LIB_CG007_DIALYSE", resourceCulture);
+            }
+        }
+        
+        public static string LIB_CG008 {
+            get {
+                return ResourceManager.GetString("LIB_CG008", resourceCulture);
+            }
+        }
+        
+        public static string SAMCONSOREA {
+            get {
+                return ResourceManager.GetString("SAMCONSOREA", resourceCulture);
+            }
+        }
     }
 }
