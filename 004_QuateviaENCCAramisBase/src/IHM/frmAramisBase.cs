@@ -588,10 +588,6 @@ namespace Quatevia.ENCC.AramisBase.IHM
       // 
       this.imageList1.ImageStream = ((ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
       this.imageList1.TransparentColor = Color.Transparent;
-      this.imageList1.Images.SetKeyName(0, "image0.png");
-      this.imageList1.Images.SetKeyName(1, "image1.png");
-      this.imageList1.Images.SetKeyName(2, "image2.png");
-      this.imageList1.Images.SetKeyName(3, "image3.png");
       // 
       // menuStrip1
       // 

@@ -773,7 +773,7 @@ namespace Quatevia.ENCC.AramisBase.IHM
             {
                 // A double-click does the same as the Select button.
                 if (grEtablissements.CurrentRow != null)
-                    btSelectionner_Click(null, null);
+                    btSelectionner_Click(sender, e);
             }
             catch (Exception ex)
             {
