@@ -46,6 +46,54 @@ namespace Quatevia.ENCC.Aramis.Service {
             }
         }
 
+        public static string CHAMP_CPTAI_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("CHAMP_CPTAI_LISSAGE_CONSO", resourceCulture);
+            }
+        }
+
+        public static string CHAMP_FINESS_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("CHAMP_FINESS_LISSAGE_CONSO", resourceCulture);
+            }
+        }
+
+        public static string CHAMP_NBLIS1_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("CHAMP_NBLIS1_LISSAGE_CONSO", resourceCulture);
+            }
+        }
+
+        public static string CHAMP_NBLIS2_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("CHAMP_NBLIS2_LISSAGE_CONSO", resourceCulture);
+            }
+        }
+
+        public static string CHAMP_NBLIS3_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("CHAMP_NBLIS3_LISSAGE_CONSO", resourceCulture);
+            }
+        }
+
+        public static string CHAMP_NBLIS4_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("CHAMP_NBLIS4_LISSAGE_CONSO", resourceCulture);
+            }
+        }
+
+        public static string CHAMP_NODOS_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("CHAMP_NODOS_LISSAGE_CONSO", resourceCulture);
+            }
+        }
+
+        public static string CHAMP_NOSEJOUR_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("CHAMP_NOSEJOUR_LISSAGE_CONSO", resourceCulture);
+            }
+        }
+
         public static string CHAMP_NUMADMIN_TRA {
             get {
                 return ResourceManager.GetString("CHAMP_NUMADMIN_TRA", resourceCulture);
@@ -58,9 +106,21 @@ namespace Quatevia.ENCC.Aramis.Service {
             }
         }
 
+        public static string CHAMP_NUMPATIENT_TRA {
+            get {
+                return ResourceManager.GetString("CHAMP_NUMPATIENT_TRA", resourceCulture);
+            }
+        }
+
         public static string CHAMP_NUMSEJOUR_TRA {
             get {
                 return ResourceManager.GetString("CHAMP_NUMSEJOUR_TRA", resourceCulture);
+            }
+        }
+
+        public static string CHAMP_TYPE_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("CHAMP_TYPE_LISSAGE_CONSO", resourceCulture);
             }
         }
 
@@ -262,6 +322,18 @@ namespace Quatevia.ENCC.Aramis.Service {
             }
         }
 
+        public static string FICHIER_ACTES_ASN_OBSO {
+            get {
+                return ResourceManager.GetString("FICHIER_ACTES_ASN_OBSO", resourceCulture);
+            }
+        }
+
+        public static string FINESS_OUTILS {
+            get {
+                return ResourceManager.GetString("FINESS_OUTILS", resourceCulture);
+            }
+        }
+
         public static string INSERTION_CHARGESCOMMUN {
             get {
                 return ResourceManager.GetString("INSERTION_CHARGESCOMMUN", resourceCulture);
@@ -373,6 +445,12 @@ namespace Quatevia.ENCC.Aramis.Service {
         public static string INSERTION_VERPMSI {
             get {
                 return ResourceManager.GetString("INSERTION_VERPMSI", resourceCulture);
+            }
+        }
+
+        public static string NUMRSA_FICHIER {
+            get {
+                return ResourceManager.GetString("NUMRSA_FICHIER", resourceCulture);
             }
         }
 
@@ -640,6 +718,12 @@ namespace Quatevia.ENCC.Aramis.Service {
             }
         }
 
+        public static string SELECT_TABLE_ACTES_ASN_OBSO {
+            get {
+                return ResourceManager.GetString("SELECT_TABLE_ACTES_ASN_OBSO", resourceCulture);
+            }
+        }
+
         public static string SELECT_TRA_FINESS {
             get {
                 return ResourceManager.GetString("SELECT_TRA_FINESS", resourceCulture);
@@ -736,9 +820,21 @@ namespace Quatevia.ENCC.Aramis.Service {
             }
         }
 
+        public static string TABLE_ERR_FORMAT {
+            get {
+                return ResourceManager.GetString("TABLE_ERR_FORMAT", resourceCulture);
+            }
+        }
+
         public static string TABLE_FICHIER {
             get {
                 return ResourceManager.GetString("TABLE_FICHIER", resourceCulture);
+            }
+        }
+
+        public static string TABLE_IDFICHIER_LISSAGE_CONSO {
+            get {
+                return ResourceManager.GetString("TABLE_IDFICHIER_LISSAGE_CONSO", resourceCulture);
             }
         }
 
@@ -817,6 +913,54 @@ namespace Quatevia.ENCC.Aramis.Service {
         public static string UPDATE_TRA_NUM_INTERNE {
             get {
                 return ResourceManager.GetString("UPDATE_TRA_NUM_INTERNE", resourceCulture);
+            }
+        }
+
+        public static string VARIABLE_ADMIS2008 {
+            get {
+                return ResourceManager.GetString("VARIABLE_ADMIS2008", resourceCulture);
+            }
+        }
+
+        public static string VARIABLE_DIMANCHE {
+            get {
+                return ResourceManager.GetString("VARIABLE_DIMANCHE", resourceCulture);
+            }
+        }
+
+        public static string VARIABLE_FINESS {
+            get {
+                return ResourceManager.GetString("VARIABLE_FINESS", resourceCulture);
+            }
+        }
+
+        public static string VARIABLE_ID_PATIENT {
+            get {
+                return ResourceManager.GetString("VARIABLE_ID_PATIENT", resourceCulture);
+            }
+        }
+
+        public static string VARIABLE_NUM_SEQUENTIEL {
+            get {
+                return ResourceManager.GetString("VARIABLE_NUM_SEQUENTIEL", resourceCulture);
+            }
+        }
+
+        public static string VARIABLE_TYPEHOSPIT {
+            get {
+                return ResourceManager.GetString("VARIABLE_TYPEHOSPIT", resourceCulture);
+            }
+        }
+
+        public static string VARIABLE_TYPEPATIENT {
+            get {
+                return ResourceManager.GetString("VARIABLE_TYPEPATIENT", resourceCulture);
+            }
+        }
+
+        public static string VARIABLE_TYPESEJOUR {
+            get {
+                return ResourceManager.GetString("VARIABLE_TYPESEJOUR", resourceCulture);
             }
         }
     }
