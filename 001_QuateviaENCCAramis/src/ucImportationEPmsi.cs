@@ -4,7 +4,6 @@ namespace Quatevia.ENCC.Aramis
     using System.Collections.Generic;
     using System.IO;
     using System.Windows.Forms;
-    using Quatevia.ENCC.Model;
     using Quatevia.ENCC.Aramis.Service;
     using Message = Quatevia.ENCC.Aramis.Service.Message;
     using Quatevia.ENCC.AramisBase.DOMAINE;

@@ -9,7 +9,6 @@ using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
 using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
-using Quatevia.ENCC.ModelAramisMCO;
 
 #endregion
 

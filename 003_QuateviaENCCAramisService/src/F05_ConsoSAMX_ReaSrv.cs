@@ -319,7 +319,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 else
                                 {
                                     decimal omega = 0;
-                                    if (!controlDecimal(param[idxOMEGA], out omega))
+                                    if (!controlDecimal(param[idxOMEGA], ref omega))
                                     {
                                         AjouterErreurDsControl(ref _dsControl, Erreurs.CHAMP_NON_NUMERIQUE, Controle.LIB_CG004, Ligne, true, NumLigne); //non numérique
                                         isFormatLigneCorrect = true;

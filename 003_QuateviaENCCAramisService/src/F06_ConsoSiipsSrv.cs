@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DAL;
 using Quatevia.ENCC.AramisBase.SERVICE;
+using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 
 using Quatevia.ENCC.Aramis.DOMAINE;
@@ -516,10 +517,10 @@ namespace Quatevia.ENCC.Aramis.Service
                                     {
                                         beanF06.IdSejour = identifiantSej;
                                         // Assumes ControlerIdentifiantPMSI returns a non-empty id
-                                        // only when finess_id is a key of ListIdentifiantPMSI;
+                                        // only when finess#id is a key of ListIdentifiantPMSI;
                                         // otherwise the indexer throws and the whole control
                                         // aborts.
-                                        IdentifiantPMSIBean beanPmsi = ListIdentifiantPMSI[finessGeo + "_" + identifiantSej];
+                                        RSS beanPmsi = ListIdentifiantPMSI[finessGeo + "#" + identifiantSej];
                                         beanF06.NumSequentiel = beanPmsi.NumSequentiel;
                                     }
                                 }

@@ -209,7 +209,7 @@ namespace Quatevia.ENCC.Aramis.Service
                         {
                             if (numeroPremiereLigne == 1 && ImportMultiFichiers)
                             {
-                                AjouterErreurDsControl(ref _dsControl, Constante.GP_CG001, AramisBase.SERVICE.Controle.LIB_CG001 + NomTable + NomFichierImportEnCours.Name, nomChamp, true, -1);
+                                AjouterErreurDsControl(ref _dsControl, Constante.GP_CG001, AramisBase.SERVICE.Controle.LIB_CG001 + NomTABLE + NomFichierImportEnCours.Name, nomChamp, true, -1);
                                 return true;
                             }
                             AjouterErreurDsControl(ref _dsControl, Constante.GP_CG001, AramisBase.SERVICE.Controle.LIB_CG001, nomChamp, true, numeroPremiereLigne);

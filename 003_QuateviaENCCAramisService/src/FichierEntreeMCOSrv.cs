@@ -283,6 +283,15 @@ namespace Quatevia.ENCC.Aramis.Service
             VerifierFichierDetailErreurOuvert(nomFichierDetailCSV);
         }
 
+        /// <summary>
+        /// Genere un nom unique (date et heure) pour le fichier detail des erreurs d'un controle
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GenererIdenticfiant()
+        {
+            return "DetailErreurs" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".csv";
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SupprimerDonneesFichierEntree(EnumEtape etapeEnCours)
         {

@@ -21,6 +21,11 @@ namespace Quatevia.ENCC.Aramis.Service
     {
         #region Membres
 
+        /// <summary>
+        /// Suite du préfixe "TEST" des identifiants de séjour acceptés en mode test (message de l'import e-PMSI)
+        /// </summary>
+        public const string SIGNATURE_PMSI_DIALYSE = "";
+
         private dsControle _dsControl;
         private string _nomfichierUmNullCsv;
 

@@ -139,6 +139,14 @@ namespace Quatevia.ENCC.AramisBase.DOMAINE
             set { _signaturePmsi = value; }
         }
 
+        /// <summary>
+        /// Préfixes des numéros des sections médico-techniques autorisées (PUM, réanimation, soins
+        /// critiques). Aucun préfixe n'est connu : toute section SAT est retenue.
+        /// </summary>
+        public string TYPE_PUM { get; set; } = "";
+        public string TYPE_REA { get; set; } = "";
+        public string TYPE_SC { get; set; } = "";
+
         public bool ParticipationEnc
         {
             get { return _participationEnc; }

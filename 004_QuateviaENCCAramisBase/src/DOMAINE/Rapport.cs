@@ -7,6 +7,12 @@ namespace Quatevia.ENCC.AramisBase.DOMAINE
     /// </summary>
     public class Rapport
     {
+        #region Constantes
+        // Numéro du rapport des totaux OMEGA par SAC (F05) et en-tête de sa colonne des SAC
+        public const string ERREUR = "F5#0001";
+        public const string SAC = "SAC";
+        #endregion
+
         #region Variables privées
         private string _NumRapport;
         private int _idFichier;

@@ -180,6 +180,15 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             }
             catch (Exception) { }
         }
+
+        /// <summary>
+        /// Nom du fichier du bilan de contrôle daté, ex : 20240131_143005.json
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string NomFichierControleBilan(DateTime date)
+        {
+            return date.ToString("yyyyMMdd_HHmmss") + ".json";
+        }
                 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ConcatenerFichiersProcess(List<string> fichiers, string destFileName)
