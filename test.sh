@@ -4,5 +4,5 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/Aramis.Tests.csproj -c Debug -nologo -v q
 export MONO_IOMAP=all
-xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-  tests/bin/Debug/net48/Aramis.Tests.dll -noshadow
+cd tests/bin/Debug/net48
+xvfb-run -a mono xunit.console.exe Aramis.Tests.dll -noshadow

@@ -11,7 +11,6 @@ namespace Quatevia.ENCC.Aramis.Tests
         [Fact]
         public void Dmpversion_ecrit_la_signature_que_le_controle_de_demarrage_attend()
         {
-            Etat.CheminApplication = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "\\";
             string ctl = (Etat.CheminApplication + "ctl.dmp").Replace('\\', '/');
             File.Delete(ctl);
 

@@ -22,7 +22,6 @@ namespace Quatevia.ENCC.Aramis.Tests
         {
             Etat.ChampPMSI = champPMSI.MCO;
             Etat.ANNEE_EN_COURS = 2017;
-            Etat.CheminApplication = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "\\";
             Etat.CheminTravail = Path.Combine(Path.GetTempPath(), "aramis-tests", Guid.NewGuid().ToString("N")) + "\\";
             Directory.CreateDirectory(Etat.CheminTravail);
             Etat.EventInit = new Aramis().InitBaseEtab;
