@@ -398,7 +398,7 @@ namespace Quatevia.ENCC.Aramis
                     traSrv.Enregistrer(nomFichierZIP, etabGeo);
 
                     // Deuxième passe : Enregistrement des RSA -> UM -> C
-                    rsaSrv.EnregistrerRSAetUM(nomFichierUM, etabGeo);
+                    rsaSrv.EnregistrerRSAetUM(nomFichierRSA, etabGeo);
 
 
                     // Sites flagged as dialysis without stays load RSF data instead of RSS, and
@@ -416,7 +416,7 @@ namespace Quatevia.ENCC.Aramis
                     }
                     else
                     {
-                        rssSrv.Enregistrer(nomFichierRSS, nomFichierLEG, etabGeo);
+                        rssSrv.Enregistrer(nomFichierRSS, nomFichierUM, etabGeo);
                     }
                     if (!etabGeo.EstDialyseSansSejour)
                     {
@@ -424,7 +424,7 @@ namespace Quatevia.ENCC.Aramis
                         Dictionary<string, string> dicoTra = traSrv.RecupererNumSequentielTra(etabGeo);
                         // _ctrlLEG is replaced on each site, so the dataset shown later is the one
                         // from the last site that produced a LEG report.
-                        _ctrlLEG = _legSrv.GenererRapportErreurLEG_MCO(etabGeo.FinessGeo, nomFichierRSA, dicoTra);
+                        _ctrlLEG = _legSrv.GenererRapportErreurLEG_MCO(etabGeo.FinessGeo, nomFichierLEG, dicoTra);
                     }
 
                     // The site record is updated after its data is loaded. The establishment's
@@ -603,7 +603,7 @@ namespace Quatevia.ENCC.Aramis
                     // This can be null when no import has run in this session. The report then has
                     // the HTML file but no dataset.
                     rpt.DataSetXml = _ctrlLEG;
-                    rpt.NomDataTable = "LEGLigneResults";
+                    rpt.NomDataTable = "ERREUR_LEG";
                     rpt.TitreFenetre = Message.TITRE_ERREUR_LEG;
                     rpt.ShowDialog();
                 }

@@ -85,7 +85,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
             // A new dsControle on each run keeps errors from an earlier run out of this one.
             _dsControl = new dsControle();
-            _dsControl.FichierEnControl = new FichierImport(99, "DOUBLONS_RSS");
+            _dsControl.FichierEnControl = new FichierImport(99, Etat.EtabEnCours.RepFichiersPMSI);
 
             try
             {
@@ -121,7 +121,7 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             try
             {
-                if (Etat.BaseEtab.VerificationTableExist("LISTE_DOUBLONS") && Etat.BaseEtab.VerificationTableExist("IDENTIFICATION"))
+                if (Etat.BaseEtab.VerificationTableExist("LISTE_DOUBLONS"))
                 {
                     _listeTousSejourDoublon = TransformerEnListSejourDoublon(
                         (List<List<Object>>)Etat.BaseEtab.Selection(RequeteMCO.SELECT_SEJOUR_DOUBLON_RSS));
@@ -143,7 +143,7 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             try
             {
-                if (Etat.BaseEtab.VerificationTableExist("LISTE_DOUBLONS") && Etat.BaseEtab.VerificationTableExist("IDENTIFICATION"))
+                if (Etat.BaseEtab.VerificationTableExist("LISTE_DOUBLONS") && Etat.BaseEtab.VerificationTableExist(RequeteMCO.TABLE_RSA))
                 {
                     _listeSejDoublon28 = TransformerEnListSejourDoublon(
                         (List<List<Object>>)Etat.BaseEtab.Selection(RequeteMCO.SELECT_SEJOUR_DOUBLON_28));
@@ -212,7 +212,7 @@ namespace Quatevia.ENCC.Aramis.Service
             {
                 if (Etat.BaseEtab.VerificationTableExist("LISTE_DOUBLONS"))
                 {
-                    Etat.BaseEtab.DropTable("LISTE_DOUBLONS");
+                    Etat.BaseEtab.DropTable(string.Format(Requete.DROP_TABLE, "LISTE_DOUBLONS"));
                 }
                 // CreationNouvelleTable reports failure by returning false rather than throwing,
                 // so the failure is turned into an exception here.

@@ -87,7 +87,7 @@ namespace Quatevia.ENCC.Aramis.Service
             _dsControl = new dsControle();
             // A fresh control set per run, so errors from an earlier run are never carried into
             // this report.
-            _dsControl.FichierEnControl = new FichierImport(98, "Contrôle des RSS en erreur formats");
+            _dsControl.FichierEnControl = new FichierImport(98, EtabEnCours.RepFichiersPMSI);
 
             try
             {

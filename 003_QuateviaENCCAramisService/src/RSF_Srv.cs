@@ -71,7 +71,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 // All header lines are inserted in one call after the whole file is read, so a
                 // failure anywhere leaves no partial import; an empty list reaches Insertion
                 // unchanged.
-                if (!BaseEtab.Insertion(TABLE_RSF, liste_format))
+                if (!BaseEtab.Insertion(INSERTION_RSF, liste_format))
                     throw new Exception(string.Format(Message.ERREUR_INSERTION_TABLE, TABLE_RSF));
 
                 BaseEtab.ValiderTransaction();

@@ -337,7 +337,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
 
             _dsControl = new dsControle();
-            _dsControl.FichierEnControl = new FichierImport(100, "FichierRSS.txt");
+            _dsControl.FichierEnControl = new FichierImport(100, EtabEnCours.RepFichiersPMSI);
 
             try
             {

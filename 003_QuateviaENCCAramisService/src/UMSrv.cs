@@ -167,7 +167,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     "CodeAutorisationUM )" +
                     "VALUES" +
                     "('" + cleRsa.Replace("'", "''") + "'," +
-                    "'" + CodeTypeUM.Replace("'", "''") + "'," +
+                    "'" + CodeTypeUM.Replace("'", "''") + "',''," +
                     (nbUM + 1) + "," +
                     nbJoursUM + "," +
                     "'" + CodeAutorisationUM.Replace("'", "''") + "') ";

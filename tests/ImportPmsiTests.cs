@@ -1,0 +1,146 @@
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Quatevia.ENCC.Aramis.Service;
+using Quatevia.ENCC.AramisBase.DOMAINE;
+using Quatevia.ENCC.AramisBase.SERVICE;
+using Quatevia.ePMSI;
+using Quatevia.Outils.ZipLib;
+using Xunit;
+
+namespace Quatevia.ENCC.Aramis.Tests
+{
+    public class ImportPmsiTests
+    {
+        /// <summary>
+        /// Ligne à largeur fixe : des blancs, et chaque texte à sa position (position, texte, ...).
+        /// </summary>
+        private static string Ligne(int longueur, params object[] positionsTextes)
+        {
+            char[] ligne = new string(' ', longueur).ToCharArray();
+            for (int i = 0; i < positionsTextes.Length; i += 2)
+                ((string)positionsTextes[i + 1]).CopyTo(0, ligne, (int)positionsTextes[i], ((string)positionsTextes[i + 1]).Length);
+            return new string(ligne);
+        }
+
+        private static string Rss(string sejour, string admin, string um) => Ligne(148, 9, "018", 15, Environnement.FINESS, 27, sejour, 47, admin, 86, um, 92, "02012017", 102, "05012017", 140, "K359");
+        private static string Tra(string nrss, string sejour, string admin) => Ligne(60, 0, nrss, 10, sejour, 30, "0000000001", 40, admin);
+        /// <summary>
+        /// Ligne RSA ; chaque UM : jours (4) et autorisation (2), à 36 de son bloc de 60 (après 238).
+        /// </summary>
+        private static string Rsa(string nrss, params string[] joursAutUM)
+        {
+            List<object> champs = new List<object> { 0, Environnement.FINESS, 12, nrss, 41, "75", 50, joursAutUM.Length.ToString("00"), 70, "0000", 88, "00", 108, "0", 130, "0", 202, "07A" };
+            for (int k = 0; k < joursAutUM.Length; k++)
+                champs.AddRange(new object[] { 238 + 60 * k + 36, joursAutUM[k] });
+            return Ligne(238 + 60 * joursAutUM.Length, champs.ToArray());
+        }
+
+        private static List<string> Lignes(string sql) => Etat.BaseEtab.Selection(sql).ConvertAll(l => string.Join(";", l));
+
+        /// <summary>
+        /// Archive PMSI de l'établissement (un site) et son compagnon "_att", écrites dans le dossier de
+        /// sauvegarde ; la plateforme (dossier local) en détient une copie.
+        /// </summary>
+        private static string Archive(string dossier, string nom)
+        {
+            string f = Environnement.FINESS + ".2017.12.";
+            Environnement.Fichier(nom + "\\" + f + "mco_rss.txt", Rss("SEJ1", "ADM1", "1001"), Rss("SEJ1", "ADM1", "1002"), Rss("SEJ2", "ADM2", "1001"), Rss("SEJ3", "ADM1", "1002"));
+            Environnement.Fichier(nom + "\\" + f + "rum", "1001" + Environnement.FINESS, "1002" + Environnement.FINESS);
+            Environnement.Fichier(nom + "_att\\" + f + "rsa", Rsa("0000000001", "000201", "000303"), Rsa("0000000002", "000401"), Rsa("0000000003", "000101"));
+            Environnement.Fichier(nom + "_att\\" + f + "mco___tra.txt", Tra("0000000001", "SEJ1", "ADM1"), Tra("0000000001", "SEJ1", "ADM1"), Tra("0000000002", "SEJ2", "ADM2"), Tra("0000000003", "SEJ3", "ADM1"));
+            Environnement.Fichier(nom + "_att\\" + f + "mco_leg.txt", "x;2017;12;0000000003;E22Cons", "x;2017;12;0000000009;E18Cons");
+            foreach (string zip in new[] { nom, nom + "_att" })
+                ZipFile.CreateFromDirectory((Etat.EtabEnCours.CheminEtablissement + zip).Replace('\\', '/'), dossier + zip + ".zip");
+            return dossier + nom + ".zip";
+        }
+
+        [Fact]
+        public void Import_de_l_archive_PMSI_charge_TRA_RSA_RSS_le_LEG_et_signale_le_sejour_en_double()
+        {
+            Environnement.Preparer();
+            string dossier = (Etat.EtabEnCours.CheminEtablissement + "sauvegarde\\").Replace('\\', '/');
+            Directory.CreateDirectory(dossier);
+            string nom = Environnement.FINESS + ".2017.12.mco___archive";
+            string archive = Archive(dossier, nom);
+            EPOPClientConfiguration config = new EPOPClientConfiguration();
+            config.LoadFromFile();
+            bool plateformeCreee = !Directory.Exists(config.DossierPlateforme);
+            string copie = Path.Combine(config.DossierPlateforme, "archives", nom + ".zip");
+            Directory.CreateDirectory(Path.GetDirectoryName(copie));
+            File.Copy(archive, copie, true);
+            try
+            {
+                // Ce que fait l'écran ucImportationEPmsi (btnImporter_Click) pour "Année 2017 complète".
+                Periode p = new Periode("Année 2017 complète", 12, 2017, false);
+                ImporterSrv importer = new ImporterSrv();
+                Assert.True(importer.ChargerInfoPMSI(p));
+                EtablissementGeo etabGeo = Etat.EtabEnCours.ListEtabGeoDialyse.Single();
+                Assert.Equal(nom, etabGeo.NomArchivePMSI);
+                string signaturePmsi = importer.RecupereFichierValiderEPmsi(etabGeo.FinessGeo, ref p, etabGeo.SignaturePmsi, etabGeo.NomArchivePMSI, dossier, "");
+
+                string rep = Etat.EtabEnCours.RepFichiersPMSI;
+                Directory.CreateDirectory(rep);
+                foreach (string zip in new[] { signaturePmsi + ".zip", signaturePmsi + "_att.zip" })
+                    new QuateviaZipNetLib { OutputFolder = rep, ZipFileName = zip }.Unzip();
+                string f = rep + etabGeo.FinessGeo + ".2017.12.";
+                TRASrv traSrv = new TRASrv();
+                RSSSrv rssSrv = new RSSSrv();
+                LEGSrv legSrv = new LEGSrv(p);
+                traSrv.Enregistrer(f + "mco___tra.txt", etabGeo);
+                new RSASrv().EnregistrerRSAetUM(f + "rsa", etabGeo);
+                traSrv.SupprimerTRA_Sejour_NUMRSS(etabGeo);
+                rssSrv.Enregistrer(f + "mco_rss.txt", f + "rum", etabGeo);
+                dsLEG leg = legSrv.GenererRapportErreurLEG_MCO(etabGeo.FinessGeo, f + "mco_leg.txt", traSrv.RecupererNumSequentielTra(etabGeo));
+                new ErreurFormatSrv().ControleSejourErreurFormatRSS();
+                ControleDoublonSrv doublonSrv = new ControleDoublonSrv();
+                doublonSrv.ControleDoublonSejour();
+                doublonSrv.ControleDoublonSejour();
+
+                Assert.Equal(new[] { "750000001;0000000001;SEJ1;1;ADM1", "750000001;0000000002;SEJ2;1;ADM2", "750000001;0000000003;SEJ3;1;ADM1" }, Lignes("SELECT ETABID, NRSS, FTSS, CATS, SAERSS FROM TRA ORDER BY NRSS"));
+                Assert.Equal(new[] { "750000001;0000000001;;1;2;01", "750000001;0000000001;;2;3;03", "750000001;0000000002;;1;4;01", "750000001;0000000003;;1;1;01" }, Lignes("SELECT FINESS, NUMRSA, CodeTypeUM, numordreum, NbreJoursUM, CodeAutorisationUM FROM RSA_UM ORDER BY NUMRSA, numordreum"));
+                Assert.Equal(3, Lignes("SELECT * FROM RSA WHERE CodeTypeUM = '07A'").Count);
+                Assert.Equal(new[] { "SEJ1;ADM1;1001;750000001;1;20170102", "SEJ1;ADM1;1002;750000001;2;20170102", "SEJ2;ADM2;1001;750000001;1;20170102", "SEJ3;ADM1;1002;750000001;1;20170102" }, Lignes("SELECT Num_Sejour, Num_Admin, UM, Finess_Geo, Num_Ordre, Date_Entree_UM FROM RSS ORDER BY Id"));
+                Assert.Equal(new[] { "E18Cons 0", "E20Cons 0", "E22Cons 1", "E24Cons 0" }, leg.ERREUR_LEG.Rows.Cast<dsLEG.ERREUR_LEGRow>().Select(r => r.TypeErreur + " " + r.NbErreur));
+                Assert.True(legSrv.ErreurExiste && legSrv.NomFichierRapport.Exists);
+                Assert.Equal(new[] { "SEJ1;ADM1", "SEJ3;ADM1" }, doublonSrv.RecupererTousLesDoublonsBloquant().Select(d => d.NumSejour + ";" + d.NumAdmin));
+                Assert.Equal(2, File.ReadAllLines(ControleDoublonSrv.CheminFichierCSV.Replace('\\', '/')).Count(l => l.Contains("ADM1")));
+            }
+            finally
+            {
+                File.Delete(copie);
+                if (plateformeCreee)
+                    Directory.Delete(config.DossierPlateforme, true);
+            }
+        }
+
+        [Fact]
+        public void RSF_d_un_site_de_dialyse_sans_sejour_garde_les_lignes_0()
+        {
+            Environnement.Preparer();
+            string rsf = Environnement.Fichier("rsf.txt", Ligne(68, 0, "0", 1, Environnement.FINESS, 19, "SEJ1", 59, "FAC000001"), Ligne(68, 0, "1", 1, Environnement.FINESS, 19, "SEJ2"));
+
+            new RSF_Srv().Enregistrer(rsf);
+
+            Assert.Equal(new[] { "750000001;SEJ1;FAC000001" }, Lignes("SELECT FINESS, NumSejour, NumFacture FROM RSF"));
+        }
+
+        [Fact]
+        public void Rapport_LEG_compte_les_codes_des_seules_sequences_du_TRA_et_cumule_les_sites()
+        {
+            Environnement.Preparer();
+            string leg = Environnement.Fichier("leg.txt", "x;2017;12;0000000001;E18Cons E18Cons;E24Cons", "x;2017;12;0000000009;E20Cons", "x;2017;12;0000000002;E18");
+            LEGSrv legSrv = new LEGSrv(new Periode("Année 2017 complète", 12, 2017, false));
+            Dictionary<string, string> dicoTra = new Dictionary<string, string> { { "0000000001", "" }, { "0000000002", "" } };
+
+            legSrv.GenererRapportErreurLEG_MCO("750000001", leg, dicoTra);
+            dsLEG ds = legSrv.GenererRapportErreurLEG_MCO("750000002", leg, new Dictionary<string, string>());
+
+            Assert.Equal(new[] { "750000001 E18Cons 2", "750000001 E20Cons 0", "750000001 E22Cons 0", "750000001 E24Cons 1", "750000002 E18Cons 0", "750000002 E20Cons 0", "750000002 E22Cons 0", "750000002 E24Cons 0" },
+                ds.ERREUR_LEG.Rows.Cast<dsLEG.ERREUR_LEGRow>().Select(r => r.Finess + " " + r.TypeErreur + " " + r.NbErreur));
+            Assert.True(legSrv.ErreurExiste);
+            Assert.Contains("750000002", File.ReadAllText(legSrv.NomFichierRapport.FullName.Replace('\\', '/')));
+        }
+    }
+}
