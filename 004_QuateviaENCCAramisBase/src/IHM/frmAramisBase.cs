@@ -526,6 +526,8 @@ namespace Quatevia.ENCC.AramisBase.IHM
         // Chargement de l'établissement en cours
         HAPI.Etat.EtabEnCours = _srvIdentification.RecupererEtabEnCours();
         MAJ_InfoTitre();
+        // Sans établissement dans le nouveau répertoire, rien n'a regrisé le menu.
+        TreeViewMenu.GetInstance().GererAffichageMenu();
         #endregion
 
       }

@@ -1,9 +1,12 @@
 // Remplaçant de Quatevia.Outils.ParamRep.ParamRepertoire (gestion du répertoire de travail,
 // bibliothèque extérieure indisponible) : le répertoire est gardé dans les réglages utilisateur
-// (Properties.Settings) et marqué par le fichier FichierVerifPresence qu'on y écrit.
+// (Properties.Settings) et marqué par le fichier FichierVerifPresence qu'on y écrit ; l'export et
+// l'import des paramètres portent sur ces réglages.
 using System;
 using System.IO;
 using System.Linq;
+using System.Configuration;
+using System.Xml;
 using Quatevia.Outils.ParamRep.Properties;
 
 namespace Quatevia.Outils.ParamRep
@@ -58,16 +61,18 @@ namespace Quatevia.Outils.ParamRep
         }
 
         /// <summary>
-        /// Copie le fichier de paramètres (source, ou le plus récent user.config sous le dossier source) vers fichierDestination.
+        /// Ecrit les réglages (un élément par réglage) dans fichierDestination. source (dossier des
+        /// paramètres de l'application) : le remplaçant lit les réglages eux-mêmes.
         /// </summary>
         public static bool ExporterParametre(string source, string fichierDestination)
         {
             try
             {
-                string fichier = File.Exists(source) ? source : Directory.GetFiles(source, "user.config", SearchOption.AllDirectories).OrderBy(File.GetLastWriteTime).LastOrDefault();
-                if (fichier == null)
-                    return false;
-                File.Copy(fichier, fichierDestination, true);
+                XmlDocument doc = new XmlDocument();
+                XmlElement racine = (XmlElement)doc.AppendChild(doc.CreateElement("Parametres"));
+                foreach (SettingsProperty reglage in Settings.Default.Properties)
+                    racine.AppendChild(doc.CreateElement(reglage.Name)).InnerText = (string)Settings.Default[reglage.Name];
+                doc.Save(fichierDestination);
                 return true;
             }
             catch (Exception)
@@ -77,12 +82,18 @@ namespace Quatevia.Outils.ParamRep
         }
 
         /// <summary>
-        /// Copie le fichier de paramètres donné dans repertoireDestination.
+        /// Reprend les réglages d'un fichier exporté (un réglage inconnu le refuse), les enregistre
+        /// et garde une copie du fichier dans repertoireDestination.
         /// </summary>
         public static bool ImporterParametre(string fichier, string repertoireDestination)
         {
             try
             {
+                XmlDocument doc = new XmlDocument();
+                doc.Load(fichier);
+                foreach (XmlElement reglage in doc.DocumentElement.ChildNodes.OfType<XmlElement>())
+                    Settings.Default[reglage.Name] = reglage.InnerText;
+                Settings.Default.Save();
                 Directory.CreateDirectory(repertoireDestination);
                 File.Copy(fichier, Path.Combine(repertoireDestination, Path.GetFileName(fichier)), true);
                 return true;
@@ -94,12 +105,13 @@ namespace Quatevia.Outils.ParamRep
         }
 
         /// <summary>
-        /// Vrai quand on peut écrire dans le répertoire.
+        /// Vrai quand on peut écrire dans le répertoire (créé s'il n'existe pas).
         /// </summary>
         public static bool VerifAuthorisationRep(string repertoire)
         {
             try
             {
+                Directory.CreateDirectory(repertoire);
                 string essai = Path.Combine(repertoire, Path.GetRandomFileName());
                 File.WriteAllText(essai, "");
                 File.Delete(essai);
