@@ -155,6 +155,8 @@ namespace Quatevia.ENCC.AramisBase.IHM
             if (e.Button == MouseButtons.Left)
             {
                 this.SelectedNode = e.Node;
+                // Les étapes validées sur l'écran quitté se voient dans le menu.
+                GererAffichageMenu();
                 AfficherEcran(e.Node);
             }
         }
