@@ -32,10 +32,9 @@ namespace Quatevia.ENCC.Aramis
             // starts empty.
             this.ifInfoProg.FicImport = _srvfiimport.RecupererFichierImportParId(10);
             this.ifInfoProg.NomFichierHtml = new FileInfo(_repTrav + @"\Menu\RepFichierAnnexes.htm");
-            // The CSV path is the HTML path lowercased with ".htm" replaced, so the whole path,
-            // directories included, becomes lowercase; any other ".htm" occurrence in the path is
-            // replaced too.
-            this.ifInfoProg.NomFichierExportCSV = new FileInfo(this.ifInfoProg.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+            // The CSV path is the HTML path with ".htm" replaced (same folder, kept in its case);
+            // any other ".htm" occurrence in the path is replaced too.
+            this.ifInfoProg.NomFichierExportCSV = new FileInfo(this.ifInfoProg.NomFichierHtml.FullName.Replace(".htm", ".csv"));
             ifInfoProg.CheminTextBox = ifInfoProg.FicImport == null ? string.Empty : ifInfoProg.FicImport.CheminFichier;
 
             ifInfoProg.Enabled = true;
@@ -108,7 +107,7 @@ namespace Quatevia.ENCC.Aramis
 
                 // The CSV name is rebuilt from the HTML name before each export, so a change to
                 // NomFichierHtml after construction is picked up here.
-                ifInfoProg.NomFichierExportCSV = new FileInfo(ifInfoProg.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));;
+                ifInfoProg.NomFichierExportCSV = new FileInfo(ifInfoProg.NomFichierHtml.FullName.Replace(".htm", ".csv"));;
 
                 // Génération du fichier structure des fichiers annexes
                 srvFicAnnexe.GenererCSVStandard(_dsControleInfoSejourProg, ifInfoProg.NomFichierExportCSV.FullName);
