@@ -571,9 +571,9 @@ namespace Quatevia.ENCC.AramisBase.IHM
                         if (Quatevia.ENCC.AramisBase.SERVICE.Etat.ChampPMSI == Quatevia.ENCC.AramisBase.DOMAINE.champPMSI.MCO)
                             _IdentEnCours.ParticipationEnc = (rdbEncOui.Checked ? true : false);
 
-                        // The active establishment's descriptive fields are mirrored even when
-                        // another row is being saved.
-                        if (Etat.EtabEnCours != null)
+                        // The active establishment's descriptive fields are mirrored when its own
+                        // row is saved.
+                        if (Etat.EtabEnCours != null && Etat.EtabEnCours.FINESS + Etat.EtabEnCours.Annee == _IdentEnCours.FINESS + _IdentEnCours.Annee)
                         {
                             Etat.EtabEnCours.RaisonSociale = _IdentEnCours.RaisonSociale;
                             Etat.EtabEnCours.ParticipationEnc = _IdentEnCours.ParticipationEnc;
@@ -598,6 +598,7 @@ namespace Quatevia.ENCC.AramisBase.IHM
                         if (selectEtabCourant && declenchePurgeBase)
                         {
                             serviceEtape.ValiderEtape(EnumEtape.A_IDENT_ETAB);
+                            ((frmAramisBase)ParentForm).RechargerMenu();
                         }
 
                         ChargerListeEtab(_IdentEnCours.FINESS + "#" + _IdentEnCours.Annee);
