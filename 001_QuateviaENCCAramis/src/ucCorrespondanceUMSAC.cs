@@ -283,10 +283,10 @@ namespace Quatevia.ENCC.Aramis
                 foreach (DataGridViewRow Row in dataGridView1.Rows)
                 {
                     ((DataGridViewComboBoxCell)Row.Cells[_idxListeSA]).DataSource = _lstSAPourCorresp;
-                    ((DataGridViewComboBoxCell)Row.Cells[_idxListeSA]).DisplayMember = "CorrespondanceUM";
+                    ((DataGridViewComboBoxCell)Row.Cells[_idxListeSA]).DisplayMember = "CodeNomSA";
                     if (Row.Cells[_idxNumSA].Value != null)
                     {
-                        ((DataGridViewComboBoxCell)Row.Cells[_idxListeSA]).Value = Row.Cells[_idxNumSA].Value + "#" + Row.Cells[_idxNomSA].Value;
+                        ((DataGridViewComboBoxCell)Row.Cells[_idxListeSA]).Value = Row.Cells[_idxNumSA].Value + " - " + Row.Cells[_idxNomSA].Value;
                     }
                 }
             }
@@ -318,10 +318,10 @@ namespace Quatevia.ENCC.Aramis
                         if (((DataGridViewComboBoxCell)Row.Cells[_idxListeSA]).Value != null)
                         {
                             String _splitsa = ((DataGridViewComboBoxCell)Row.Cells[_idxListeSA]).Value.ToString();
-                            // Keeps the text before the first '#', so "1234#Bloc" gives "1234".
-                            // This assumes Numero itself contains no '#'. Rows whose combo is
+                            // Keeps the text before the first " - ", so "1234 - Bloc" gives "1234".
+                            // This assumes Numero itself contains no " - ". Rows whose combo is
                             // empty keep the number they were bound with.
-                            _entityligne.Numero = _splitsa.Substring(0, _splitsa.IndexOf("#"));
+                            _entityligne.Numero = _splitsa.Substring(0, _splitsa.IndexOf(" - "));
                         }
                         _lstSAADD.Add(_entityligne);
                     }
@@ -334,9 +334,9 @@ namespace Quatevia.ENCC.Aramis
                     _dsControl = _srvCorrespondanceumsac.ControleSaisieManuelle(_lstSAADD);
 
                     FileInfo _nomfichierhtml = new FileInfo(_repTrav + "CORRESP_UM_SAC.HTML");
-                    // The CSV path is the whole HTML path lower-cased with ".html" removed, for
-                    // example "C:\Trav\CORRESP_UM_SAC.HTML" becomes "c:\trav\corresp_um_sac".
-                    FileInfo _nomfichiercsv = new FileInfo(_nomfichierhtml.FullName.ToLower().Replace(".html", ""));
+                    // The CSV path is the HTML path with the ".csv" extension, for example
+                    // "C:\Trav\CORRESP_UM_SAC.HTML" becomes "C:\Trav\CORRESP_UM_SAC.csv".
+                    FileInfo _nomfichiercsv = new FileInfo(Path.ChangeExtension(_nomfichierhtml.FullName, ".csv"));
 
                     _srvCorrespondanceumsac.GenererCSVStandard(_dsControl, _nomfichiercsv.FullName);
                     bool _bImport = false;
@@ -365,7 +365,7 @@ namespace Quatevia.ENCC.Aramis
 
                         try
                         {
-                            string m_xmlpath = new FileInfo(_nomfichierhtml.FullName.ToLower().Replace(".html", ".xml")).FullName;
+                            string m_xmlpath = Path.ChangeExtension(_nomfichierhtml.FullName, ".xml");
                             _dsControl.WriteXml(m_xmlpath);
 
                             XslCompiledTransform xslt = new XslCompiledTransform();
@@ -440,6 +440,7 @@ namespace Quatevia.ENCC.Aramis
                     btnEnregistrer.Enabled = true;
                     btnEnregistrer.Visible = true;
                     btnImprimer.Enabled = true;
+                    btnImprimer.Visible = true;
                     // Checking one mode unchecks the other two by code, because the handlers do
                     // this explicitly.
                     rdbFichierParcours.Checked = false;
@@ -591,7 +592,7 @@ namespace Quatevia.ENCC.Aramis
                 // correspondence file is the one cancelled on success.
                 _srvverpmsi.EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.FichierPatient);
 
-                string m_exportpath = ifParcoursPatient.NomFichierHtml.FullName.ToLower().Replace(".htm", "");
+                string m_exportpath = Path.ChangeExtension(ifParcoursPatient.NomFichierHtml.FullName, ".csv");
 
                 _srvParcoursPatient.GenererCSVStandard(ifParcoursPatient.DsControle, m_exportpath);
 
@@ -642,7 +643,7 @@ namespace Quatevia.ENCC.Aramis
                 _srvCorrespondanceumsac.Nomfichier = ifUmSac.CheminTextBox;
                 ifUmSac.DsControle = _srvCorrespondanceumsac.ControleUMSAC(ifUmSac.CheminTextBox);
 
-                string m_exportpath = ifUmSac.NomFichierHtml.FullName.ToLower().Replace(".htm", "");
+                string m_exportpath = Path.ChangeExtension(ifUmSac.NomFichierHtml.FullName, ".csv");
 
                 _srvCorrespondanceumsac.GenererCSVStandard(ifUmSac.DsControle, m_exportpath);
 
@@ -707,10 +708,8 @@ namespace Quatevia.ENCC.Aramis
                 }
                 else
                 {
-                    // On failure the step is reset as accessible but not validated, and the Import
-                    // step is validated again so the user can rerun this step.
+                    // On failure the step is reset as accessible but not validated.
                     _srvEtape.MAJEtape(new Etape(_etapeEnCours, true, false));
-                    _srvEtape.ValiderEtape(EnumEtape.E_UMSAC);
                 }
             }
             catch (Exception ex)

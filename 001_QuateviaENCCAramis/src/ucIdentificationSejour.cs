@@ -304,9 +304,9 @@ namespace Quatevia.ENCC.Aramis
         }
 
         /// <summary>
-        /// With true, the step is validated. With false, the internal identifier is re-saved, the
-        /// step is stored through MAJEtape, and the Localisation step is validated instead. In both
-        /// cases the step's input-file data is deleted first.
+        /// With true, the step is validated. With false, the internal identifier is re-saved and the
+        /// step is stored as not validated through MAJEtape. In both cases the step's input-file
+        /// data is deleted first.
         /// </summary>
         private void GererEtapeApresControles(bool EtapeValide)
         {
@@ -332,8 +332,6 @@ namespace Quatevia.ENCC.Aramis
 
                     Etape etape = new Etape(_etapeEnCours, true , false );
                     _srvEtape.MAJEtape(etape);
-
-                    _srvEtape.ValiderEtape(EnumEtape.D_IDENT_SEJ);
                 }
             }
             catch (Exception ex)
@@ -459,7 +457,7 @@ namespace Quatevia.ENCC.Aramis
                 this.rbImportFichier.Enabled = false;
                 this.lblImportFichier.Enabled = false;
 
-                this.lblImportDossier.Text = this.lblImportDossier.Text.Replace("", " NB : Pour utiliser une période supérieure à 13 mois\n il faut choisir l'option \"Import par dossier\" en bas de l'écran\nde la page \"Identification des séjours\" des options \"Outils\".");
+                this.lblImportDossier.Text = this.lblImportDossier.Text + (" NB : Pour utiliser une période supérieure à 13 mois\n il faut choisir l'option \"Import par dossier\" en bas de l'écran\nde la page \"Identification des séjours\" des options \"Outils\".");
             }
             else
             {
