@@ -358,7 +358,7 @@ namespace Quatevia.ENCC.Aramis
         private bool ControlerSignaturePMSI()
         {
             // Any exception in the check is handled by TraiterErreur, and the method then returns
-            // true.
+            // false, so nothing is generated or sent.
             try
             {
                 // Controles si signature PMSI identiques
@@ -411,7 +411,7 @@ namespace Quatevia.ENCC.Aramis
                     }
                 }
             }
-            catch (Exception ex) { this.TraiterErreur(ex); }
+            catch (Exception ex) { this.TraiterErreur(ex); return false; }
 
             return true;
         }
@@ -439,9 +439,9 @@ namespace Quatevia.ENCC.Aramis
                         MessageEnc.MessageInfo("VERIFICATION PRESENCE FICHIERS OBLIGATOIRES", "Les fichiers suivants sont obligatoires : " + message);
                 }
 
-                // Missing mandatory files only produce the notice; false comes only from an
-                // exception.
-                return true;
+                // A missing mandatory file gives the notice and false, so nothing is generated or
+                // sent; an exception also gives false.
+                return message == string.Empty;
             }
             catch (Exception ex) { this.AfficherErreur(ex); return false; }
         }

@@ -1229,10 +1229,9 @@ namespace Quatevia.ENCC.Aramis.Service
                         dr[2] = Convert.ToInt32(ligne[2]);
 
                         // The percentage is this control's error count over all lines of the file;
-                        // a file with NbLignes of zero makes this division throw and aborts the
-                        // whole report. Example: 12 errors over 480 lines gives 0.025, written as
-                        // "2.50 %".
-                        decimal p = Convert.ToDecimal(ligne[2]) / fichier.NbLignes;
+                        // a file with NbLignes of zero (manual UM/SAC entry) gives 0. Example: 12
+                        // errors over 480 lines gives 0.025, written as "2.50 %".
+                        decimal p = fichier.NbLignes == 0 ? 0 : Convert.ToDecimal(ligne[2]) / fichier.NbLignes;
                         dr[3] = (p * 100).ToString("0.00") + " %";
                         dr[4] = Convert.ToBoolean(ligne[3]);
 

@@ -282,7 +282,8 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                     Directory.CreateDirectory(Etat.EtabEnCours.RepSauvegarde);
                 }
 
-                Basket basket = new Basket(string.Empty);
+                // The basket is named as FichierExportZip rebuilds it: FINESSxYEAR.exb.
+                Basket basket = new Basket(PrefixeNomFichier);
 
                 basket.AddFile(this.FichierZip.FullName);
                 basket.Comments = string.Empty;

@@ -1,0 +1,102 @@
+using System.IO;
+using Quatevia.ENCC.Aramis.Service;
+using Quatevia.ENCC.AramisBase.DOMAINE;
+using Quatevia.ENCC.AramisBase.SERVICE;
+using Xunit;
+
+namespace Quatevia.ENCC.Aramis.Tests
+{
+    /// <summary>
+    /// Génération des fichiers de sortie (écran Transmission) sur les tables d'une petite
+    /// campagne remplies par les services des étapes précédentes.
+    /// </summary>
+    public class TransmissionTests
+    {
+        private const string F = Environnement.FINESS;
+
+        /// <summary>
+        /// Import PMSI de deux séjours de séances (SEJ1 en UM01, SEJ2 en UM02) du même n°
+        /// administratif ADM1, contrôle des doublons comme à l'import, SA du paramétrage.
+        /// </summary>
+        private static void Preparer()
+        {
+            Environnement.Preparer();
+            Etat.EtabEnCours.TypeImportFichiers = TypeImport.Fichier;
+            Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejourPMSI;
+            FichierEntreeMCOSrv.ListIdentifiantPMSI = null;
+            EtablissementGeo geo = Etat.EtabEnCours.ListEtabGeoDialyse[0];
+            new TRASrv().Enregistrer(Environnement.Fichier("ArchivesPMSI\\" + F + ".tra",
+                "0000000001" + "SEJ1".PadRight(20) + "0000000001" + "ADM1".PadRight(20),
+                "0000000002" + "SEJ2".PadRight(20) + "0000000001" + "ADM1".PadRight(20)), geo);
+            new RSSSrv().Enregistrer(Environnement.Fichier("ArchivesPMSI\\" + F + ".rss", Rss("SEJ1", "UM01", "01012017"), Rss("SEJ2", "UM02", "02012017")),
+                Environnement.Fichier("ArchivesPMSI\\" + F + ".ium", "UM01" + F, "UM02" + F), geo);
+            new RSASrv().EnregistrerRSAetUM(Environnement.Fichier("ArchivesPMSI\\" + F + ".rsa", Rsa("0000000001", 3), Rsa("0000000002", 2)), geo);
+            new ControleDoublonSrv().ControleDoublonSejour();
+            Assert.True(new SaSrv().Enregistrer(Environnement.Fichier("sa.txt", "REA01;SAC;Réanimation", "SAC02;SAC;Chirurgie")));
+        }
+
+        private static string Rss(string sejour, string um, string entree)
+        {
+            char[] ligne = new string(' ', 148).ToCharArray();
+            Placer(ligne, 9, "019"); Placer(ligne, 15, F); Placer(ligne, 27, sejour); Placer(ligne, 47, "ADM1");
+            Placer(ligne, 86, um); Placer(ligne, 92, entree); Placer(ligne, 102, "04012017"); Placer(ligne, 140, "A000");
+            return new string(ligne);
+        }
+
+        /// <summary>Une ligne RSA d'une seule UM de nbJours jours, avec une séance.</summary>
+        private static string Rsa(string numRsa, int nbJours)
+        {
+            char[] ligne = new string(' ', 298).ToCharArray();
+            Placer(ligne, 0, F); Placer(ligne, 12, numRsa); Placer(ligne, 50, "01"); Placer(ligne, 70, "0001"); Placer(ligne, 88, "01");
+            Placer(ligne, 108, "0"); Placer(ligne, 130, "0"); Placer(ligne, 202, "01"); Placer(ligne, 274, nbJours.ToString("0000"));
+            return new string(ligne);
+        }
+
+        private static void Placer(char[] ligne, int position, string valeur)
+        {
+            valeur.CopyTo(0, ligne, position, valeur.Length);
+        }
+
+        private static string[] Lignes(string suffixe)
+        {
+            return File.ReadAllLines((Etat.EtabEnCours.RepExportENC + new FichierSortieMCOSrv().PrefFichierENC + suffixe).Replace('\\', '/'));
+        }
+
+        private static dsControle ImporterUmSac(params string[] lignes)
+        {
+            new VerPMSISRV().EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.FichierCorresp);
+            return new F01_CorrespondanceUMSACSrv { Idfichier = 1 }.ControleUMSAC(Environnement.Fichier("umsac.txt", lignes));
+        }
+
+        [Fact]
+        public void GenererFichiersSortie_ecrit_DSP_et_SAMX_REA_lisse_sur_le_doublon()
+        {
+            Preparer();
+            Assert.Equal(0, ImporterUmSac("UM01;REA01", "UM02;SAC02").FichierEnControl.NbErreurB);
+            Assert.Equal(0, new F05_ConsoSAMX_ReaSrv().ControlerConsoSAMXRea(Environnement.Fichier("f5.txt", F + ";SEJ1;12.5;REA01")).FichierEnControl.NbErreurB);
+
+            Assert.Equal(24, new FichierSortieMCOSrv().GenererFichiersSortie("SIGNATURE").Count);
+
+            Assert.Equal(new[] { F + ";0000000001;1;3;REA01;;UM01", F + ";0000000002;1;2;SAC02;;UM02" }, Lignes("DSP.txt"));
+            // SEJ2 partage le n° administratif de SEJ1 : la consommation est lissée sur les deux.
+            Assert.Equal(new[] { F + ";0000000001;12.5;REA01;2;1", F + ";0000000002;12.5;REA01;2;0" }, Lignes("SAMX_REA.txt"));
+        }
+
+        [Fact]
+        public void Saisie_manuelle_UM_SAC_apres_un_fichier_refuse_donne_un_rapport_ER()
+        {
+            Preparer();
+            Assert.True(ImporterUmSac("UM99;REA01").FichierEnControl.NbErreurB > 0);
+            // Saisie manuelle, enregistrée comme le fait l'écran Correspondance UM / SAC.
+            FichierImportSrv srvFicImport = new FichierImportSrv();
+            FichierImport fic = srvFicImport.ListeFichierImportInitial()[1];
+            fic.ImportOK = true;
+            srvFicImport.EnregistrerFichierImporter(fic);
+            new VerPMSISRV().EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.Manuel);
+
+            new FichierSortieMCOSrv().GenererFichiersSortie("SIGNATURE");
+
+            Assert.Contains("0.00 %", string.Join("", Lignes("ER.xml")));
+        }
+    }
+}
