@@ -91,17 +91,14 @@ namespace Quatevia.ENCC.Aramis
 
             this.ifConsoSAMT_HorsLAbo.NomFichierHtml = new FileInfo(_repTrav + "ARAMIS_0310_03A-ConsoMCO-0000-RAPPORT_CONTROLE.htm");
             // The CSV report sits beside the HTML report and differs only by extension, for
-            // example ...RAPPORT_CONTROLE.htm becomes ...rapport_controle.csv. The whole path is
-            // lowercased before Replace, so only a lowercase ".htm" has to be matched.
-            this.ifConsoSAMT_HorsLAbo.NomFichierExportCSV = new FileInfo(ifConsoSAMT_HorsLAbo.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+            // example ...RAPPORT_CONTROLE.htm becomes ...RAPPORT_CONTROLE.csv.
+            this.ifConsoSAMT_HorsLAbo.NomFichierExportCSV = new FileInfo(ifConsoSAMT_HorsLAbo.NomFichierHtml.FullName.Replace(".htm", ".csv"));
 
-            // CheminTextBox is read before FicImport is assigned below, so FicImport is still the
-            // null set by InitializeComponent and the path box always starts empty here.
-            this.ifConsoSAMT_HorsLAbo.CheminTextBox = (ifConsoSAMT_HorsLAbo.FicImport != null) ? ifConsoSAMT_HorsLAbo.FicImport.CheminFichier : string.Empty;
             this.ifConsoSAMT_HorsLAbo.Enabled = true;
             // Each panel is tied to a fixed import file id: 3, 4, 11, 5 and 6 for the five files,
             // in the order they are set up.
             this.ifConsoSAMT_HorsLAbo.FicImport = _srvfiimport.RecupererFichierImportParId(3);
+            this.ifConsoSAMT_HorsLAbo.CheminTextBox = (ifConsoSAMT_HorsLAbo.FicImport != null) ? ifConsoSAMT_HorsLAbo.FicImport.CheminFichier : string.Empty;
             this.ifConsoSAMT_HorsLAbo.BtEnregistrerVisible = true;
             // Directory mode is decided once, at construction, from the current establishment; a
             // later change of TypeImportFichiers does not reach an open screen.
@@ -114,11 +111,11 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSAMT_Labo.FichierObligatoire = false;
             
             this.ifConsoSAMT_Labo.NomFichierHtml = new FileInfo(_repTrav + "ARAMIS_0310_04-ConsoSAMT_Labo-0000-RAPPORT_CONTROLE.htm");
-            this.ifConsoSAMT_Labo.NomFichierExportCSV = new FileInfo(ifConsoSAMT_Labo.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+            this.ifConsoSAMT_Labo.NomFichierExportCSV = new FileInfo(ifConsoSAMT_Labo.NomFichierHtml.FullName.Replace(".htm", ".csv"));
 
-            this.ifConsoSAMT_Labo.CheminTextBox = (ifConsoSAMT_Labo.FicImport != null) ? ifConsoSAMT_Labo.FicImport.CheminFichier : string.Empty;
             this.ifConsoSAMT_Labo.Enabled = true;
             this.ifConsoSAMT_Labo.FicImport = _srvfiimport.RecupererFichierImportParId(4);
+            this.ifConsoSAMT_Labo.CheminTextBox = (ifConsoSAMT_Labo.FicImport != null) ? ifConsoSAMT_Labo.FicImport.CheminFichier : string.Empty;
             this.ifConsoSAMT_Labo.BtEnregistrerVisible = true;
             this.ifConsoSAMT_Labo.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
             //
@@ -129,11 +126,11 @@ namespace Quatevia.ENCC.Aramis
             this.ifFic4bis.FichierObligatoire = false;
 
             this.ifFic4bis.NomFichierHtml = new FileInfo(_repTrav + "ARAMIS_0310_04bis-ActeASN-0000-RAPPORT_CONTROLE.htm");
-            this.ifFic4bis.NomFichierExportCSV = new FileInfo(ifFic4bis.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+            this.ifFic4bis.NomFichierExportCSV = new FileInfo(ifFic4bis.NomFichierHtml.FullName.Replace(".htm", ".csv"));
 
-            this.ifFic4bis.CheminTextBox = (ifFic4bis.FicImport != null) ? ifFic4bis.FicImport.CheminFichier : string.Empty;
             this.ifFic4bis.Enabled = true;
             this.ifFic4bis.FicImport = _srvfiimport.RecupererFichierImportParId(11);
+            this.ifFic4bis.CheminTextBox = (ifFic4bis.FicImport != null) ? ifFic4bis.FicImport.CheminFichier : string.Empty;
             this.ifFic4bis.BtEnregistrerVisible = true;
             this.ifFic4bis.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
             //
@@ -144,11 +141,11 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSAMX_Rea.FichierObligatoire = false;
 
             this.ifConsoSAMX_Rea.NomFichierHtml = new FileInfo(_repTrav + "ARAMIS_0310_05-ConsoSAMX_Rea-0000-RAPPORT_CONTROLE.htm");
-            this.ifConsoSAMX_Rea.NomFichierExportCSV = new FileInfo(ifConsoSAMX_Rea.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+            this.ifConsoSAMX_Rea.NomFichierExportCSV = new FileInfo(ifConsoSAMX_Rea.NomFichierHtml.FullName.Replace(".htm", ".csv"));
 
-            this.ifConsoSAMX_Rea.CheminTextBox = (ifConsoSAMX_Rea.FicImport != null) ? ifConsoSAMX_Rea.FicImport.CheminFichier : string.Empty;
             this.ifConsoSAMX_Rea.Enabled = true;
             this.ifConsoSAMX_Rea.FicImport = _srvfiimport.RecupererFichierImportParId(5);
+            this.ifConsoSAMX_Rea.CheminTextBox = (ifConsoSAMX_Rea.FicImport != null) ? ifConsoSAMX_Rea.FicImport.CheminFichier : string.Empty;
             this.ifConsoSAMX_Rea.BtEnregistrerVisible = true;
             this.ifConsoSAMX_Rea.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
             //
@@ -159,11 +156,11 @@ namespace Quatevia.ENCC.Aramis
             this.ifConsoSiips.FichierObligatoire = false;
 
             this.ifConsoSiips.NomFichierHtml = new FileInfo(_repTrav + "ARAMIS_0310_06-ConsoSiips-0000-RAPPORT_CONTROLE.htm");
-            this.ifConsoSiips.NomFichierExportCSV = new FileInfo(ifConsoSiips.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+            this.ifConsoSiips.NomFichierExportCSV = new FileInfo(ifConsoSiips.NomFichierHtml.FullName.Replace(".htm", ".csv"));
 
-            this.ifConsoSiips.CheminTextBox = (ifConsoSiips.FicImport != null) ? ifConsoSiips.FicImport.CheminFichier : string.Empty;
             this.ifConsoSiips.Enabled = true;
             this.ifConsoSiips.FicImport = _srvfiimport.RecupererFichierImportParId(6);
+            this.ifConsoSiips.CheminTextBox = (ifConsoSiips.FicImport != null) ? ifConsoSiips.FicImport.CheminFichier : string.Empty;
             this.ifConsoSiips.BtEnregistrerVisible = true;
             this.ifConsoSiips.GererEnRepertoire = (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier);
         }
@@ -252,7 +249,7 @@ namespace Quatevia.ENCC.Aramis
 
                 // The CSV name is rebuilt from the current HTML name on each import, because the
                 // panel may have changed NomFichierHtml since construction.
-                ifConsoSAMT_HorsLAbo.NomFichierExportCSV = new FileInfo(ifConsoSAMT_HorsLAbo.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+                ifConsoSAMT_HorsLAbo.NomFichierExportCSV = new FileInfo(ifConsoSAMT_HorsLAbo.NomFichierHtml.FullName.Replace(".htm", ".csv"));
                 this.srvConsoSAMT_HorsLAbo.GenererCSVStandard(_dsControleConsoSAMT_HorsLAbo, ifConsoSAMT_HorsLAbo.NomFichierExportCSV.FullName);
             }
             catch (Exception e)
@@ -273,7 +270,7 @@ namespace Quatevia.ENCC.Aramis
                 this._dsControleConsoSAMT_Labo = this.srvConsoSAMT_Labo.ControleConsoSAMTLabo(ifConsoSAMT_Labo.CheminTextBox);
                 this.ifConsoSAMT_Labo.DsControle = this._dsControleConsoSAMT_Labo;
 
-                ifConsoSAMT_Labo.NomFichierExportCSV = new FileInfo(ifConsoSAMT_Labo.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+                ifConsoSAMT_Labo.NomFichierExportCSV = new FileInfo(ifConsoSAMT_Labo.NomFichierHtml.FullName.Replace(".htm", ".csv"));
                 this.srvConsoSAMT_Labo.GenererCSVStandard(_dsControleConsoSAMT_Labo, ifConsoSAMT_Labo.NomFichierExportCSV.FullName);
             }
             catch (Exception e)
@@ -292,7 +289,7 @@ namespace Quatevia.ENCC.Aramis
                 this._dsControleFic4bis = this.srvFic4bis.ControlerActesASN(ifFic4bis.CheminTextBox);
                 this.ifFic4bis.DsControle = this._dsControleFic4bis;
 
-                ifFic4bis.NomFichierExportCSV = new FileInfo(ifFic4bis.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+                ifFic4bis.NomFichierExportCSV = new FileInfo(ifFic4bis.NomFichierHtml.FullName.Replace(".htm", ".csv"));
                 this.srvFic4bis.GenererCSVStandard(_dsControleFic4bis, ifFic4bis.NomFichierExportCSV.FullName);
             }
             catch (Exception ex)
@@ -311,7 +308,7 @@ namespace Quatevia.ENCC.Aramis
                 this._dsControleConsoSiips = this.srvConsoSiips.ControleConsoSiips(ifConsoSiips.CheminTextBox);
                 this.ifConsoSiips.DsControle = this._dsControleConsoSiips;
 
-                ifConsoSiips.NomFichierExportCSV = new FileInfo(ifConsoSiips.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+                ifConsoSiips.NomFichierExportCSV = new FileInfo(ifConsoSiips.NomFichierHtml.FullName.Replace(".htm", ".csv"));
                 this.srvConsoSiips.GenererCSVStandard(_dsControleConsoSiips, ifConsoSiips.NomFichierExportCSV.FullName);
             }
             catch (Exception e)
@@ -331,7 +328,7 @@ namespace Quatevia.ENCC.Aramis
                 this._dsControleConsoSAMX_Rea = this.srvConsoSAMX_Rea.ControlerConsoSAMXRea(ifConsoSAMX_Rea.CheminTextBox);
                 this.ifConsoSAMX_Rea.DsControle = this._dsControleConsoSAMX_Rea;
 
-                ifConsoSAMX_Rea.NomFichierExportCSV = new FileInfo(ifConsoSAMX_Rea.NomFichierHtml.FullName.ToLower().Replace(".htm", ".csv"));
+                ifConsoSAMX_Rea.NomFichierExportCSV = new FileInfo(ifConsoSAMX_Rea.NomFichierHtml.FullName.Replace(".htm", ".csv"));
                 this.srvConsoSAMX_Rea.GenererCSVStandard(_dsControleConsoSAMX_Rea, ifConsoSAMX_Rea.NomFichierExportCSV.FullName);
             }
             catch (Exception e)

@@ -355,7 +355,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (!string.IsNullOrEmpty(numsejourPmsi))
                                 {
                                     thConsoSamT.IdSejour = numsejourPmsi;                             
-                                    thConsoSamT.NumSequentiel = ListIdentifiantPMSI[paramFiness + '¤' + numsejourPmsi].NumSequentiel;
+                                    thConsoSamT.NumSequentiel = ListIdentifiantPMSI[paramFiness + "#" + numsejourPmsi].NumSequentiel;
                                 }                       
                             }
                             #endregion
@@ -803,7 +803,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     thConso.ValeurActeComplement = Convert.ToDecimal(ligneList[6]);
                     thConso.CotationASN = Convert.ToDecimal(ligneList[7]);
                     thConso.SAMT_Labo = Convert.ToString(ligneList[8]);
-                    var cle = thConso.Finess + '¤' + thConso.IdSejour + '¤' + thConso.SAMT_Labo;
+                    var cle = thConso.Finess + "||" + thConso.IdSejour + "||" + thConso.SAMT_Labo;
                     listeConso.Add(cle, thConso);
                 }
                 return listeConso;

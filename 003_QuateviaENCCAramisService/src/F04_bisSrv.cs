@@ -57,6 +57,8 @@ namespace Quatevia.ENCC.Aramis.Service
 
             try
             {
+                // Table des actes ASN obsolètes (re)chargée depuis le fichier livré avec le programme
+                _srvactes.Enregistrer();
                 // Nbligne counts lines across every file of a directory import; the per-file count
                 // is kept separately in ControlerFichierActesASN.
                 this.Nbligne = 0;

@@ -699,7 +699,7 @@ namespace Quatevia.ENCC.Aramis.Service
         private Dictionary<string, ConsoSAMX_Rea> TransformeEnDicoConsoLissage(List<List<object>> list)
         {
             Dictionary<string, ConsoSAMX_Rea> dico = new Dictionary<string, ConsoSAMX_Rea>();
-            var delimiter = "#";
+            var delimiter = "||";
             try
             {
                 foreach (List<object> item in list)
@@ -713,7 +713,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     o.NumSequentiel = Convert.ToString(item[3]);
                     o.Nb_OMEGA = Convert.ToDecimal (item[5]);
                     o.SAC_Rea = Convert.ToString(item[8]);
-                    // The key is finess#stay#unit. Two rows with the same key make Add throw,
+                    // The key is finess||stay||unit. Two rows with the same key make Add throw,
                     // which is reported as an export error.
                     var cle = o.Finess + delimiter + o.IdSejour + delimiter + o.SAC_Rea;
                     dico.Add(cle, o);

@@ -792,9 +792,9 @@ namespace Quatevia.ENCC.Aramis.Service
                     // DBNull maps to a null UCD code.
                     chargeCommuneEnCours.CodeUCD = (value[7].Equals(System.DBNull.Value)? null : new Nullable<long>(Convert.ToInt64(value[7])) );
 
-                    // Rows are keyed by FINESS|stay|expense type. Two rows with the same key make
+                    // Rows are keyed by FINESS||stay||expense type. Two rows with the same key make
                     // Add throw, and the catch wraps that error.
-                    string cle = chargeCommuneEnCours.Finess + "|" + chargeCommuneEnCours.IdSejour + "|" + chargeCommuneEnCours.TypeDepense;
+                    string cle = chargeCommuneEnCours.Finess + "||" + chargeCommuneEnCours.IdSejour + "||" + chargeCommuneEnCours.TypeDepense;
 
                     listeSortie.Add(cle,chargeCommuneEnCours);
                 }

@@ -108,7 +108,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 {
                     if (!_lstSA_fichier.Contains(sa.Numero))
                     {
-                        AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C05), Controle.LIB_FCONSO_C05.Replace("<NomTypeSA>", NomTypeSALibelle), sa.Numero, false, idx);
+                        AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C05), (Controle.LIB_FCONSO_C05 ?? string.Empty).Replace("<NomTypeSA>", NomTypeSALibelle), sa.Numero, false, idx);
                         idx--;
                     }
                 }
@@ -274,7 +274,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (!string.IsNullOrEmpty(idSejourPmsi))
                                 {
                                     conso.IdSejour = idSejourPmsi;
-                                    conso.NumSequentiel = ListIdentifiantPMSI[finessGeo + "-" + idSejourPmsi].NumSequentiel;
+                                    conso.NumSequentiel = ListIdentifiantPMSI[finessGeo + "#" + idSejourPmsi].NumSequentiel;
                                 }
 
                             }
@@ -311,14 +311,14 @@ namespace Quatevia.ENCC.Aramis.Service
                             }
                             if (!controlChampNonNull(param[idxSA]))
                             {
-                                AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C06), Controle.LIB_FCONSO_C06.Replace("<NomTypeSA>", NomTypeSALibelle), nomChamp, true, numeroPremiereLigne);
+                                AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C06), (Controle.LIB_FCONSO_C06 ?? string.Empty).Replace("<NomTypeSA>", NomTypeSALibelle), nomChamp, true, numeroPremiereLigne);
                                 ligneErreur = true;
                             }
                             else
                             {
                                 if (!lstSA.Exists(f => f.Numero == param[idxSA].Trim()))
                                 {
-                                    AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C04), Controle.LIB_FCONSO_C04.Replace("<NomTypeSA>", NomTypeSALibelle), nomChamp, true, numeroPremiereLigne);
+                                    AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C04), (Controle.LIB_FCONSO_C04 ?? string.Empty).Replace("<NomTypeSA>", NomTypeSALibelle), nomChamp, true, numeroPremiereLigne);
                                     ligneErreur = true;
                                 }
                                 conso.SA = param[idxSA].Trim();
@@ -554,7 +554,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 NbLis2 = row[5].Equals(DBNull.Value) ? (decimal?)null : Convert.ToDecimal(row[5]),
                                 SA = Convert.ToString(row[8])
                             };
-                    string key = C.Finess + "-" + C.IdSejour + "-" + C.SA;
+                    string key = C.Finess + "||" + C.IdSejour + "||" + C.SA;
                     Result.Add(key, C);
                 }
                 return Result;

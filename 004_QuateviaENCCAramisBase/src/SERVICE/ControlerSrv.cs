@@ -248,8 +248,8 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             bool resultat = false;
             try
             {
-                // replacement des "." par des ","
-                champ = champ.Replace(".", ",");
+                // replacement des "," par des "." (séparateur décimal de la culture du programme)
+                champ = champ.Replace(",", ".");
                 //test de la conversion
                 if (decimal.TryParse(champ,out valeur))
                 {
@@ -277,8 +277,8 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                     champ = "0";
                 }
 
-                // replacement des "." par des ","
-                champ = champ.Replace(".", ",");
+                // replacement des "," par des "." (séparateur décimal de la culture du programme)
+                champ = champ.Replace(",", ".");
                 //test de la conversion
                 if (decimal.TryParse(champ, out valeur))
                 {

@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Quatevia.ENCC.Aramis.DOMAINE;
+using Quatevia.ENCC.Aramis.Service;
+using Quatevia.ENCC.AramisBase.DOMAINE;
+using Quatevia.ENCC.AramisBase.IHM;
+using Quatevia.ENCC.AramisBase.SERVICE;
+using Xunit;
+
+namespace Quatevia.ENCC.Aramis.Tests
+{
+    /// <summary>
+    /// Fichiers de consommation 3, 4, 11, 5 et 6 (écran Consommation des UO), après l'import PMSI
+    /// et le paramétrage des SA.
+    /// </summary>
+    public class ConsommationTests
+    {
+        private const string F = Environnement.FINESS;
+
+        /// <summary>
+        /// Etablissement en import par fichier, séjours identifiés par le n° PMSI ; import PMSI
+        /// (TRA, RSS, RSA) du séjour SEJ1 : un RUM dans l'UM UM01, 2 séances ; SA du paramétrage.
+        /// </summary>
+        private static void Preparer()
+        {
+            Environnement.Preparer();
+            Etat.EtabEnCours.TypeImportFichiers = TypeImport.Fichier;
+            Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejourPMSI;
+            FichierEntreeMCOSrv.ListIdentifiantPMSI = null;
+            EtablissementGeo geo = Etat.EtabEnCours.ListEtabGeoDialyse[0];
+            new TRASrv().Enregistrer(Environnement.Fichier("pmsi\\s.tra", "0000000001" + "SEJ1".PadRight(20) + "0000000001" + "ADM1".PadRight(20)), geo);
+            char[] rss = new string(' ', 148).ToCharArray();
+            Placer(rss, 9, "019"); Placer(rss, 15, F); Placer(rss, 27, "SEJ1"); Placer(rss, 47, "ADM1");
+            Placer(rss, 86, "UM01"); Placer(rss, 92, "01012017"); Placer(rss, 102, "05012017"); Placer(rss, 140, "A000");
+            new RSSSrv().Enregistrer(Environnement.Fichier("pmsi\\s.rss", new string(rss)), Environnement.Fichier("pmsi\\s.ium", "UM01" + F), geo);
+            char[] rsa = new string(' ', 280).ToCharArray();
+            Placer(rsa, 0, F); Placer(rsa, 12, "0000000001"); Placer(rsa, 41, "75"); Placer(rsa, 50, "01"); Placer(rsa, 70, "0001");
+            Placer(rsa, 88, "02"); Placer(rsa, 108, "0"); Placer(rsa, 130, "0"); Placer(rsa, 202, "01"); Placer(rsa, 274, "0002");
+            new RSASrv().EnregistrerRSAetUM(Environnement.Fichier("pmsi\\s.rsa", new string(rsa)), geo);
+            Assert.True(new SaSrv().Enregistrer(Environnement.Fichier("sa.txt", "SMT01;SAMT;Imagerie", "S2LAB;SAMT_Labo;Laboratoire", "REA01;SAC;Réanimation")));
+        }
+
+        private static void Placer(char[] ligne, int position, string valeur)
+        {
+            valeur.CopyTo(0, ligne, position, valeur.Length);
+        }
+
+        private static List<string> Codes(dsControle ds)
+        {
+            return ds.ERREUR.Rows.Cast<dsControle.ERREURRow>().Select(e => e.CodeControle).ToList();
+        }
+
+        [Fact]
+        public void Ecran_fichier3_controle_enregistre_rapports_et_valide_l_etape()
+        {
+            Preparer();
+            ucImportFichier cadre = (ucImportFichier)new ucConsommationUO().Controls["ifConsoSAMT_HorsLAbo"];
+            cadre.CheminTextBox = Environnement.Fichier("f3.txt", F + ";SEJ1;2.5;SMT01");
+
+            cadre.MethodeImport();
+
+            ConsoCOMMUN ligne = Assert.Single(new F03_ConsoSAMT_HorsLAboSrv().ExportDonnees());
+            Assert.Equal("0000000001", ligne.NumSequentiel);
+            Assert.Equal(2.5m, ligne.NbUO);
+            Assert.True(File.Exists(cadre.NomFichierHtml.FullName) && File.Exists(cadre.NomFichierExportCSV.FullName));
+            Assert.True(new EtapeSrv().RecupererEtape(EnumEtape.FichierEntree).Valide);
+            Assert.Equal(cadre.CheminTextBox, ((ucImportFichier)new ucConsommationUO().Controls["ifConsoSAMT_HorsLAbo"]).CheminTextBox);
+        }
+
+        [Fact]
+        public void Fichier3_montant_vide_et_SA_inconnue_sont_bloquants()
+        {
+            Preparer();
+
+            dsControle ds = new F03_ConsoSAMT_HorsLAboSrv().ControlerConsoCOMMUM(Environnement.Fichier("f3.txt", F + ";SEJ1;;SMT01", F + ";SEJ1;1;XX01"));
+
+            Assert.Equal(new[] { "F3_C01", "F3_C04" }, Codes(ds));
+            Assert.Empty(new F03_ConsoSAMT_HorsLAboSrv().ExportDonnees());
+        }
+
+        [Fact]
+        public void Fichier4_montants_tous_vides_sont_bloquants()
+        {
+            Preparer();
+
+            dsControle ds = new F04_ConsoSAMT_LaboSrv().ControleConsoSAMTLabo(Environnement.Fichier("f4.txt", F + ";SEJ1;;;;;S2LAB;B12"));
+
+            Assert.Equal(new[] { "F04_C01" }, Codes(ds));
+        }
+
+        [Fact]
+        public void Fichier11_actes_ASN_enregistres()
+        {
+            Preparer();
+
+            dsControle ds = new F04_bisSrv().ControlerActesASN(Environnement.Fichier("f11.txt", "A001;Acte interne;B;2"));
+
+            Assert.Empty(Codes(ds));
+            Assert.Equal("A001", Assert.Single(new F04_bisSrv().ExportDonnees()).CodeActeInterne);
+        }
+
+        [Fact]
+        public void Fichier5_SAMX_rea_enregistre_ses_lignes()
+        {
+            Preparer();
+
+            dsControle ds = new F05_ConsoSAMX_ReaSrv().ControlerConsoSAMXRea(Environnement.Fichier("f5.txt", F + ";SEJ1;12;REA01"));
+
+            Assert.Empty(Codes(ds));
+            ConsoSAMX_Rea ligne = Assert.Single(new F05_ConsoSAMX_ReaSrv().ExportDonnees());
+            Assert.Equal(12m, ligne.Nb_OMEGA);
+            Assert.Equal("0000000001", ligne.NumSequentiel);
+        }
+
+        [Fact]
+        public void Fichier6_jours_de_seances_au_dela_de_la_duree_du_RUM()
+        {
+            Preparer();
+
+            dsControle ds = new F06_ConsoSiipsSrv().ControleConsoSiips(Environnement.Fichier("f6.txt", F + ";SEJ1;1;UM01;5;X;X;X"));
+
+            Assert.Equal(new[] { "F06_C09" }, Codes(ds));
+            Assert.Empty(new F06_ConsoSiipsSrv().ExportDonnees());
+        }
+    }
+}
