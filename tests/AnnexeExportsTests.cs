@@ -75,6 +75,27 @@ namespace Quatevia.ENCC.Aramis.Tests
         }
 
         [Fact]
+        public void Rapport_de_controle_porte_les_erreurs_bloquantes_et_non_bloquantes()
+        {
+            PreparerSejours();
+            F0X_FichiersAnnexesSrv srv = new F0X_FichiersAnnexesSrv();
+
+            dsControle ds = srv.ControleAnnexe(Environnement.Fichier("annexe.txt", F + ";S1;7;9;8;9;X", F + ";S2;X;8;;9;Y"));
+
+            Assert.Equal(new[] { "EB_MCO_F10_000202:True", "EB_MCO_F10_000208:False" },
+                ds.ERREUR.Rows.Cast<dsControle.ERREURRow>().Select(e => e.CodeControle + ":" + e.Bloquant).OrderBy(c => c));
+            Assert.Equal(ds.ERREUR.Rows.Count, ds.ERREUR_SYNTHESE.Rows.Count);
+            string detail = File.ReadAllText((Etat.EtabEnCours.CheminFichiers + ((dsControle.FICHIERRow)ds.FICHIER.Rows[0]).NomFichier).Replace('\\', '/'));
+            string csv = Etat.EtabEnCours.CheminEtablissement + "rapport.csv";
+            srv.GenererCSVStandard(ds, csv);
+            foreach (string contenu in new[] { detail, File.ReadAllText(csv.Replace('\\', '/')) })
+            {
+                Assert.Contains("EB_MCO_F10_000202", contenu);
+                Assert.Contains("EB_MCO_F10_000208", contenu);
+            }
+        }
+
+        [Fact]
         public void Export_RTC_somme_les_jours_par_SA_du_DSP()
         {
             PreparerSejours();
