@@ -14,38 +14,15 @@ namespace Quatevia.ENCC.Aramis.Tests
         const string F = Environnement.FINESS;
 
         /// <summary>
-        /// Ligne à positions fixes : paires (position, valeur).
-        /// </summary>
-        static string Ligne(int longueur, params object[] champs)
-        {
-            char[] l = new string(' ', longueur).ToCharArray();
-            for (int i = 0; i < champs.Length; i += 2)
-                ((string)champs[i + 1]).CopyTo(0, l, (int)champs[i], ((string)champs[i + 1]).Length);
-            return new string(l);
-        }
-
-        /// <summary>
         /// Etablissement en fichier unique, séjours identifiés par le n° PMSI, puis l'import PMSI
-        /// (TRA, RSS, RSA) de S1 (3 jours) et S2 (2 jours) par les services de l'écran d'import.
+        /// de S1 (3 jours) et S2 (2 jours).
         /// </summary>
         static void PreparerSejours()
         {
             Environnement.Preparer();
-            Etat.EtabEnCours.TypeImportFichiers = TypeImport.Fichier;
-            Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejourPMSI;
-            EtablissementGeo geo = Etat.EtabEnCours.ListEtabGeoDialyse[0];
-            new TRASrv().Enregistrer(Environnement.Fichier("p.tra", Ligne(60, 0, "0000000001", 10, "S1", 30, "1"), Ligne(60, 0, "0000000002", 10, "S2", 30, "1")), geo);
-            new RSSSrv().Enregistrer(Environnement.Fichier("p.rss",
-                    Ligne(148, 9, "019", 15, F, 27, "S1", 86, "UM01", 92, "01012017", 102, "04012017", 140, "A000"),
-                    Ligne(148, 9, "019", 15, F, 27, "S2", 86, "UM02", 92, "02012017", 102, "04012017", 140, "A000")),
-                Environnement.Fichier("p.ium", "UM01" + F, "UM02" + F), geo);
-            new RSASrv().EnregistrerRSAetUM(Environnement.Fichier("p.rsa", Rsa("0000000001", "0003"), Rsa("0000000002", "0002")), geo);
-            FichierEntreeMCOSrv.ListIdentifiantPMSI = null;
-        }
-
-        static string Rsa(string nrss, string jours)
-        {
-            return Ligne(298, 0, F, 12, nrss, 50, "01", 70, "0001", 88, "00", 108, "0", 130, "0", 202, "01", 274, jours);
+            Environnement.ImporterSejours(TypeIdentSejour.NumSejourPMSI,
+                new[] { "0000000001", "S1", "", "UM01", "01012017", "04012017", "0003", "00" },
+                new[] { "0000000002", "S2", "", "UM02", "02012017", "04012017", "0002", "00" });
         }
 
         [Fact]

@@ -25,25 +25,9 @@ namespace Quatevia.ENCC.Aramis.Tests
         private static void Preparer()
         {
             Environnement.Preparer();
-            Etat.EtabEnCours.TypeImportFichiers = TypeImport.Fichier;
-            Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejourPMSI;
-            FichierEntreeMCOSrv.ListIdentifiantPMSI = null;
-            EtablissementGeo geo = Etat.EtabEnCours.ListEtabGeoDialyse[0];
-            new TRASrv().Enregistrer(Environnement.Fichier("pmsi\\s.tra", "0000000001" + "SEJ1".PadRight(20) + "0000000001" + "ADM1".PadRight(20)), geo);
-            char[] rss = new string(' ', 148).ToCharArray();
-            Placer(rss, 9, "019"); Placer(rss, 15, F); Placer(rss, 27, "SEJ1"); Placer(rss, 47, "ADM1");
-            Placer(rss, 86, "UM01"); Placer(rss, 92, "01012017"); Placer(rss, 102, "05012017"); Placer(rss, 140, "A000");
-            new RSSSrv().Enregistrer(Environnement.Fichier("pmsi\\s.rss", new string(rss)), Environnement.Fichier("pmsi\\s.ium", "UM01" + F), geo);
-            char[] rsa = new string(' ', 280).ToCharArray();
-            Placer(rsa, 0, F); Placer(rsa, 12, "0000000001"); Placer(rsa, 41, "75"); Placer(rsa, 50, "01"); Placer(rsa, 70, "0001");
-            Placer(rsa, 88, "02"); Placer(rsa, 108, "0"); Placer(rsa, 130, "0"); Placer(rsa, 202, "01"); Placer(rsa, 274, "0002");
-            new RSASrv().EnregistrerRSAetUM(Environnement.Fichier("pmsi\\s.rsa", new string(rsa)), geo);
+            Environnement.ImporterSejours(TypeIdentSejour.NumSejourPMSI,
+                new[] { "0000000001", "SEJ1", "ADM1", "UM01", "01012017", "05012017", "0002", "02" });
             Assert.True(new SaSrv().Enregistrer(Environnement.Fichier("sa.txt", "SMT01;SAMT;Imagerie", "S2LAB;SAMT_Labo;Laboratoire", "REA01;SAC;Réanimation")));
-        }
-
-        private static void Placer(char[] ligne, int position, string valeur)
-        {
-            valeur.CopyTo(0, ligne, position, valeur.Length);
         }
 
         private static List<string> Codes(dsControle ds)

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using Quatevia.ENCC.Aramis.Service;
 using Quatevia.ENCC.AramisBase.DAL;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
@@ -34,6 +36,35 @@ namespace Quatevia.ENCC.Aramis.Tests
             new EtablissementSrv().Enregistrer(etab, true);
             Etat.EtabEnCours = etab;
             return etab;
+        }
+
+        /// <summary>
+        /// Ligne à positions fixes : paires (position, valeur).
+        /// </summary>
+        public static string Ligne(int longueur, params object[] champs)
+        {
+            char[] ligne = new string(' ', longueur).ToCharArray();
+            for (int i = 0; i < champs.Length; i += 2)
+                ((string)champs[i + 1]).CopyTo(0, ligne, (int)champs[i], ((string)champs[i + 1]).Length);
+            return new string(ligne);
+        }
+
+        /// <summary>
+        /// Import PMSI (TRA, RSS, RSA) par les services de l'écran d'import, l'établissement important
+        /// par fichier : un séjour d'une UM par tableau { n° séquentiel, n° de séjour, n° administratif,
+        /// UM, entrée, sortie (jjmmaaaa), jours (4 chiffres), séances (2 chiffres) }.
+        /// </summary>
+        public static void ImporterSejours(TypeIdentSejour identSej, params string[][] sejours)
+        {
+            Etat.EtabEnCours.TypeImportFichiers = TypeImport.Fichier;
+            Etat.EtabEnCours.IdentSej = identSej;
+            EtablissementGeo geo = Etat.EtabEnCours.ListEtabGeoDialyse[0];
+            string pmsi = "ArchivesPMSI\\" + FINESS;
+            new TRASrv().Enregistrer(Fichier(pmsi + ".tra", sejours.Select(s => Ligne(60, 0, s[0], 10, s[1], 30, "0000000001", 40, s[2])).ToArray()), geo);
+            new RSSSrv().Enregistrer(Fichier(pmsi + ".rss", sejours.Select(s => Ligne(148, 9, "019", 15, FINESS, 27, s[1], 47, s[2], 86, s[3], 92, s[4], 102, s[5], 140, "A000")).ToArray()),
+                Fichier(pmsi + ".ium", sejours.Select(s => s[3] + FINESS).Distinct().ToArray()), geo);
+            new RSASrv().EnregistrerRSAetUM(Fichier(pmsi + ".rsa", sejours.Select(s => Ligne(298, 0, FINESS, 12, s[0], 50, "01", 70, "0001", 88, s[7], 108, "0", 130, "0", 202, "01", 274, s[6])).ToArray()), geo);
+            FichierEntreeMCOSrv.ListIdentifiantPMSI = null;
         }
 
         /// <summary>

@@ -24,39 +24,10 @@ namespace Quatevia.ENCC.Aramis.Tests
         private static void Preparer(TypeIdentSejour identSej)
         {
             Environnement.Preparer();
-            Etat.EtabEnCours.TypeImportFichiers = TypeImport.Fichier;
-            Etat.EtabEnCours.IdentSej = identSej;
-            EtablissementGeo geo = Etat.EtabEnCours.ListEtabGeoDialyse[0];
-            new TRASrv().Enregistrer(Environnement.Fichier("pmsi\\s.tra",
-                "0000000001" + "SEJ1".PadRight(20) + "0000000001" + "ADM1".PadRight(20),
-                "0000000002" + "SEJ2".PadRight(20) + "0000000001" + "ADM2".PadRight(20)), geo);
-            new RSSSrv().Enregistrer(Environnement.Fichier("pmsi\\s.rss", Rss("SEJ1", "ADM1", "UM01", "01012017", "04012017"), Rss("SEJ2", "ADM2", "UM02", "02012017", "04012017")),
-                Environnement.Fichier("pmsi\\s.ium", "UM01" + F, "UM02" + F), geo);
-            new RSASrv().EnregistrerRSAetUM(Environnement.Fichier("pmsi\\s.rsa", Rsa("0000000001", 3), Rsa("0000000002", 2)), geo);
+            Environnement.ImporterSejours(identSej,
+                new[] { "0000000001", "SEJ1", "ADM1", "UM01", "01012017", "04012017", "0003", "00" },
+                new[] { "0000000002", "SEJ2", "ADM2", "UM02", "02012017", "04012017", "0002", "00" });
             Assert.True(new SaSrv().Enregistrer(Environnement.Fichier("sa.txt", "SAC01;SAC;Médecine", "SAC02;SAC;Chirurgie", "SMT01;SAMT;Imagerie")));
-            FichierEntreeMCOSrv.ListIdentifiantPMSI = null;
-        }
-
-        private static string Rss(string sejour, string admin, string um, string entree, string sortie)
-        {
-            char[] ligne = new string(' ', 148).ToCharArray();
-            Placer(ligne, 9, "019"); Placer(ligne, 15, F); Placer(ligne, 27, sejour); Placer(ligne, 47, admin);
-            Placer(ligne, 86, um); Placer(ligne, 92, entree); Placer(ligne, 102, sortie); Placer(ligne, 140, "A000");
-            return new string(ligne);
-        }
-
-        /// <summary>Une ligne RSA d'une seule UM de nbJours jours.</summary>
-        private static string Rsa(string numRsa, int nbJours)
-        {
-            char[] ligne = new string(' ', 298).ToCharArray();
-            Placer(ligne, 0, F); Placer(ligne, 12, numRsa); Placer(ligne, 50, "01"); Placer(ligne, 70, "0001"); Placer(ligne, 88, "00");
-            Placer(ligne, 108, "0"); Placer(ligne, 130, "0"); Placer(ligne, 202, "01"); Placer(ligne, 274, nbJours.ToString("0000"));
-            return new string(ligne);
-        }
-
-        private static void Placer(char[] ligne, int position, string valeur)
-        {
-            valeur.CopyTo(0, ligne, position, valeur.Length);
         }
 
         /// <summary>Les erreurs du contrôle : code, ligne en erreur, bloquante.</summary>

@@ -13,19 +13,8 @@ namespace Quatevia.ENCC.Aramis.Tests
 {
     public class ImportPmsiTests
     {
-        /// <summary>
-        /// Ligne à largeur fixe : des blancs, et chaque texte à sa position (position, texte, ...).
-        /// </summary>
-        private static string Ligne(int longueur, params object[] positionsTextes)
-        {
-            char[] ligne = new string(' ', longueur).ToCharArray();
-            for (int i = 0; i < positionsTextes.Length; i += 2)
-                ((string)positionsTextes[i + 1]).CopyTo(0, ligne, (int)positionsTextes[i], ((string)positionsTextes[i + 1]).Length);
-            return new string(ligne);
-        }
-
-        private static string Rss(string sejour, string admin, string um) => Ligne(148, 9, "018", 15, Environnement.FINESS, 27, sejour, 47, admin, 86, um, 92, "02012017", 102, "05012017", 140, "K359");
-        private static string Tra(string nrss, string sejour, string admin) => Ligne(60, 0, nrss, 10, sejour, 30, "0000000001", 40, admin);
+        private static string Rss(string sejour, string admin, string um) => Environnement.Ligne(148, 9, "018", 15, Environnement.FINESS, 27, sejour, 47, admin, 86, um, 92, "02012017", 102, "05012017", 140, "K359");
+        private static string Tra(string nrss, string sejour, string admin) => Environnement.Ligne(60, 0, nrss, 10, sejour, 30, "0000000001", 40, admin);
         /// <summary>
         /// Ligne RSA ; chaque UM : jours (4) et autorisation (2), à 36 de son bloc de 60 (après 238).
         /// </summary>
@@ -34,7 +23,7 @@ namespace Quatevia.ENCC.Aramis.Tests
             List<object> champs = new List<object> { 0, Environnement.FINESS, 12, nrss, 41, "75", 50, joursAutUM.Length.ToString("00"), 70, "0000", 88, "00", 108, "0", 130, "0", 202, "07A" };
             for (int k = 0; k < joursAutUM.Length; k++)
                 champs.AddRange(new object[] { 238 + 60 * k + 36, joursAutUM[k] });
-            return Ligne(238 + 60 * joursAutUM.Length, champs.ToArray());
+            return Environnement.Ligne(238 + 60 * joursAutUM.Length, champs.ToArray());
         }
 
         private static List<string> Lignes(string sql) => Etat.BaseEtab.Selection(sql).ConvertAll(l => string.Join(";", l));
@@ -119,7 +108,7 @@ namespace Quatevia.ENCC.Aramis.Tests
         public void RSF_d_un_site_de_dialyse_sans_sejour_garde_les_lignes_0()
         {
             Environnement.Preparer();
-            string rsf = Environnement.Fichier("rsf.txt", Ligne(68, 0, "0", 1, Environnement.FINESS, 19, "SEJ1", 59, "FAC000001"), Ligne(68, 0, "1", 1, Environnement.FINESS, 19, "SEJ2"));
+            string rsf = Environnement.Fichier("rsf.txt", Environnement.Ligne(68, 0, "0", 1, Environnement.FINESS, 19, "SEJ1", 59, "FAC000001"), Environnement.Ligne(68, 0, "1", 1, Environnement.FINESS, 19, "SEJ2"));
 
             new RSF_Srv().Enregistrer(rsf);
 

@@ -21,40 +21,11 @@ namespace Quatevia.ENCC.Aramis.Tests
         private static void Preparer()
         {
             Environnement.Preparer();
-            Etat.EtabEnCours.TypeImportFichiers = TypeImport.Fichier;
-            Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejourPMSI;
-            FichierEntreeMCOSrv.ListIdentifiantPMSI = null;
-            EtablissementGeo geo = Etat.EtabEnCours.ListEtabGeoDialyse[0];
-            new TRASrv().Enregistrer(Environnement.Fichier("ArchivesPMSI\\" + F + ".tra",
-                "0000000001" + "SEJ1".PadRight(20) + "0000000001" + "ADM1".PadRight(20),
-                "0000000002" + "SEJ2".PadRight(20) + "0000000001" + "ADM1".PadRight(20)), geo);
-            new RSSSrv().Enregistrer(Environnement.Fichier("ArchivesPMSI\\" + F + ".rss", Rss("SEJ1", "UM01", "01012017"), Rss("SEJ2", "UM02", "02012017")),
-                Environnement.Fichier("ArchivesPMSI\\" + F + ".ium", "UM01" + F, "UM02" + F), geo);
-            new RSASrv().EnregistrerRSAetUM(Environnement.Fichier("ArchivesPMSI\\" + F + ".rsa", Rsa("0000000001", 3), Rsa("0000000002", 2)), geo);
+            Environnement.ImporterSejours(TypeIdentSejour.NumSejourPMSI,
+                new[] { "0000000001", "SEJ1", "ADM1", "UM01", "01012017", "04012017", "0003", "01" },
+                new[] { "0000000002", "SEJ2", "ADM1", "UM02", "02012017", "04012017", "0002", "01" });
             new ControleDoublonSrv().ControleDoublonSejour();
             Assert.True(new SaSrv().Enregistrer(Environnement.Fichier("sa.txt", "REA01;SAC;Réanimation", "SAC02;SAC;Chirurgie")));
-        }
-
-        private static string Rss(string sejour, string um, string entree)
-        {
-            char[] ligne = new string(' ', 148).ToCharArray();
-            Placer(ligne, 9, "019"); Placer(ligne, 15, F); Placer(ligne, 27, sejour); Placer(ligne, 47, "ADM1");
-            Placer(ligne, 86, um); Placer(ligne, 92, entree); Placer(ligne, 102, "04012017"); Placer(ligne, 140, "A000");
-            return new string(ligne);
-        }
-
-        /// <summary>Une ligne RSA d'une seule UM de nbJours jours, avec une séance.</summary>
-        private static string Rsa(string numRsa, int nbJours)
-        {
-            char[] ligne = new string(' ', 298).ToCharArray();
-            Placer(ligne, 0, F); Placer(ligne, 12, numRsa); Placer(ligne, 50, "01"); Placer(ligne, 70, "0001"); Placer(ligne, 88, "01");
-            Placer(ligne, 108, "0"); Placer(ligne, 130, "0"); Placer(ligne, 202, "01"); Placer(ligne, 274, nbJours.ToString("0000"));
-            return new string(ligne);
-        }
-
-        private static void Placer(char[] ligne, int position, string valeur)
-        {
-            valeur.CopyTo(0, ligne, position, valeur.Length);
         }
 
         private static string[] Lignes(string suffixe)
