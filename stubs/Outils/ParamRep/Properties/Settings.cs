@@ -28,5 +28,13 @@ namespace Quatevia.Outils.ParamRep.Properties
             get { return (string)this["RepertoireSauvegarde"]; }
             set { this["RepertoireSauvegarde"] = value; }
         }
+
+        /// <summary>
+        /// Les réglages des versions antérieures ne sont pas gardés : il n'y en a aucun à rendre.
+        /// </summary>
+        public new object GetPreviousVersion(string propertyName)
+        {
+            return null;
+        }
     }
 }
