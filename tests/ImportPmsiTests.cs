@@ -3,6 +3,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using Quatevia.ENCC.Aramis.Service;
+using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
 using Quatevia.ePMSI;
@@ -102,6 +103,24 @@ namespace Quatevia.ENCC.Aramis.Tests
                 if (plateformeCreee)
                     Directory.Delete(config.DossierPlateforme, true);
             }
+        }
+
+        [Fact]
+        public void Mode_test_prend_l_archive_du_dossier_avec_son_compagnon_et_refuse_deux_archives()
+        {
+            Environnement.Preparer();
+            string dossier = (Etat.EtabEnCours.CheminEtablissement + "test\\").Replace('\\', '/');
+            Directory.CreateDirectory(dossier);
+            string nom = Environnement.FINESS + ".2017.12.mco___archive";
+            Archive(dossier, nom);
+            File.WriteAllText(dossier + nom + ".zip.xml", "");
+            Periode p = new Periode("Mode Test 2017", 0, 2017, true);
+
+            Assert.Equal(dossier + "\\" + nom, new ImporterSrv().RecupereFichierValiderEPmsi(Environnement.FINESS, ref p, "", "", dossier, ""));
+            Assert.Equal(12, p.Mois);
+
+            File.Copy(dossier + nom + ".zip", dossier + Environnement.FINESS + ".2017.12.autre.zip");
+            Assert.Throws<AramisInfoException>(() => new ImporterSrv().RecupereFichierValiderEPmsi(Environnement.FINESS, ref p, "", "", dossier, ""));
         }
 
         [Fact]

@@ -493,8 +493,8 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 				}
 				else
 				{
-					// In test mode the chosen folder must contain exactly one archive and exactly
-					// one matching ".zip.xml" file. Their names must have at least five
+					// In test mode the chosen folder must contain exactly one archive (its "_att"
+					// companion aside) and exactly one matching ".zip.xml" file. Their names must have at least five
 					// dot-separated parts and begin with the identifier.
 					if (dossiersauvegardePMSI == string.Empty)
 					{
@@ -505,7 +505,7 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 					{
 						throw new AramisInfoException(Message.DOSSIER_INTROUVABLE, Message.AVERTISSEMENT_TITRE_FEN);
 					}
-					FileInfo[] files = directoryInfo.GetFiles(finess + ".*.*.zip");
+					FileInfo[] files = Array.FindAll(directoryInfo.GetFiles(finess + ".*.*.zip"), f => !f.Name.EndsWith("_att.zip"));
 					FileInfo[] files2 = directoryInfo.GetFiles(finess + ".*.*.zip.xml");
 					int num = -1;
 					int num2 = -1;
@@ -555,8 +555,8 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 						// flag; that flag throws just below.
 						periodeChoisie.Annee = num;
 						periodeChoisie.Mois = num3;
-						// The returned path is the folder plus the archive file name.
-						fichierSourceArchive = dossiersauvegardePMSI + "\\" + files[0].Name.Replace(".zip.xml", "");
+						// The returned path is the folder plus the archive name, without ".zip".
+						fichierSourceArchive = dossiersauvegardePMSI + "\\" + files2[0].Name.Replace(".zip.xml", "");
 					}
 					if (flag)
 					{
