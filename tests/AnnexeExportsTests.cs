@@ -52,6 +52,22 @@ namespace Quatevia.ENCC.Aramis.Tests
         }
 
         [Fact]
+        public void Un_second_controle_du_meme_service_n_enregistre_que_ses_propres_lignes()
+        {
+            PreparerSejours();
+            F04_bisSrv srvActes = new F04_bisSrv();
+            F0X_FichiersAnnexesSrv srvAnnexe = new F0X_FichiersAnnexesSrv();
+
+            Assert.True(srvActes.ControlerActesASN(Environnement.Fichier("f11.txt", "A001;Acte;B;2", "A002;Acte;B;X")).FichierEnControl.NbErreurB > 0);
+            Assert.Equal(0, srvActes.ControlerActesASN(Environnement.Fichier("f11.txt", "A003;Acte;B;1")).FichierEnControl.NbErreurB);
+            Assert.True(srvAnnexe.ControleAnnexe(Environnement.Fichier("annexe.txt", F + ";S1;7;9;8;9;X", F + ";S2;X;8;;9;Y")).FichierEnControl.NbErreurB > 0);
+            Assert.Equal(0, srvAnnexe.ControleAnnexe(Environnement.Fichier("annexe.txt", F + ";S1;8;9;8;9;X")).FichierEnControl.NbErreurB);
+
+            Assert.Equal("A003", Assert.Single(new F04_bisSrv().ExportDonnees()).CodeActeInterne);
+            Assert.Equal(F + "|S1", string.Join("|", Assert.Single(Etat.BaseEtab.Selection(RequeteMCO.SELECT_EXPORT_INFOPROG)).Take(2)));
+        }
+
+        [Fact]
         public void Rapport_de_controle_porte_les_erreurs_bloquantes_et_non_bloquantes()
         {
             PreparerSejours();

@@ -11,7 +11,7 @@ namespace Quatevia.ENCC.Aramis.Service
     public  class F01_CorrespondanceUMSACSrv : FichierEntreeMCOSrv
     {
         // Nom du fichier détail des erreurs (aussi code des contrôles de rapprochement) et code des contrôles de ligne
-        private const string FICHIER_CSV = "F01_CorrespondanceUMSAC";
+        private const string FICHIER_CSV = "F01_CorrespondanceUMSAC.csv";
         private const string TITRECONTROLE_CSV = "F01_CONTROLE_LIGNE";
         private List<SA> _listeUMSAFichier;
         private List<string> _lstum_fic;

@@ -62,6 +62,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 // Nbligne counts lines across every file of a directory import; the per-file count
                 // is kept separately in ControlerFichierActesASN.
                 this.Nbligne = 0;
+                _lstActesASNObso = new List<RecueilActesASN>();
                 // si c'est un répertoire
                 if (EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {

@@ -77,14 +77,13 @@ namespace Quatevia.ENCC.Aramis.Service
                 #region Debut Import
                 _lstConsoSAMTX_Rea = new List<ConsoSAMX_Rea>();
                 // All working lists are rebuilt on each run, so nothing from a previous control is
-                // carried over. _lstSAC_Rea is the exception: it is only added to, so a second run
-                // on the same instance adds the units again.
+                // carried over.
                 _listeSejourDoublon28 = new ControleDoublonSrv().RecupererTousLesDoublons28();
                 _lstLissage = new Dictionary<string, LissageConso>();
                 _lstLis = new List<LissageConso>();
                 _lstSAMTX_fichier = new List<string>();
                 _lstSAC = _srvSA.RecupererSAParType(TypeSA.SAC);
-               
+                _lstSAC_Rea = new List<SA>();
                 foreach (SA item in _lstSAC)
                 {
                     // Only blocking units whose code starts with the REA prefix are expected in

@@ -50,6 +50,7 @@ namespace Quatevia.ENCC.Aramis.Service
             try
             {
                 this.Nbligne = 0;
+                _lstInfoProg = new List<InfoProg>();
 
                 // In ZIP mode the argument is a folder and each file in it is checked; otherwise
                 // it is a single file. Any failing file marks the whole control as failed.
