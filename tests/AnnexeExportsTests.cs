@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Quatevia.ENCC.Aramis.Service;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
@@ -47,7 +46,7 @@ namespace Quatevia.ENCC.Aramis.Tests
 
             // Annulation par l'écran : plus aucun fichier en échec, l'étape est revalidée.
             new FichierImportSrv().AnnulerFichierImporte(10, EnumEtape.FichierEntree);
-            typeof(ucFichierAnnexe).GetMethod("AnnulerImportFichier", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new ucFichierAnnexe(), null);
+            Environnement.Appeler(new ucFichierAnnexe(), "AnnulerImportFichier");
             Assert.True(new EtapeSrv().RecupererEtape(EnumEtape.FichierEntree).Valide);
         }
 
@@ -99,7 +98,7 @@ namespace Quatevia.ENCC.Aramis.Tests
             new VerPMSISRV().EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.FichierPatient);
             string dossier = Etat.EtabEnCours.CheminEtablissement + "rtc";
 
-            Assert.True((bool)typeof(ucExports).GetMethod("GenererFichierPourRTC", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new ucExports(), new object[] { dossier }));
+            Assert.True((bool)Environnement.Appeler(new ucExports(), "GenererFichierPourRTC", dossier));
 
             string sep = ResourceKeys.KeyLookup.GetString(8516), pre = ResourceKeys.KeyLookup.GetString(10904);
             Assert.Equal(new[] { pre + sa1 + sep + "3", pre + sa2 + sep + "1" },

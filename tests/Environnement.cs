@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Quatevia.ENCC.Aramis.Service;
 using Quatevia.ENCC.AramisBase.DAL;
 using Quatevia.ENCC.AramisBase.DOMAINE;
@@ -65,6 +68,37 @@ namespace Quatevia.ENCC.Aramis.Tests
                 Fichier(pmsi + ".ium", sejours.Select(s => s[3] + FINESS).Distinct().ToArray()), geo);
             new RSASrv().EnregistrerRSAetUM(Fichier(pmsi + ".rsa", sejours.Select(s => Ligne(298, 0, FINESS, 12, s[0], 50, "01", 70, "0001", 88, s[7], 108, "0", 130, "0", 202, "01", 274, s[6])).ToArray()), geo);
             FichierEntreeMCOSrv.ListIdentifiantPMSI = null;
+        }
+
+        /// <summary>
+        /// Fait l'action en fermant chaque fenêtre modale (boîte de message, dialogue) qu'elle ouvre ;
+        /// rend leurs titres.
+        /// </summary>
+        public static List<string> FermerDialogues(Action action)
+        {
+            List<string> titres = new List<string>();
+            using (Timer minuterie = new Timer { Interval = 100 })
+            {
+                minuterie.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        titres.Add(f.Text);
+                        f.Close();
+                    }
+                };
+                minuterie.Start();
+                action();
+            }
+            return titres;
+        }
+
+        /// <summary>
+        /// Appelle une méthode privée d'un écran, comme le fait l'événement auquel elle est liée.
+        /// </summary>
+        public static object Appeler(object ecran, string methode, params object[] arguments)
+        {
+            return ecran.GetType().GetMethod(methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ecran, arguments);
         }
 
         /// <summary>

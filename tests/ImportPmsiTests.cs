@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Quatevia.ENCC.Aramis.Service;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
@@ -46,56 +49,21 @@ namespace Quatevia.ENCC.Aramis.Tests
             return dossier + nom + ".zip";
         }
 
-        [Fact]
-        public void Import_de_l_archive_PMSI_charge_TRA_RSA_RSS_le_LEG_et_signale_le_sejour_en_double()
+        /// <summary>
+        /// Met une copie de l'archive sur la plateforme (son dossier local), fait l'action, puis retire
+        /// la copie (et la plateforme quand elle n'existait pas).
+        /// </summary>
+        internal static void SurPlateforme(string archive, Action<string> action)
         {
-            Environnement.Preparer();
-            string dossier = (Etat.EtabEnCours.CheminEtablissement + "sauvegarde\\").Replace('\\', '/');
-            Directory.CreateDirectory(dossier);
-            string nom = Environnement.FINESS + ".2017.12.mco___archive";
-            string archive = Archive(dossier, nom);
             EPOPClientConfiguration config = new EPOPClientConfiguration();
             config.LoadFromFile();
             bool plateformeCreee = !Directory.Exists(config.DossierPlateforme);
-            string copie = Path.Combine(config.DossierPlateforme, "archives", nom + ".zip");
+            string copie = Path.Combine(config.DossierPlateforme, "archives", Path.GetFileName(archive));
             Directory.CreateDirectory(Path.GetDirectoryName(copie));
             File.Copy(archive, copie, true);
             try
             {
-                // Ce que fait l'écran ucImportationEPmsi (btnImporter_Click) pour "Année 2017 complète".
-                Periode p = new Periode("Année 2017 complète", 12, 2017, false);
-                ImporterSrv importer = new ImporterSrv();
-                Assert.True(importer.ChargerInfoPMSI(p));
-                EtablissementGeo etabGeo = Etat.EtabEnCours.ListEtabGeoDialyse.Single();
-                Assert.Equal(nom, etabGeo.NomArchivePMSI);
-                string signaturePmsi = importer.RecupereFichierValiderEPmsi(etabGeo.FinessGeo, ref p, etabGeo.SignaturePmsi, etabGeo.NomArchivePMSI, dossier, "");
-
-                string rep = Etat.EtabEnCours.RepFichiersPMSI;
-                Directory.CreateDirectory(rep);
-                foreach (string zip in new[] { signaturePmsi + ".zip", signaturePmsi + "_att.zip" })
-                    new QuateviaZipNetLib { OutputFolder = rep, ZipFileName = zip }.Unzip();
-                string f = rep + etabGeo.FinessGeo + ".2017.12.";
-                TRASrv traSrv = new TRASrv();
-                RSSSrv rssSrv = new RSSSrv();
-                LEGSrv legSrv = new LEGSrv(p);
-                traSrv.Enregistrer(f + "mco___tra.txt", etabGeo);
-                new RSASrv().EnregistrerRSAetUM(f + "rsa", etabGeo);
-                traSrv.SupprimerTRA_Sejour_NUMRSS(etabGeo);
-                rssSrv.Enregistrer(f + "mco_rss.txt", f + "rum", etabGeo);
-                dsLEG leg = legSrv.GenererRapportErreurLEG_MCO(etabGeo.FinessGeo, f + "mco_leg.txt", traSrv.RecupererNumSequentielTra(etabGeo));
-                new ErreurFormatSrv().ControleSejourErreurFormatRSS();
-                ControleDoublonSrv doublonSrv = new ControleDoublonSrv();
-                doublonSrv.ControleDoublonSejour();
-                doublonSrv.ControleDoublonSejour();
-
-                Assert.Equal(new[] { "750000001;0000000001;SEJ1;1;ADM1", "750000001;0000000002;SEJ2;1;ADM2", "750000001;0000000003;SEJ3;1;ADM1" }, Lignes("SELECT ETABID, NRSS, FTSS, CATS, SAERSS FROM TRA ORDER BY NRSS"));
-                Assert.Equal(new[] { "750000001;0000000001;;1;2;01", "750000001;0000000001;;2;3;03", "750000001;0000000002;;1;4;01", "750000001;0000000003;;1;1;01" }, Lignes("SELECT FINESS, NUMRSA, CodeTypeUM, numordreum, NbreJoursUM, CodeAutorisationUM FROM RSA_UM ORDER BY NUMRSA, numordreum"));
-                Assert.Equal(3, Lignes("SELECT * FROM RSA WHERE CodeTypeUM = '07A'").Count);
-                Assert.Equal(new[] { "SEJ1;ADM1;1001;750000001;1;20170102", "SEJ1;ADM1;1002;750000001;2;20170102", "SEJ2;ADM2;1001;750000001;1;20170102", "SEJ3;ADM1;1002;750000001;1;20170102" }, Lignes("SELECT Num_Sejour, Num_Admin, UM, Finess_Geo, Num_Ordre, Date_Entree_UM FROM RSS ORDER BY Id"));
-                Assert.Equal(new[] { "E18Cons 0", "E20Cons 0", "E22Cons 1", "E24Cons 0" }, leg.ERREUR_LEG.Rows.Cast<dsLEG.ERREUR_LEGRow>().Select(r => r.TypeErreur + " " + r.NbErreur));
-                Assert.True(legSrv.ErreurExiste && legSrv.NomFichierRapport.Exists);
-                Assert.Equal(new[] { "SEJ1;ADM1", "SEJ3;ADM1" }, doublonSrv.RecupererTousLesDoublonsBloquant().Select(d => d.NumSejour + ";" + d.NumAdmin));
-                Assert.Equal(2, File.ReadAllLines(ControleDoublonSrv.CheminFichierCSV.Replace('\\', '/')).Count(l => l.Contains("ADM1")));
+                action(copie);
             }
             finally
             {
@@ -103,6 +71,49 @@ namespace Quatevia.ENCC.Aramis.Tests
                 if (plateformeCreee)
                     Directory.Delete(config.DossierPlateforme, true);
             }
+        }
+
+        /// <summary>
+        /// Etablissement courant, son archive PMSI 2017 dans un dossier de sauvegarde et l'écran
+        /// d'import chargé sur ce dossier ; rend le chemin de l'archive.
+        /// </summary>
+        internal static string Preparer(out ucImportationEPmsi ecran)
+        {
+            Environnement.Preparer();
+            string dossier = (Etat.EtabEnCours.CheminEtablissement + "sauvegarde\\").Replace('\\', '/');
+            Directory.CreateDirectory(dossier);
+            string archive = Archive(dossier, Environnement.FINESS + ".2017.12.mco___archive");
+            ecran = new ucImportationEPmsi();
+            Environnement.Appeler(ecran, "ucImportationEPmsi_Load", null, EventArgs.Empty);
+            ecran.Controls.Find("txtEmplacementSauvegarde", true)[0].Text = dossier;
+            ((ComboBox)ecran.Controls.Find("cbxPeriode", true)[0]).SelectedIndex = 0;
+            return archive;
+        }
+
+        [Fact]
+        public void Import_de_l_archive_PMSI_charge_TRA_RSA_RSS_le_LEG_et_signale_le_sejour_en_double()
+        {
+            ucImportationEPmsi ecran;
+            string archive = Preparer(out ecran);
+            List<string> fenetres = null;
+
+            // "Année 2017 complète", importée deux fois dans la même visite.
+            SurPlateforme(archive, copie => fenetres = Environnement.FermerDialogues(() =>
+            {
+                Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty);
+                Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty);
+            }));
+
+            Assert.Equal(new[] { "Doublons bloquants", "Message", "Anomalies LEG", "Doublons bloquants", "Message", "Anomalies LEG" }, fenetres);
+            Assert.True(new EtapeSrv().RecupererEtape(EnumEtape.B_IMPORT).Valide);
+            Assert.Equal(new[] { "750000001;0000000001;SEJ1;1;ADM1", "750000001;0000000002;SEJ2;1;ADM2", "750000001;0000000003;SEJ3;1;ADM1" }, Lignes("SELECT ETABID, NRSS, FTSS, CATS, SAERSS FROM TRA ORDER BY NRSS"));
+            Assert.Equal(new[] { "750000001;0000000001;;1;2;01", "750000001;0000000001;;2;3;03", "750000001;0000000002;;1;4;01", "750000001;0000000003;;1;1;01" }, Lignes("SELECT FINESS, NUMRSA, CodeTypeUM, numordreum, NbreJoursUM, CodeAutorisationUM FROM RSA_UM ORDER BY NUMRSA, numordreum"));
+            Assert.Equal(3, Lignes("SELECT * FROM RSA WHERE CodeTypeUM = '07A'").Count);
+            Assert.Equal(new[] { "SEJ1;ADM1;1001;750000001;1;20170102", "SEJ1;ADM1;1002;750000001;2;20170102", "SEJ2;ADM2;1001;750000001;1;20170102", "SEJ3;ADM1;1002;750000001;1;20170102" }, Lignes("SELECT Num_Sejour, Num_Admin, UM, Finess_Geo, Num_Ordre, Date_Entree_UM FROM RSS ORDER BY Id"));
+            dsLEG leg = (dsLEG)typeof(ucImportationEPmsi).GetField("_ctrlLEG", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ecran);
+            Assert.Equal(new[] { "E18Cons 0", "E20Cons 0", "E22Cons 1", "E24Cons 0" }, leg.ERREUR_LEG.Rows.Cast<dsLEG.ERREUR_LEGRow>().Select(r => r.TypeErreur + " " + r.NbErreur));
+            Assert.Equal(new[] { "SEJ1;ADM1", "SEJ3;ADM1" }, new ControleDoublonSrv().RecupererTousLesDoublonsBloquant().Select(d => d.NumSejour + ";" + d.NumAdmin));
+            Assert.Equal(2, File.ReadAllLines(ControleDoublonSrv.CheminFichierCSV.Replace('\\', '/')).Count(l => l.Contains("ADM1")));
         }
 
         [Fact]

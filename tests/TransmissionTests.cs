@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Quatevia.ENCC.Aramis.Service;
 using Quatevia.ENCC.AramisBase.DOMAINE;
@@ -51,6 +52,23 @@ namespace Quatevia.ENCC.Aramis.Tests
             Assert.Equal(new[] { F + ";0000000001;1;3;REA01;;UM01", F + ";0000000002;1;2;SAC02;;UM02" }, Lignes("DSP.txt"));
             // SEJ2 partage le n° administratif de SEJ1 : la consommation est lissée sur les deux.
             Assert.Equal(new[] { F + ";0000000001;12.5;REA01;2;1", F + ";0000000002;12.5;REA01;2;0" }, Lignes("SAMX_REA.txt"));
+        }
+
+        [Fact]
+        public void Apres_l_import_une_archive_changee_sur_la_plateforme_est_refusee_par_le_controle_de_signature()
+        {
+            ucImportationEPmsi ecran;
+            string archive = ImportPmsiTests.Preparer(out ecran);
+            ImportPmsiTests.SurPlateforme(archive, copie =>
+            {
+                Environnement.FermerDialogues(() => Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty));
+                ucTransmissionEPop transmission = new ucTransmissionEPop();
+                Assert.Empty(Environnement.FermerDialogues(() => Assert.True((bool)Environnement.Appeler(transmission, "ControlerSignaturePMSI"))));
+
+                // La plateforme détient désormais une autre archive : sa signature change.
+                File.AppendAllText(copie, " ");
+                Assert.Equal(new[] { "Transmissions électroniques PMSI" }, Environnement.FermerDialogues(() => Assert.False((bool)Environnement.Appeler(transmission, "ControlerSignaturePMSI"))));
+            });
         }
 
         [Fact]

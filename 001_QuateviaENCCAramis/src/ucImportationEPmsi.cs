@@ -10,6 +10,7 @@ namespace Quatevia.ENCC.Aramis
     using Quatevia.ENCC.AramisBase.IHM;
     using Quatevia.ENCC.AramisBase.SERVICE;
     using Quatevia.Outils.ZipLib;
+    using Quatevia.ePMSI.ePmsiInfo;
     using System.Diagnostics;
     using Quatevia.ENCC.AramisBase.Common;
     using Quatevia.ENCC.AramisBase.COMMON;
@@ -234,6 +235,9 @@ namespace Quatevia.ENCC.Aramis
                         MessageEnc.MessageError("Pas d'etablissement, NomArchive non saisi", Message.AUCUN_ETAB_PROBLEME);
                         return;
                     }
+                    // L'archive importée est celle dont la plateforme donne la signature
+                    foreach (EtablissementGeo etabGeo in Etat.EtabEnCours.ListEtabGeoDialyse)
+                        etabGeo.SignaturePmsi = Convert.ToString(etabGeo.InfoPMSI[GetInfoPMSI.enumValeurCle.val_B.ToString()]);
                 }
 
                 // M0 OK?

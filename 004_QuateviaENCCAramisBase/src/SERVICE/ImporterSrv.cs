@@ -288,7 +288,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 						GetInfoPMSI getInfoPMSI2 = ChargerInfoPMSI_Etablissement(item.FinessGeo, paramInfoPMSI);
 						item.InfoPMSI = getInfoPMSI2.InfosPMSI;
 						item.NomArchivePMSI = Convert.ToString(item.InfoPMSI[GetInfoPMSI.enumValeurCle.val_A.ToString()]);
-						item.SignaturePmsi = Convert.ToString(item.InfoPMSI[GetInfoPMSI.enumValeurCle.val_B.ToString()]);
 						if (item.InfoPMSI != null && item.InfoPMSI.Contains(GetInfoPMSI.enumValeurCle.val_A.ToString()))
 						{
 							_nomArchivePMSI = _nomArchivePMSI + item.NomArchivePMSI + ";";
