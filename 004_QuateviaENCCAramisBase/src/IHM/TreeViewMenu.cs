@@ -125,8 +125,10 @@ namespace Quatevia.ENCC.AramisBase.IHM
                 else
                 {
                     RechargerUserControle();
-                    // L'écran garde sa taille : le panneau défile quand il est plus grand.
+                    // L'écran garde sa taille : le panneau défile quand il est plus grand, l'écran
+                    // défile jusqu'à ses contrôles placés au-delà de sa taille.
                     ecran.Location = new Point(0, 0);
+                    ((ScrollableControl)ecran).AutoScroll = true;
                     _ctrlParent.Controls.Add(ecran);
                     // Les écrans se mettent à jour dans leur évènement Enter.
                     ecran.Focus();

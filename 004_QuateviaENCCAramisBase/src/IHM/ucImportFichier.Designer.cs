@@ -140,6 +140,7 @@ namespace Quatevia.ENCC.AramisBase.IHM
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
             this.Controls.Add(this.lblTitreFichier);
             this.Controls.Add(this.lblObligatoire);
             this.Controls.Add(this.txtChemin);
