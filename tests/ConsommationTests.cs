@@ -53,6 +53,28 @@ namespace Quatevia.ENCC.Aramis.Tests
         }
 
         [Fact]
+        public void Ecran_fichier7_bloque_un_type_de_depense_inconnu_puis_enregistre_les_charges_et_EXAMBIO()
+        {
+            Preparer();
+            new ControleDoublonSrv().ControleDoublonSejour();
+            ucImportFichier cadre = (ucImportFichier)new ucCharges().Controls["ifCharges7"];
+            string bonnes = F + ";SEJ1;1010;12.5;03012017;;REA01\n" + F + ";SEJ1;1010;7;;;SMT01";
+
+            cadre.CheminTextBox = Environnement.Fichier("f7.txt", bonnes, F + ";SEJ1;9999;5;;;REA01");
+            Assert.Empty(Environnement.FermerDialogues(() => cadre.MethodeImport()));
+            dsControle.ERREURRow erreur = cadre.DsControle.ERREUR.Rows.Cast<dsControle.ERREURRow>().Single(e => e.Bloquant);
+            Assert.Equal("F7_CH02", erreur.CodeControle);
+            Assert.Equal(3, erreur.NumeroLigne);
+
+            cadre.CheminTextBox = Environnement.Fichier("f7.txt", bonnes);
+            Assert.Empty(Environnement.FermerDialogues(() => cadre.MethodeImport()));
+            Assert.Equal(new[] { F + ";SEJ1;0000000001;1010;7;SMT01", F + ";SEJ1;0000000001;1010;12.5;REA01" },
+                Etat.BaseEtab.Selection("SELECT Finess, IdSejour, NumSequentiel, TypeDepense, Montant, NumSA FROM CHARGES_COMPTE_TIERS ORDER BY Montant").Select(l => string.Join(";", l)));
+            Assert.Equal(2, File.ReadAllLines((Etat.EtabEnCours.RepExportENC + new FichierSortieMCOSrv().PrefFichierENC + "EXAMBIO.csv").Replace('\\', '/')).Length);
+            Assert.True(new FichierImportSrv().RecupererFichierImportParId(7).ImportOK);
+        }
+
+        [Fact]
         public void Fichier3_montant_vide_et_SA_inconnue_sont_bloquants()
         {
             Preparer();

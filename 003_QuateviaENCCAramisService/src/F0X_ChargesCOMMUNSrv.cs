@@ -325,9 +325,9 @@ namespace Quatevia.ENCC.Aramis.Service
                                     {
                                         chargeCommunLigne.IdSejour = strIdentifiantPMSI;
                                         // The sequential number is taken from the PMSI identifier
-                                        // list under the key FINESS|stay id. This is the same key
+                                        // list under the key FINESS#stay id. This is the same key
                                         // format used for the date lookup below.
-                                        chargeCommunLigne.NumSequentiel = FichierEntreeMCOSrv.ListIdentifiantPMSI[finessPMSI + "|" + strIdentifiantPMSI].NumSequentiel;
+                                        chargeCommunLigne.NumSequentiel = FichierEntreeMCOSrv.ListIdentifiantPMSI[finessPMSI + "#" + strIdentifiantPMSI].NumSequentiel;
                                     }
                                 }
 
@@ -457,14 +457,14 @@ namespace Quatevia.ENCC.Aramis.Service
                                     //si etab diaylse sans sejour on controle pas les dates car pas de sejour
                                     if (!Etat.EtabEnCours.ObtenirEtabGeoDialyse(finessPMSI).EstDialyseSansSejour)
                                     {
-                                        string finessDateEntreeText = ListIdentifiantPMSI[finessPMSI + "|" + chargeCommunLigne.IdSejour].DateEntreeUM;
+                                        string finessDateEntreeText = ListIdentifiantPMSI[finessPMSI + "#" + chargeCommunLigne.IdSejour].DateEntreeUM;
                                         // DateEntreeUM is stored as yyyyMMdd. It is rebuilt as
                                         // day/month/year before Convert.ToDateTime, which parses
                                         // it with the current culture. Characters 6-7 give the
                                         // day, 4-5 the month and 0-3 the year.
                                         DateTime date_entree_temp = Convert.ToDateTime(finessDateEntreeText.Substring(6, 2) + "/" + finessDateEntreeText.Substring(4, 2) + "/" + finessDateEntreeText.Substring(0, 4));
 
-                                        string finessDateSortieText = ListIdentifiantPMSI[finessPMSI + "|" + chargeCommunLigne.IdSejour].DateSortieUM;
+                                        string finessDateSortieText = ListIdentifiantPMSI[finessPMSI + "#" + chargeCommunLigne.IdSejour].DateSortieUM;
                                         DateTime date_sortie_temp = Convert.ToDateTime(finessDateSortieText.Substring(6, 2) + "/" + finessDateSortieText.Substring(4, 2) + "/" + finessDateSortieText.Substring(0, 4));
 
                                         // The expense date must fall between the stay's entry and
