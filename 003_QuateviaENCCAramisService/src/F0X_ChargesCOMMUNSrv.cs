@@ -460,12 +460,13 @@ namespace Quatevia.ENCC.Aramis.Service
                                         string finessDateEntreeText = ListIdentifiantPMSI[finessPMSI + "#" + chargeCommunLigne.IdSejour].DateEntreeUM;
                                         // DateEntreeUM is stored as yyyyMMdd. It is rebuilt as
                                         // day/month/year before Convert.ToDateTime, which parses
-                                        // it with the current culture. Characters 6-7 give the
-                                        // day, 4-5 the month and 0-3 the year.
-                                        DateTime date_entree_temp = Convert.ToDateTime(finessDateEntreeText.Substring(6, 2) + "/" + finessDateEntreeText.Substring(4, 2) + "/" + finessDateEntreeText.Substring(0, 4));
+                                        // it as a French date whatever the current culture.
+                                        // Characters 6-7 give the day, 4-5 the month and 0-3 the
+                                        // year.
+                                        DateTime date_entree_temp = Convert.ToDateTime(finessDateEntreeText.Substring(6, 2) + "/" + finessDateEntreeText.Substring(4, 2) + "/" + finessDateEntreeText.Substring(0, 4), System.Globalization.CultureInfo.GetCultureInfo("fr-FR"));
 
                                         string finessDateSortieText = ListIdentifiantPMSI[finessPMSI + "#" + chargeCommunLigne.IdSejour].DateSortieUM;
-                                        DateTime date_sortie_temp = Convert.ToDateTime(finessDateSortieText.Substring(6, 2) + "/" + finessDateSortieText.Substring(4, 2) + "/" + finessDateSortieText.Substring(0, 4));
+                                        DateTime date_sortie_temp = Convert.ToDateTime(finessDateSortieText.Substring(6, 2) + "/" + finessDateSortieText.Substring(4, 2) + "/" + finessDateSortieText.Substring(0, 4), System.Globalization.CultureInfo.GetCultureInfo("fr-FR"));
 
                                         // The expense date must fall between the stay's entry and
                                         // exit dates, both ends included.
