@@ -62,6 +62,8 @@ namespace Quatevia.ENCC.Aramis.Tests
             ImportPmsiTests.SurPlateforme(archive, copie =>
             {
                 Environnement.FermerDialogues(() => Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty));
+                // Le programme redémarre : l'établissement courant est relu de ses bases.
+                Etat.EtabEnCours = new EtablissementSrv().RecupererEtabEnCours();
                 ucTransmissionEPop transmission = new ucTransmissionEPop();
                 Assert.Empty(Environnement.FermerDialogues(() => Assert.True((bool)Environnement.Appeler(transmission, "ControlerSignaturePMSI"))));
 
