@@ -58,10 +58,10 @@ namespace Quatevia.ENCC.Aramis.Tests
             Preparer();
             new ControleDoublonSrv().ControleDoublonSejour();
             ucImportFichier cadre = (ucImportFichier)new ucCharges().Controls["ifCharges7"];
-            string bonnes = F + ";SEJ1;1010;12.5;03012017;;REA01\n" + F + ";SEJ1;1010;7;;;SMT01";
+            string[] bonnes = { F + ";SEJ1;1010;12.5;03012017;;REA01", F + ";SEJ1;1010;7;;;SMT01" };
 
             // Une dépense après la sortie du séjour (05/01/2017) et un type de dépense inconnu.
-            cadre.CheminTextBox = Environnement.Fichier("f7.txt", bonnes, F + ";SEJ1;1010;5;10012017;;REA01", F + ";SEJ1;9999;5;;;REA01");
+            cadre.CheminTextBox = Environnement.Fichier("f7.txt", bonnes.Concat(new[] { F + ";SEJ1;1010;5;10012017;;REA01", F + ";SEJ1;9999;5;;;REA01" }).ToArray());
             Assert.Empty(Environnement.FermerDialogues(() => cadre.MethodeImport()));
             Assert.Equal(new[] { "F7_CH11 3", "F7_CH02 4" }, cadre.DsControle.ERREUR.Rows.Cast<dsControle.ERREURRow>().Where(e => e.Bloquant).Select(e => e.CodeControle + " " + e.NumeroLigne));
 

@@ -493,8 +493,8 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 				else
 				{
 					// In test mode the chosen folder must contain exactly one archive (its "_att"
-					// companion aside) and exactly one matching ".zip.xml" file. Their names must have at least five
-					// dot-separated parts and begin with the identifier.
+					// companion aside) and exactly one matching ".zip.xml" file. Their names must
+					// have at least five dot-separated parts and begin with the identifier.
 					if (dossiersauvegardePMSI == string.Empty)
 					{
 						throw new AramisInfoException(Message.DOSSIERS_CHOISIE_VIDE, Message.ERROR);
