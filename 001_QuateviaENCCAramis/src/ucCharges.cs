@@ -38,9 +38,10 @@ namespace Quatevia.ENCC.Aramis
             this.InitializeComponent();
 
             // Chaque fichier remplit sa table et écrit le fichier de sortie que la transmission envoie
-            this.InitialiserFichier(this.ifCharges7, 7, RequeteMCO.TABLE_CHARGES_COMPTE_TIERS, "EXAMBIO.csv");
-            this.InitialiserFichier(this.ifCharges8, 8, RequeteMCO.TABLE_CHARGES_HONORAIRES, "FICHACTE.csv");
-            this.InitialiserFichier(this.ifCharges9, 9, RequeteMCO.TABLE_CHARGES_MED_COMPTA_EXPLOIT, "FICHMED.csv");
+            string[] typesDepense = File.ReadAllLines(Etat.CheminApplication + FICHIER_TYPES_DEPENSE);
+            this.InitialiserFichier(this.ifCharges7, 7, RequeteMCO.TABLE_CHARGES_COMPTE_TIERS, "EXAMBIO.csv", typesDepense);
+            this.InitialiserFichier(this.ifCharges8, 8, RequeteMCO.TABLE_CHARGES_HONORAIRES, "FICHACTE.csv", typesDepense);
+            this.InitialiserFichier(this.ifCharges9, 9, RequeteMCO.TABLE_CHARGES_MED_COMPTA_EXPLOIT, "FICHMED.csv", typesDepense);
         }
 
         #endregion
@@ -50,7 +51,7 @@ namespace Quatevia.ENCC.Aramis
         /// <summary>
         /// Paramètre le service des charges et le cadre d'import d'un fichier
         /// </summary>
-        private void InitialiserFichier(ucImportFichier cadre, int idFichier, string nomTable, string ficSortie)
+        private void InitialiserFichier(ucImportFichier cadre, int idFichier, string nomTable, string ficSortie, string[] typesDepense)
         {
             F0X_ChargesCOMMUNSrv srvCharges = new F0X_ChargesCOMMUNSrv();
             srvCharges.IdFichier_renseigne = idFichier;
@@ -59,7 +60,7 @@ namespace Quatevia.ENCC.Aramis
             srvCharges.NumRAPPORT = "F" + idFichier + "#0001";
             srvCharges.ExtensionFicSortie = ficSortie;
             srvCharges.ErreurFichier.Add(Service.Controle.FCHARGES_C02, "Type de dépense non accepté pour ce fichier");
-            foreach (string ligne in File.ReadAllLines(Etat.CheminApplication + FICHIER_TYPES_DEPENSE))
+            foreach (string ligne in typesDepense)
             {
                 string[] type = ligne.Split(';');
                 if (type.Length == 3 && type[0] == idFichier.ToString())
