@@ -39,9 +39,10 @@ namespace Quatevia.ENCC.Aramis
 
             // Chaque fichier remplit sa table et écrit le fichier de sortie que la transmission envoie
             string[] typesDepense = File.ReadAllLines(Etat.CheminApplication + FICHIER_TYPES_DEPENSE);
-            this.InitialiserFichier(this.ifCharges7, 7, RequeteMCO.TABLE_CHARGES_COMPTE_TIERS, "EXAMBIO.csv", typesDepense);
-            this.InitialiserFichier(this.ifCharges8, 8, RequeteMCO.TABLE_CHARGES_HONORAIRES, "FICHACTE.csv", typesDepense);
-            this.InitialiserFichier(this.ifCharges9, 9, RequeteMCO.TABLE_CHARGES_MED_COMPTA_EXPLOIT, "FICHMED.csv", typesDepense);
+            this.InitialiserFichier(this.ifCharges7, 7, RequeteMCO.TABLE_CHARGES_COMPTE_TIERS, "EXAMBIO.csv", typesDepense,
+                (Etat.EtabEnCours.Statut == Statut.oqn) ? Service.Controle.LIB_F7_C02_OQN : Service.Controle.LIB_F7_C02_DAF);
+            this.InitialiserFichier(this.ifCharges8, 8, RequeteMCO.TABLE_CHARGES_HONORAIRES, "FICHACTE.csv", typesDepense, Service.Controle.LIB_F8_C02);
+            this.InitialiserFichier(this.ifCharges9, 9, RequeteMCO.TABLE_CHARGES_MED_COMPTA_EXPLOIT, "FICHMED.csv", typesDepense, Service.Controle.LIB_F9_C02);
         }
 
         #endregion
@@ -51,7 +52,7 @@ namespace Quatevia.ENCC.Aramis
         /// <summary>
         /// Paramètre le service des charges et le cadre d'import d'un fichier
         /// </summary>
-        private void InitialiserFichier(ucImportFichier cadre, int idFichier, string nomTable, string ficSortie, string[] typesDepense)
+        private void InitialiserFichier(ucImportFichier cadre, int idFichier, string nomTable, string ficSortie, string[] typesDepense, string libelleTypeNonAccepte)
         {
             F0X_ChargesCOMMUNSrv srvCharges = new F0X_ChargesCOMMUNSrv();
             srvCharges.IdFichier_renseigne = idFichier;
@@ -59,7 +60,7 @@ namespace Quatevia.ENCC.Aramis
             srvCharges.nomFicDetailErreurs = "Charges" + idFichier + "_DetailErreursCtrLog.csv";
             srvCharges.NumRAPPORT = "F" + idFichier + "#0001";
             srvCharges.ExtensionFicSortie = ficSortie;
-            srvCharges.ErreurFichier.Add(Service.Controle.FCHARGES_C02, "Type de dépense non accepté pour ce fichier");
+            srvCharges.ErreurFichier.Add(Service.Controle.FCHARGES_C02, libelleTypeNonAccepte ?? string.Empty);
             foreach (string ligne in typesDepense)
             {
                 string[] type = ligne.Split(';');
