@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using Quatevia.ENCC.AramisBase.IHM;
 using Quatevia.ENCC.AramisBase.SERVICE;
 using Xunit;
 
@@ -25,6 +27,26 @@ namespace Quatevia.ENCC.Aramis.Tests
                 ligne = lecteur.ReadLine();
             Assert.Equal(new Aramis().CalcCtlVersion(""), ligne);
             Assert.NotEqual(ligne, new Aramis().CalcCtlVersion("TEST"));
+        }
+
+        [Fact]
+        public void Repertoire_de_travail_d_un_autre_utilisateur_ferme_le_programme_et_lui_laisse_son_verrou()
+        {
+            Environnement.Preparer();
+            new ParamSrv().EnregistrerUtilEnCours("AUTRE\\utilisateur");
+            try
+            {
+                // Au chargement de la fenêtre, sans Ctrl+Maj enfoncées.
+                Assert.Equal(new[] { "Répertoire de travail utilisé par un autre utilisateur" }, Environnement.FermerDialogues(() =>
+                    typeof(frmAramisBase).GetMethod("GererVerrouUtilisateur", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Aramis(), new object[] { true })));
+
+                Assert.True(Etat.ConflitUtilisateur);
+                Assert.Equal("AUTRE\\utilisateur", new ParamSrv().ObtenirUtilEnCours());
+            }
+            finally
+            {
+                Etat.ConflitUtilisateur = false;
+            }
         }
 
         /// <summary>

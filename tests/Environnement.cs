@@ -71,10 +71,10 @@ namespace Quatevia.ENCC.Aramis.Tests
         }
 
         /// <summary>
-        /// Fait l'action en fermant chaque fenêtre modale (boîte de message, dialogue) qu'elle ouvre ;
-        /// rend leurs titres.
+        /// Fait l'action en fermant chaque fenêtre modale (boîte de message, dialogue) qu'elle ouvre
+        /// avec la réponse donnée ; rend leurs titres.
         /// </summary>
-        public static List<string> FermerDialogues(Action action)
+        public static List<string> FermerDialogues(Action action, DialogResult reponse = DialogResult.Cancel)
         {
             List<string> titres = new List<string>();
             using (Timer minuterie = new Timer { Interval = 100 })
@@ -84,7 +84,7 @@ namespace Quatevia.ENCC.Aramis.Tests
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
                         titres.Add(f.Text);
-                        f.Close();
+                        f.DialogResult = reponse;
                     }
                 };
                 minuterie.Start();

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
@@ -30,6 +31,8 @@ namespace Quatevia.ENCC.Aramis.Tests
             Assert.False(EtablissementSrv.VerifFiness("750000001"));
             // Corse : 2A compte pour 19 dans le calcul de la clé.
             Assert.True(EtablissementSrv.VerifFiness("2A0000000"));
+            // Une autre lettre est refusée, sans faire échouer le calcul de la clé.
+            Assert.False(EtablissementSrv.VerifFiness("75A000001"));
         }
 
         [Fact]
@@ -47,6 +50,34 @@ namespace Quatevia.ENCC.Aramis.Tests
 
                 AramisInfoException ex = Assert.Throws<AramisInfoException>(() => ecran.VerifierSaisie());
                 Assert.Contains("déjà référencé", ex.Message);
+
+                // Les deux statuts et le bouton de sélection ne se chevauchent pas.
+                Control daf = ecran.Controls.Find("rdbDAF", true)[0], oqn = ecran.Controls.Find("rdbOQN", true)[0], choix = ecran.Controls.Find("btSelectionner", true)[0];
+                Assert.False(daf.Bounds.IntersectsWith(oqn.Bounds) || daf.Bounds.IntersectsWith(choix.Bounds) || oqn.Bounds.IntersectsWith(choix.Bounds));
+            }
+        }
+
+        [Fact]
+        public void Supprimer_une_autre_annee_du_FINESS_courant_garde_l_etablissement_courant()
+        {
+            Environnement.Preparer("130000000");
+            Etablissement courant = new Etablissement { Id = -1, FINESS = Environnement.FINESS, RaisonSociale = "Hôpital test", Annee = "2017", Statut = Statut.dgf, ParticipationEnc = true };
+            new EtablissementSrv().Enregistrer(courant, true);
+            Etat.EtabEnCours = courant;
+            new EtablissementSrv().Enregistrer(new Etablissement { Id = -1, FINESS = Environnement.FINESS, RaisonSociale = "Hôpital test", Annee = "2018", Statut = Statut.dgf, ParticipationEnc = true }, false);
+            using (Form fenetre = new Form())
+            {
+                ucEtablissements ecran = new ucEtablissements();
+                fenetre.Controls.Add(ecran);
+                fenetre.Show();
+                ecran.Focus();
+                DataGridView grille = (DataGridView)ecran.Controls.Find("grEtablissements", true)[0];
+                grille.CurrentCell = grille.Rows.Cast<DataGridViewRow>().Single(r => ((Etablissement)r.DataBoundItem).Annee == "2018").Cells[0];
+
+                Environnement.FermerDialogues(() => ecran.Supprimer(), DialogResult.Yes);
+
+                Assert.Equal(Environnement.FINESS + "2017", Etat.EtabEnCours.FINESS + Etat.EtabEnCours.Annee);
+                Assert.Equal(new[] { "130000000", Environnement.FINESS }, new EtablissementSrv().RecupererLesEtablissement().Select(e => e.FINESS));
             }
         }
 

@@ -97,14 +97,15 @@ namespace Quatevia.ENCC.Aramis.Tests
             string archive = Preparer(out ecran);
             List<string> fenetres = null;
 
-            // "Année 2017 complète", importée deux fois dans la même visite.
-            SurPlateforme(archive, copie => fenetres = Environnement.FermerDialogues(() =>
+            // "Année 2017 complète", importée deux fois dans la même visite : le journal LEG proposé
+            // s'ouvre sur Oui, pas sur Non.
+            SurPlateforme(archive, copie =>
             {
-                Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty);
-                Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty);
-            }));
+                fenetres = Environnement.FermerDialogues(() => Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty), DialogResult.Yes);
+                fenetres.AddRange(Environnement.FermerDialogues(() => Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty), DialogResult.No));
+            });
 
-            Assert.Equal(new[] { "Doublons bloquants", "Message", "Anomalies LEG", "Doublons bloquants", "Message", "Anomalies LEG" }, fenetres);
+            Assert.Equal(new[] { "Doublons bloquants", "Message", "Anomalies LEG", "Doublons bloquants", "Message" }, fenetres);
             Assert.True(new EtapeSrv().RecupererEtape(EnumEtape.B_IMPORT).Valide);
             Assert.Equal(new[] { "750000001;0000000001;SEJ1;1;ADM1", "750000001;0000000002;SEJ2;1;ADM2", "750000001;0000000003;SEJ3;1;ADM1" }, Lignes("SELECT ETABID, NRSS, FTSS, CATS, SAERSS FROM TRA ORDER BY NRSS"));
             Assert.Equal(new[] { "750000001;0000000001;;1;2;01", "750000001;0000000001;;2;3;03", "750000001;0000000002;;1;4;01", "750000001;0000000003;;1;1;01" }, Lignes("SELECT FINESS, NUMRSA, CodeTypeUM, numordreum, NbreJoursUM, CodeAutorisationUM FROM RSA_UM ORDER BY NUMRSA, numordreum"));
@@ -132,6 +133,13 @@ namespace Quatevia.ENCC.Aramis.Tests
 
             File.Copy(dossier + nom + ".zip", dossier + Environnement.FINESS + ".2017.12.autre.zip");
             Assert.Throws<AramisInfoException>(() => new ImporterSrv().RecupereFichierValiderEPmsi(Environnement.FINESS, ref p, "", "", dossier, ""));
+
+            // Une archive seule mais d'une année hors de 2017-2018 est refusée.
+            string dossier2099 = dossier + "2099/", nom2099 = Environnement.FINESS + ".2099.12.mco___archive";
+            Directory.CreateDirectory(dossier2099);
+            File.Copy(dossier + nom + ".zip", dossier2099 + nom2099 + ".zip");
+            File.WriteAllText(dossier2099 + nom2099 + ".zip.xml", "");
+            Assert.Throws<AramisInfoException>(() => new ImporterSrv().RecupereFichierValiderEPmsi(Environnement.FINESS, ref p, "", "", dossier2099, ""));
         }
 
         [Fact]
@@ -160,6 +168,25 @@ namespace Quatevia.ENCC.Aramis.Tests
                 ds.ERREUR_LEG.Rows.Cast<dsLEG.ERREUR_LEGRow>().Select(r => r.Finess + " " + r.TypeErreur + " " + r.NbErreur));
             Assert.True(legSrv.ErreurExiste);
             Assert.Contains("750000002", File.ReadAllText(legSrv.NomFichierRapport.FullName.Replace('\\', '/')));
+        }
+
+        [Fact]
+        public void Rapport_LEG_SSR_range_chaque_numero_d_erreur_dans_le_code_de_sa_plage()
+        {
+            Environnement.Preparer();
+            Etat.ChampPMSI = champPMSI.SSR;
+            try
+            {
+                string leg = Environnement.Fichier("leg.txt", "x;2017;12;1;2;3;5;150;250;350;450;", "x;2017;12;2;2;3;E28");
+
+                dsLEG ds = new LEGSrv(new Periode("Année 2017 complète", 12, 2017, false)).GenererRapportErreurLEG(leg);
+
+                Assert.Equal(new[] { "E18 1", "E20 1", "E22 1", "E24 1", "E26 1", "E28 1", "E17 0" }, ds.ERREUR_LEG.Rows.Cast<dsLEG.ERREUR_LEGRow>().Select(r => r.TypeErreur + " " + r.NbErreur));
+            }
+            finally
+            {
+                Etat.ChampPMSI = champPMSI.MCO;
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using Quatevia.ENCC.Aramis.Service;
 using Quatevia.ENCC.AramisBase.DOMAINE;
@@ -71,6 +72,50 @@ namespace Quatevia.ENCC.Aramis.Tests
                 File.AppendAllText(copie, " ");
                 Assert.Equal(new[] { "Transmissions électroniques PMSI" }, Environnement.FermerDialogues(() => Assert.False((bool)Environnement.Appeler(transmission, "ControlerSignaturePMSI"))));
             });
+        }
+
+        [Fact]
+        public void Apres_un_site_lu_sur_la_periode_6_les_sites_suivants_le_sont_sur_la_periode_choisie()
+        {
+            Environnement.Preparer();
+            string dossier = (Etat.EtabEnCours.CheminEtablissement + "plateforme\\").Replace('\\', '/');
+            Directory.CreateDirectory(dossier);
+            // Les sites du FINESS, dans l'ordre : les deux que l'import et la transmission lisent sur
+            // la période 6, puis l'établissement lui-même, avec leurs archives sur la plateforme.
+            string[][] sites = { new[] { "000000000", "06" }, new[] { "940033460", "06" }, new[] { F, "12" } };
+            foreach (string[] site in sites)
+            {
+                Format format = new Format();
+                format.ChampFormat.Add(new ChampFormat("ID_FINESS", 0, 0, DbType.String, F));
+                format.ChampFormat.Add(new ChampFormat("ID_FINESS_GEO", 0, 0, DbType.String, site[0]));
+                Assert.True(Etat.BaseEtab.Insertion(Requete.INSERTION_ETAB_GEO, format));
+                File.WriteAllText(dossier + site[0] + ".2017." + site[1] + ".archive.zip", site[0]);
+            }
+            Etat.EtabEnCours.PeriodeMois = 12;
+            Etat.EtabEnCours.PeriodeAnnee = 2017;
+            Etat.EtabEnCours.PeriodeModeTest = false;
+            new EtablissementSrv().Enregistrer(Etat.EtabEnCours);
+
+            Action<int> surPlateforme = null;
+            surPlateforme = i => ImportPmsiTests.SurPlateforme(dossier + sites[i][0] + ".2017." + sites[i][1] + ".archive.zip", copie =>
+            {
+                if (i + 1 < sites.Length)
+                {
+                    surPlateforme(i + 1);
+                    return;
+                }
+                // La signature gardée à l'import : période 6 pour le support, 12 pour les autres.
+                ImporterSrv importer = new ImporterSrv();
+                Assert.True(importer.TestConnexion());
+                foreach (string[] site in sites)
+                    new EtablissementGeoSrv().MAJEtablissementGeo(new EtablissementGeo { FinessGeo = site[0], SignaturePmsi = importer.ChargerInfoPMSI_Etablissement(site[0],
+                        importer.CreerParamInfoPMSI(new Periode("", site[0] == "000000000" ? 6 : 12, 2017, false), F, Statut.dgf)).SignatureArchive });
+                Etat.EtabEnCours = new EtablissementSrv().RecupererEtabEnCours();
+
+                Assert.Empty(Environnement.FermerDialogues(() => Assert.True((bool)Environnement.Appeler(new ucTransmissionEPop(), "ControlerSignaturePMSI"))));
+                Assert.Equal(F + ".2017.12.archive", Etat.EtabEnCours.ListEtabGeoDialyse[2].NomArchivePMSI);
+            });
+            surPlateforme(0);
         }
 
         [Fact]

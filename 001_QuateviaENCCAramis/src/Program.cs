@@ -71,7 +71,7 @@ namespace Quatevia.ENCC.Aramis
                     {
                         Application.Run(new Aramis(Quatevia.ENCC.Aramis.Properties.Resources.Menu));
                     }
-                    catch(Exception ) { }
+                    catch(Exception ) { throw; }
                 }
             }
             catch (ObjectDisposedException)

@@ -22,6 +22,8 @@ namespace Quatevia.ENCC.Aramis
     {
         #region Variables
         private FichierSortieMCOSrv _srvFichiersortie = new FichierSortieMCOSrv();
+        // Dossier choisi au dernier export, proposé au suivant
+        private string cheminInitial = "";
         #endregion
 
         #region Evenements
@@ -47,7 +49,6 @@ namespace Quatevia.ENCC.Aramis
             string requete = string.Empty;
             string strPathFichierSortieHorsPourit = string.Empty;
             string strPrefFichierENC = new FichierSortieMCOSrv().PrefFichierENC;
-            string cheminInitial = "";
 
             try
             {
@@ -82,11 +83,11 @@ namespace Quatevia.ENCC.Aramis
                 // catch block shows the error.
                 if (lstFichiers[7].ImportOK == true)
                 {
+                    if (Directory.Exists(cheminInitial) == true)
+                        fbd.SelectedPath = cheminInitial;
+
                     if (fbd.ShowDialog(this) == DialogResult.OK)
                     {
-                        if (Directory.Exists(cheminInitial) == true)
-                            fbd.SelectedPath = cheminInitial;
-
                         strPathFichierSortieHorsPourit = fbd.SelectedPath + ResourceKeys.KeyLookup.GetString(10492) + EtabEnCours.FINESS + ResourceKeys.KeyLookup.GetString(10546);
                         if (File.Exists(strPathFichierSortieHorsPourit)) File.Delete(strPathFichierSortieHorsPourit);
 
@@ -134,11 +135,19 @@ namespace Quatevia.ENCC.Aramis
                 // Closing comes before the copy below so that buffered lines are flushed to disk
                 // and the copied file is complete.
                 if (sr != null) sr.Close();
+                fbd.Dispose();
                 string strPathFichierHPSortieEncENC = EtabEnCours.RepExportENC + strPrefFichierENC + ResourceKeys.KeyLookup.GetString(10818);
                 // The copy runs in finally, so it happens after the writer is closed whether or
                 // not the export succeeded, and it overwrites any earlier copy in the export
-                // folder.
-                if (File.Exists(strPathFichierSortieHorsPourit)) File.Copy(strPathFichierSortieHorsPourit, strPathFichierHPSortieEncENC, true);
+                // folder. A failed copy is shown, as the export's own errors are.
+                try
+                {
+                    if (File.Exists(strPathFichierSortieHorsPourit)) File.Copy(strPathFichierSortieHorsPourit, strPathFichierHPSortieEncENC, true);
+                }
+                catch (Exception ex)
+                {
+                    AfficherErreur(ex);
+                }
                 this.Cursor = Cursors.Default;
             }
         }
@@ -213,7 +222,9 @@ namespace Quatevia.ENCC.Aramis
                         sr.WriteLine(ResourceKeys.KeyLookup.GetString(10904) + codeRum + ResourceKeys.KeyLookup.GetString(8516)  + dctRetour[codeRum].ToString());
                     }
 
-                    return true;
+                    // Without any unit of the two prefixes there is nothing to export either.
+                    if (dctRetour.Count > 0)
+                        return true;
                 }
 
                 MessageEnc.MessageInfo(ResourceKeys.KeyLookup.GetString(7806), ResourceKeys.KeyLookup.GetString(10918));
@@ -241,23 +252,23 @@ namespace Quatevia.ENCC.Aramis
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btExportRTC_Click(object sender, EventArgs e)
         {
-            string cheminInitial = "";
             try
             {
-                FolderBrowserDialog fbd = new FolderBrowserDialog();
-
-                if (Directory.Exists(cheminInitial) == true)
-                    fbd.SelectedPath = cheminInitial;
-
-                if (fbd.ShowDialog(this) == DialogResult.OK)
+                using (FolderBrowserDialog fbd = new FolderBrowserDialog())
                 {
-                    // On false, the method has already shown its own message, so nothing more is
-                    // done here.
-                    if (GenererFichierPourRTC(fbd.SelectedPath) == true)
+                    if (Directory.Exists(cheminInitial) == true)
+                        fbd.SelectedPath = cheminInitial;
+
+                    if (fbd.ShowDialog(this) == DialogResult.OK)
                     {
-                        cheminInitial = fbd.SelectedPath;
-                        MessageEnc.MessageInfo(ResourceKeys.KeyLookup.GetString(7806), ResourceKeys.KeyLookup.GetString(10558) + fbd.SelectedPath + ResourceKeys.KeyLookup.GetString(10848) + EtabEnCours.FINESS + ResourceKeys.KeyLookup.GetString(11136));
-                        System.Diagnostics.Process.Start(fbd.SelectedPath);
+                        // On false, the method has already shown its own message, so nothing more is
+                        // done here.
+                        if (GenererFichierPourRTC(fbd.SelectedPath) == true)
+                        {
+                            cheminInitial = fbd.SelectedPath;
+                            MessageEnc.MessageInfo(ResourceKeys.KeyLookup.GetString(7806), ResourceKeys.KeyLookup.GetString(10558) + fbd.SelectedPath + ResourceKeys.KeyLookup.GetString(10848) + EtabEnCours.FINESS + ResourceKeys.KeyLookup.GetString(11136));
+                            System.Diagnostics.Process.Start(fbd.SelectedPath);
+                        }
                     }
                 }
             }

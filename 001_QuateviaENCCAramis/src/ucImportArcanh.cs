@@ -156,8 +156,13 @@ namespace Quatevia.ENCC.Aramis
 
                 ImporterSrv service = new ImporterSrv();
 
+                // A refused file invalidates the step; nothing is saved and no success is shown.
                 if (!service.ImportArcanH(txtParamArcanh.Text))
+                {
                     txtParamArcanh.BackColor = Color.White;
+                    GererEtapeApresControles(false);
+                    return;
+                }
 
                 // The establishment is saved before the display is reloaded from Etat.EtabEnCours.
                 _srvIdentification.Enregistrer(Etat.EtabEnCours);

@@ -165,7 +165,7 @@ namespace Quatevia.ENCC.Aramis
                 string msgProbleme = string.Empty;
                 // This text is prepended to any step warning returned by the service, and it is
                 // only shown when that warning is not empty.
-                string msg = @"Il faut d'abord contrôler les Identificateurs de séjour (menu Fichier d'entrée\Contrôle d'accessibilité).\r\nCes contrôles doivent être refaits après chaque modification des Identificateurs de séjour. ";
+                string msg = "Il faut d'abord contrôler les Identificateurs de séjour (menu Fichier d'entrée\\Contrôle d'accessibilité).\r\nCes contrôles doivent être refaits après chaque modification des Identificateurs de séjour. ";
 
                 msgProbleme = _srvEtape.GererMessageEtape(EnumEtape.B_IMPORT);
 
@@ -537,10 +537,9 @@ namespace Quatevia.ENCC.Aramis
                 // S'il y a des erreurs LEG, on demande à l'utilisateur s'il veut les consulter.
                 if (_legSrv.ErreurExiste)
                 {
-                    // The question is shown through an information message. The LEG report then
-                    // always opens whatever the user answers.
-                    MessageEnc.MessageInfo(Message.TITRE_MESSAGE, string.Concat(Message.IMPORT_OK, Environment.NewLine, "Voulez-vous visionner le journal des erreurs LEG ?"));
-                    AfficherAnomaliesLEG();
+                    // The LEG report opens only when the user answers yes.
+                    if (MessageEnc.MessageAsk(Message.TITRE_MESSAGE, string.Concat(Message.IMPORT_OK, Environment.NewLine, "Voulez-vous visionner le journal des erreurs LEG ?")))
+                        AfficherAnomaliesLEG();
                 }
                 else
                 {

@@ -377,11 +377,10 @@ namespace Quatevia.ENCC.Aramis
                 foreach (EtablissementGeo eg in Etat.EtabEnCours.ListEtabGeoDialyse)
                 {
                     // On ne peut pas utiliser le fichier Info de cet établissement donc utilisation de celui du support
+                    prmInfoPMSI.Periode = periodePmsi.Mois;
                     if (eg.FinessGeo == "000000000")
                         prmInfoPMSI.Periode = 6;
 
-                    // For FINESS "000000000" the shared parameter's Periode is set to 6 before
-                    // loading, and it keeps that value for every later establishment in the loop.
                     GetInfoPMSI infoPMSIGeo = this._srvImporter.ChargerInfoPMSI_Etablissement(eg.FinessGeo, prmInfoPMSI);
                     if (eg.SignaturePmsi != infoPMSIGeo.SignatureArchive)
                     {

@@ -78,6 +78,7 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             _listeTousSejourDoublon = new List<SejourDoublon>();
             _listeSejoursDoublonBloquant = new List<SejourDoublon>();
+            _listeSejDoublon28 = null;
 
             // The report is removed first, so a run with no blocking stays leaves no file behind.
             if (File.Exists(CheminFichierCSV))

@@ -197,6 +197,7 @@ namespace Quatevia.ENCC.Aramis.Service
             #region Gestion des exceptions
             catch (Exception e)
             {
+                isError = true;
                 throw new AramisException(e, "Méthode ControleFichierIdentSejour");
             }
             finally
@@ -265,6 +266,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 #endregion
                             }
                             AjouterErreurDsControl(ref _dsControl, Constantes.BILIRI, Controle.LIB_CG001, line, true, lineNumber);
+                            isErrorInteg = true;
                         }
                         else
                         {
@@ -280,12 +282,16 @@ namespace Quatevia.ENCC.Aramis.Service
                             }
 
                             // In Simple mode a two-field line carries no FINESS, so the field
-                            // indexes shift down by one. These indexes are never reset, so every
-                            // later line in the same file is also read with the shifted layout.
+                            // indexes shift down by one for that line only.
                             if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && lstchpscourant.Length == iNbLigneFichier - 1)
                             {
                                 iNumSejPmsi = 0; // car dans le fichier, il n'y a pas les champs Finess
                                 iNumSejInterne = 1;
+                            }
+                            else
+                            {
+                                iNumSejPmsi = 1;
+                                iNumSejInterne = 2;
                             }
 
                             if (!isError)
@@ -396,8 +402,8 @@ namespace Quatevia.ENCC.Aramis.Service
                     }//Fin du if ligne blanc
                 }
 
-                // Returns true only if no line of this file had a field or content error. Lines
-                // with delimiter errors are reported but do not set isErrorInteg.
+                // Returns true only if no line of this file had a delimiter, field or content
+                // error.
                 return !isErrorInteg;
             }
             catch (AnnulationImportException)

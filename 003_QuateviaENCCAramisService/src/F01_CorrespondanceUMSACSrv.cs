@@ -146,6 +146,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (System.Exception e)
             {
+                erreurfichier = true;
                 throw new AramisException(e, "Erreur dans ControleUMSAC");
             }
             finally
@@ -200,6 +201,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             return true;
                         }
                         AjouterErreurDsControl(ref _dsControl, TITRECONTROLE_CSV, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001, chaineLigne, true, i);
+                        bErreurBase = true;
                         continue;
                     }
                     var tValeursLigne = chaineLigne.Split(';');
@@ -213,13 +215,16 @@ namespace Quatevia.ENCC.Aramis.Service
                     }
 
                     // In establishment mode a two-field line carries no site code, so the unit and
-                    // section indexes shift down by one. The shift is never undone, so later
-                    // three-field lines in the same file also read unit and section from fields 0
-                    // and 1.
+                    // section indexes shift down by one for that line only.
                     if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && tValeursLigne.Length == (nbchamp - 1))
                     {
                         iUM = 0;
                         iSAC = 1;
+                    }
+                    else
+                    {
+                        iUM = 1;
+                        iSAC = 2;
                     }
                     if (!erreur)
                     {
@@ -398,6 +403,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (System.Exception e)
             {
+                bErreurBase = true;
                 throw new AramisException(e, "Erreur dans ControleUMSAC");
             }
             finally

@@ -290,6 +290,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (Exception ex)
             {
+                avecErreur = true;
                 throw new AramisException(ex, "F02_DSPSrv.ControlerDSP");
             }
             finally
@@ -352,7 +353,9 @@ namespace Quatevia.ENCC.Aramis.Service
                             else
                             AjouterErreurDsControl(ref _dsControl, Message.ERREUR_CODE_CG001,
                                 Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001, ligne, true, numLigne);
-                            // A line without the expected delimiter gets no further checks.
+                            // A line without the expected delimiter fails the file and gets no
+                            // further checks.
+                            erreur = true;
                             continue;
                         }
                         string[] tabLigne = ligne.Split(";".ToCharArray());
@@ -370,9 +373,11 @@ namespace Quatevia.ENCC.Aramis.Service
                             && tabLigne.Length == cpteurParametre-1)
                         {
                             // Shifts every column one place to the left for the four-field layout.
-                            // These are locals of the method, so the shifted indexes also apply to
-                            // the following lines of the same file.
                             idxIPM = 0; idxNumOrdre = 1; idxNbreJour = 2; idxSA = 3;
+                        }
+                        else
+                        {
+                            idxIPM = 1; idxNumOrdre = 2; idxNbreJour = 3; idxSA = 4;
                         }
                         if (!erreurLigne)
                         {

@@ -203,6 +203,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (Exception ex)
             {
+                toutEstOk = true;
                 throw new AramisException(ex, MessageResource.F04_Erreur_ControleFichierConsoUOSAMTLabo_Exception);
             }
             finally
@@ -285,6 +286,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                             AjouterErreurDsControl(ref _dsControl, MessageResource.Constante_CodeC1C2ErrDelimiteur, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001, ligneFichier,
                                                    true, compteurLigne);
+                            erreursTotal = true;
                             continue;
                         }
                         var param = ligneFichier.Split(';');
@@ -307,6 +309,16 @@ namespace Quatevia.ENCC.Aramis.Service
                             idxCodeASN = 4;
                             idxSA = 5;
                             idxCodActe = 6;
+                        }
+                        else
+                        {
+                            idxIdSejour = 1;
+                            idxPB = 2;
+                            idxRIHN = 3;
+                            idxValActe = 4;
+                            idxCodeASN = 5;
+                            idxSA = 6;
+                            idxCodActe = 7;
                         }
 
 
@@ -587,10 +599,10 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             try
             {
+                Etat.BaseEtab.DemarrerTransaction();
+
                 //Constucton des donnees
                 CreationTable();
-                                
-                Etat.BaseEtab.DemarrerTransaction();
                 string strValeursListPrinc = "";
                 foreach (var conso in lstConsoSAMTLabo)
                 {

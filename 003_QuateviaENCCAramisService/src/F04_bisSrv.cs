@@ -101,6 +101,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (Exception ex)
             {
+                blnErreurImport = true;
                 throw new AramisException(ex, "Aramis : Exception dans ControlerFichierASN");
             }
             finally
@@ -162,6 +163,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             }
                             else
                                 AjouterErreurDsControl(ref _dsControl, CstRapport.STRUCT_FICH_IMPORT, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001, ligne, true, nbligne);
+                            blnErreurGlobal = true;
                         }
                         else
                         {
@@ -289,10 +291,10 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             try
             {
+                // demarrer transaction : la table remplacée est rendue si l'enregistrement échoue
+                BaseEtab.DemarrerTransaction();
                 // Si c'est la 1ère fois, création de la table
                 CreationTable();
-                // demarrer transaction
-                BaseEtab.DemarrerTransaction();
 
                 string ChaineSql = "";
                 // import des donnees de la liste dans la table RECUEIL_ACTES_ASN

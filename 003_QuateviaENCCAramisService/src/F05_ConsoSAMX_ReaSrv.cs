@@ -183,6 +183,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (Exception x)
             {
+                anyBloquant = true;
                 throw new AramisException(x, Message.ERREUR_F05CSAMXREACTRL);
             }
             finally
@@ -242,6 +243,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             else
                             {
                                 AjouterErreurDsControl(ref _dsControl, Erreurs.MAUVAIS_FORMAT, Controle.LIB_CG001, Ligne, true, NumLigne);
+                                isErreur = true;
                             }
                         }
                         else
@@ -262,14 +264,18 @@ namespace Quatevia.ENCC.Aramis.Service
                             }
                             #region si le format de la ligne correspond
                             // With 3 fields every index moves down by one because the
-                            // establishment column is absent. The indexes are declared once per
-                            // file and are not reset, so after a 3-field line a later 4-field line
-                            // in the same file is read with the shifted indexes.
+                            // establishment column is absent, for that line only.
                             if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && param.Length == 3)
                             {
                                 idxSej = 0;
                                 idxOMEGA = 1;
                                 idxSA = 2;
+                            }
+                            else
+                            {
+                                idxSej = 1;
+                                idxOMEGA = 2;
+                                idxSA = 3;
                             }
                             if (!isFormatLigneCorrect)
                             {
@@ -501,9 +507,9 @@ namespace Quatevia.ENCC.Aramis.Service
             try
             {
                 // The table is dropped and recreated, so each import replaces all the rows from
-                // earlier imports.
-                CreationTable();
+                // earlier imports; within the transaction, so a failed import leaves them.
                 Etat.BaseEtab.DemarrerTransaction();
+                CreationTable();
                 string req = "";
                 foreach (var consosamX in lstConsoSAMX_Rea)
                 {
@@ -525,6 +531,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (Exception x)
             {
+                Etat.BaseEtab.AnnulerTransaction();
                 throw new AramisException(x, Message.ERREUR_IMPORT_CONSO_SAMX_REA_);
             }
         }

@@ -440,6 +440,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             }
                             else
                                 this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C01, Controle.LIB_CG001, ligne, true, nbLigneTrait);
+                            erreur = true;
 
                         }
                         else
@@ -463,10 +464,8 @@ namespace Quatevia.ENCC.Aramis.Service
                                     tabChampLigne.Length == (nbdelimiteurstd - 1))
                                 {
                                     // A cumulative file may omit the FINESS column: every later
-                                    // field shifts one place left. FinessCol stays 0 but is only
-                                    // read when the row has all 8 fields. These indexes are not
-                                    // reset, so once a 7-field row is seen they stay shifted for
-                                    // the rest of this file.
+                                    // field shifts one place left, for that row only. FinessCol
+                                    // stays 0 but is only read when the row has all 8 fields.
                                     NumSequentielCol = 0;
                                     NumOrdreCol = 1;
                                     NumUmOuSaCol = 2;
@@ -474,6 +473,16 @@ namespace Quatevia.ENCC.Aramis.Service
                                     Siips_BaseCol = 4;
                                     Siips_TechCol = 5;
                                     Siips_RelationCol = 6;
+                                }
+                                else
+                                {
+                                    NumSequentielCol = 1;
+                                    NumOrdreCol = 2;
+                                    NumUmOuSaCol = 3;
+                                    Nb_JourSeanceCol = 4;
+                                    Siips_BaseCol = 5;
+                                    Siips_TechCol = 6;
+                                    Siips_RelationCol = 7;
                                 }
                             }
 
@@ -653,7 +662,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                     {
                                         if (_typeImport.Equals(VerPMSISRV.TypeImportUMSAC.FichierPatient))
                                         {
-                                            if (!beanF06.NumUmOuSa.StartsWith("RHSO"))
+                                            if (!tabChampLigne[NumUmOuSaCol].StartsWith("RHSO"))
                                             {
                                                 this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C18, Controle.LIB_F6_C18, ligne, true, nbLigneTrait);
                                                 erreurModification = true;
@@ -797,12 +806,12 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             try
             {
-                // The table is dropped and recreated, so each successful import replaces earlier
-                // data entirely. This happens before the transaction starts and is not rolled back
-                // on failure.
-                CreationTable();
                 // DEBUT SI TRANSACTION
                 Etat.BaseEtab.DemarrerTransaction();
+                // The table is dropped and recreated, so each successful import replaces earlier
+                // data entirely. This happens within the transaction and is rolled back on
+                // failure.
+                CreationTable();
 
                 string requete = "";
                 foreach (ConsoSiips conso in lstConsoSiips)

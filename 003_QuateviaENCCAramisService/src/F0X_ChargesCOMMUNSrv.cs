@@ -180,7 +180,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
             }
             catch (ControlerSrv.AnnulationImportException) { AValider = true; }
-            catch (Exception ex) { throw new AramisException(ex, Title.CONTROLE_ERREUR_FICHIER); }
+            catch (Exception ex) { AValider = true; throw new AramisException(ex, Title.CONTROLE_ERREUR_FICHIER); }
             finally
             {
                 // Runs on success, failure and cancel alike, so the control result and line count
@@ -248,7 +248,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 base.AjouterErreurDsControl(ref this._dsControl, Controle.FCHARGES_C01, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001 + ", dans le fichier " + this.NomFichierImportEnCours.Name, ligne, true, -1);
                                 return true;
                             }
-                            else { base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C01, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001, ligne, true, nbligne); }
+                            else { base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C01, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001, ligne, true, nbligne); aValiderFichier = true; }
                         }
                         else
                         {
@@ -264,9 +264,8 @@ namespace Quatevia.ENCC.Aramis.Service
                                 aValiderLigne = true;
                             }
 
-                            // When FINESS is omitted, every index shifts left by one. These
-                            // variables are not reset for each line, so the shifted positions stay
-                            // in effect for the following lines of this file.
+                            // When FINESS is omitted, every index shifts left by one, for that line
+                            // only.
                             if (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier) && (param.Length == nb_index - 1)))
                             {
                                 idxIDSEJ = 0;
@@ -275,6 +274,15 @@ namespace Quatevia.ENCC.Aramis.Service
                                 idxDateDep = 3;
                                 idxCHAR_NumSA_ = 4;
                                 idxNumSa = 5;
+                            }
+                            else
+                            {
+                                idxIDSEJ = 1;
+                                idxTypeDep = 2;
+                                idxMontant = 3;
+                                idxDateDep = 4;
+                                idxCHAR_NumSA_ = 5;
+                                idxNumSa = 6;
                             }
 
                             if (!aValiderLigne)
@@ -563,9 +571,9 @@ namespace Quatevia.ENCC.Aramis.Service
 
             try
             {
-                this.CreationTable();
-
                 Quatevia.ENCC.AramisBase.SERVICE.Etat.BaseEtab.DemarrerTransaction();
+
+                this.CreationTable();
 
                 string strDate = "";
                 foreach (ChargesCOMMUN cc in lstCharges)

@@ -163,6 +163,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (Exception ex)
             {
+                BoolAnnulation = true;
                 throw new AramisException(ex, "Erreur dans la procédure ControlerConso (Service)");
             }
             finally
@@ -213,6 +214,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 return true;
                             }
                             AjouterErreurDsControl(ref _dsControl, Constante.GP_CG001, AramisBase.SERVICE.Controle.LIB_CG001, nomChamp, true, numeroPremiereLigne);
+                            boolErreur = true;
                             continue;
                         }
 
@@ -640,8 +642,8 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             try
             {
-                CreationTable();
                 Etat.BaseEtab.DemarrerTransaction();
+                CreationTable();
                 string ReqSql = "";
                 foreach (ConsoCOMMUN conso in lstConso)
                 {

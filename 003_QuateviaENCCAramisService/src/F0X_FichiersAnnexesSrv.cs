@@ -91,6 +91,7 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (Exception Exc)
             {
+                erreurcontrol = true;
                 throw new AramisException(Exc, "Erreur de controle du fichier d'annexe");
             }
             finally
@@ -148,6 +149,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             else
                             {
                                 this.AjouterErreurDsControl(ref this._dsControl, SectionControle.CONTROLE_LIGNE, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001, ligne, true, nbLigneFic);
+                                erreur = true;
                             }
                         }
                         else
@@ -172,6 +174,15 @@ namespace Quatevia.ENCC.Aramis.Service
                                 idxAmis2008  = 3;
                                 idxAdmisDimanche = 4;
                                 idxTypePatient = 5;
+                            }
+                            else
+                            {
+                                idxSejour = 1;
+                                idxTypeSejour = 2;
+                                idxTypeHospit = 3;
+                                idxAmis2008 = 4;
+                                idxAdmisDimanche = 5;
+                                idxTypePatient = 6;
                             }
 
                             if (!erreursurLigne)
@@ -285,7 +296,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 // error; the first occurrence stays valid.
                                 if (this._lstsejour_fic.Contains(finesscourant + "#" + champs[idxSejour]))
                                 {
-                                    this.AjouterErreurDsControl(ref this._dsControl, Controle.EB_MCO_F20_000211, Controle.LIB_F20_C11, ligne, true, nbLigneFic);
+                                    this.AjouterErreurDsControl(ref this._dsControl, CodeErreur(Controle.EB_MCO_F20_000211), Controle.LIB_F20_C11, ligne, true, nbLigneFic);
                                     erreursurLigne = true;
                                 }
                                 else
@@ -360,9 +371,9 @@ namespace Quatevia.ENCC.Aramis.Service
 
             try
             {
-                this.CreationTable();
-
                 Etat.BaseEtab.DemarrerTransaction();
+
+                this.CreationTable();
 
                 string req = String.Empty;
                 foreach (InfoProg infop in lstInfoProg)

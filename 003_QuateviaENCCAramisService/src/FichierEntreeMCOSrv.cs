@@ -81,6 +81,10 @@ namespace Quatevia.ENCC.Aramis.Service
                                         servTRA.RecupererIdentifiant_Par_TypeIdSejour(ref _listIdentifiantPMSI,
                                                 finessGeoAGerer, EtabEnCours.IdentSej);
                                 }
+                                // ListFinessGeoRSS drops the dictionary while the key above is not
+                                // yet recorded; with no other code in the list, none is reloaded.
+                                if (_listIdentifiantPMSI == null)
+                                    _listIdentifiantPMSI = new Dictionary<string, RSS>();
                             }
                             else
                             {

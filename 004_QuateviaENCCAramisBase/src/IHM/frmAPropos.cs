@@ -64,9 +64,9 @@ namespace Quatevia.ENCC.AramisBase.IHM
                     if (titleAttribute.Title != "")
                         return titleAttribute.Title;
                 }
-                // The fallback name comes from the assembly's CodeBase path, without its
+                // The fallback name comes from the entry assembly's CodeBase path, without its
                 // extension.
-                return System.IO.Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().CodeBase);
+                return System.IO.Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().CodeBase);
             }
         }
 

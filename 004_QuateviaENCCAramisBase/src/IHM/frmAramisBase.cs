@@ -275,7 +275,7 @@ namespace Quatevia.ENCC.AramisBase.IHM
             if (MessageBox.Show("Une nouvelle version est disponible" + ver.Version + "\n Voulez-vous la telecharger?", n1, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
             {
               Process.Start("https://www.editeur-logiciels.example/plates-formes-de-transmission/logiciels-etablissements/logiciel/494?version_id=2/");
-              this.Close();
+              this.Invoke((MethodInvoker)this.Close);
             }
           }
         }
@@ -378,8 +378,8 @@ namespace Quatevia.ENCC.AramisBase.IHM
       _srvParam = new ParamSrv();
       string userEnCours = _srvParam.ObtenirUtilEnCours();
 
-      // An empty stored user means the folder is free. Without Ctrl+Shift held, the other user's
-      // lock is replaced after the message is shown.
+      // An empty stored user means the folder is free. Without Ctrl+Shift held, the program closes
+      // after the message and the other user's lock is kept.
       if (userEnCours != "" && userActif != userEnCours)
       {
         string message = "L'utilisateur\n" + userEnCours 
@@ -395,6 +395,12 @@ namespace Quatevia.ENCC.AramisBase.IHM
             Close();
             return;
           }
+        }
+        else
+        {
+          HAPI.Etat.ConflitUtilisateur = true;
+          Close();
+          return;
         }
       }
       _srvParam.EnregistrerUtilEnCours(userActif);

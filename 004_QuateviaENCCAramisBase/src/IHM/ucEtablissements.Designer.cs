@@ -61,7 +61,7 @@ namespace Quatevia.ENCC.AramisBase.IHM
             // 
             this.rdbOQN.AutoSize = true;
             this.rdbOQN.Font = new System.Drawing.Font("Segoe UI", 9F);
-            this.rdbOQN.Location = new System.Drawing.Point(281, 62);
+            this.rdbOQN.Location = new System.Drawing.Point(380, 62);
             this.rdbOQN.Name = "rdbOQN";
             this.rdbOQN.Size = new System.Drawing.Size(52, 19);
             this.rdbOQN.TabIndex = 13;
@@ -73,7 +73,7 @@ namespace Quatevia.ENCC.AramisBase.IHM
             // 
             this.rdbDAF.AutoSize = true;
             this.rdbDAF.Font = new System.Drawing.Font("Segoe UI", 9F);
-            this.rdbDAF.Location = new System.Drawing.Point(213, 62);
+            this.rdbDAF.Location = new System.Drawing.Point(145, 62);
             this.rdbDAF.Name = "rdbDAF";
             this.rdbDAF.Size = new System.Drawing.Size(48, 19);
             this.rdbDAF.TabIndex = 12;
@@ -212,7 +212,7 @@ namespace Quatevia.ENCC.AramisBase.IHM
             // btSelectionner
             // 
             this.btSelectionner.ForeColor = System.Drawing.Color.MidnightBlue;
-            this.btSelectionner.Location = new System.Drawing.Point(376, 69);
+            this.btSelectionner.Location = new System.Drawing.Point(376, 88);
             this.btSelectionner.Name = "btSelectionner";
             this.btSelectionner.Size = new System.Drawing.Size(172, 42);
             this.btSelectionner.TabIndex = 14;

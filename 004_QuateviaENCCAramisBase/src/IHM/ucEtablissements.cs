@@ -452,10 +452,10 @@ namespace Quatevia.ENCC.AramisBase.IHM
                         Etablissement etabAsupp = _IdentEnCours;
                         _srvEtab.SupprimerEtablissement(_IdentEnCours);
                         _listeEtab.Remove(_IdentEnCours);
-                        // When the active establishment is deleted, the first remaining one
-                        // becomes active. Its state is saved, the open base closed and the list
-                        // reloaded on it.
-                        if (Etat.EtabEnCours.FINESS == etabAsupp.FINESS)
+                        // When the active establishment (same FINESS and year) is deleted, the
+                        // first remaining one becomes active. Its state is saved, the open base
+                        // closed and the list reloaded on it.
+                        if (Etat.EtabEnCours.FINESS + Etat.EtabEnCours.Annee == etabAsupp.FINESS + etabAsupp.Annee)
                         {
                             if (_listeEtab.Count > 0)
                             {

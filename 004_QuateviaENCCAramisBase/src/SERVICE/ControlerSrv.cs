@@ -170,11 +170,11 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             {
                 try
                 {
-                    if (date.Trim().Length == 8)
+                    date = date.Trim();
+                    if (date.Length == 8)
                     {
                         // The date is rebuilt as dd/MM/yyyy and parsed with the current culture.
-                        // Example: "31122020" becomes "31/12/2020". The length check uses the
-                        // trimmed text, but the substrings are taken from the untrimmed text.
+                        // Example: "31122020" becomes "31/12/2020".
                         DateTime.Parse(date.Substring(0, 2) + "/" + date.Substring(2, 2) + "/" + date.Substring(4,4));
                         resultat = true;
                     }
@@ -509,12 +509,7 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                     fiSrv.EnregistrerFichierImporter(dsctrl.FichierEnControl.Id, dsctrl.FichierEnControl.CheminFichier, !erreursBloquantes, nbLigneFichier, dsctrl.FichierEnControl.NbErreurB, dsctrl.FichierEnControl.NbErreurNB);
                 }
                 
-                // supprimer les anciennes erreurs 
                 ErreurSrv errSrv = new ErreurSrv();
-                // Errors already stored for this file id are deleted before the new ones are
-                // written. Running the control again replaces its results instead of adding to
-                // them.
-                errSrv.SupprimerErreurParIdFichier(dsctrl.FichierEnControl.Id);
                 
                 // enregistrer les erreurs
                 List<Erreur> lsterreur = new List<Erreur>();
@@ -580,6 +575,11 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                     if (sw != null)
                         sw.Close();
                 }
+                // supprimer les anciennes erreurs 
+                // Errors already stored for this file id are deleted, once the detail file is
+                // written, before the new ones are saved. Running the control again replaces its
+                // results instead of adding to them.
+                errSrv.SupprimerErreurParIdFichier(dsctrl.FichierEnControl.Id);
                 errSrv.EnregistrerErreur(lsterreur);
                 
                 //enregistrer le fichier detail erreur en base de donnée //
@@ -759,6 +759,10 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                 {
                     throw new AramisInfoException(Langue.ObtenirString("ControlerSrvAucunFichier"), Langue.ObtenirString("ControlerSrvControlerFichierRepVide"));
                 }
+            }
+            catch (AramisInfoException ex)
+            {
+                throw ex;
             }
             catch (Exception ex)
             {

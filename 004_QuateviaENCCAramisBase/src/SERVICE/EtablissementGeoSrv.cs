@@ -111,7 +111,9 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                 //0-Création de la table si elle n'exoste pas
                 InitialiserTableEtabGeo();
                 //Construction de la liste du résultat.
-                List<EtablissementGeo> result = TransformeEnListEtabGeo(Etat.BaseEtab.Selection(String.Format(Requete.SELECT_ETAB_GEO, finessPrincipal)));
+                Format format = new Format();
+                format.ChampFormat.Add(new ChampFormat("ID_FINESS", 0, 0, System.Data.DbType.String, finessPrincipal));
+                List<EtablissementGeo> result = TransformeEnListEtabGeo(Etat.BaseEtab.Selection(Requete.SELECT_ETAB_GEO, format));
                 // An empty result falls back to one site so callers can iterate without checking
                 // for zero sites.
                 if (result.Count <= 0)

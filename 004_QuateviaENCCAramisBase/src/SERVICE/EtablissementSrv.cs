@@ -334,9 +334,10 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             bool erreur = false;
             int nValCle = 0;
 
-            // A valid identifier has exactly 9 characters, and its ninth character is a digit
-            // equal to the key computed from the first eight.
-            if ((Finess.Length != 9) || (!Regex.IsMatch(Finess, "[0-9A-Z]+")))
+            // A valid identifier has exactly 9 characters, digits but for a Corsican 2A or 2B
+            // department, and its ninth character is a digit equal to the key computed from the
+            // first eight.
+            if ((Finess.Length != 9) || (!Regex.IsMatch(Finess, "^(2A|2B|[0-9]{2})[0-9]{7}$")))
             {
                 erreur = true; //Le numéro Finess doit être composé de caractères alphanumérique (NNNNN-S)
             }

@@ -139,7 +139,10 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                 }
                 else //Pas d'etab en cours, drop des bases dynamiques.
                 {
-                    // With no facility, BaseEtab falls back to the main base.
+                    // With no facility, the facility base is closed and BaseEtab falls back to the
+                    // main base.
+                    if (_baseEtab != null)
+                        _baseEtab.FermetureBase();
                     BaseEtab = null;
                 }
             }

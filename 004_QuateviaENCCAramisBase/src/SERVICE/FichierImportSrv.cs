@@ -361,7 +361,7 @@ namespace Quatevia.ENCC.AramisBase.SERVICE {
         }
         /// <summary>
         /// Cancels one file. The row is reset only when the table exists, but its errors are
-        /// deleted in every case.
+        /// deleted in every case; a failed reset throws and deletes nothing.
         /// </summary>
         public void AnnulerFichierImporte(int idFichier, EnumEtape etapEnCours) {
             Format format = new Format();
@@ -370,7 +370,8 @@ namespace Quatevia.ENCC.AramisBase.SERVICE {
                 // If the table does not exist, there is no row to reset.
                 if (Etat.BaseEtab.VerificationTableExist(Requete.TABLE_FICHIER)) {
                     format.ChampFormat.Add(new ChampFormat("id", 0, 0, DbType.Int32, idFichier));
-                    Etat.BaseEtab.ExecuterRequete(Requete.UPDATE_FICHIER_ANNULER_PARID, format);
+                    if (!Etat.BaseEtab.ExecuterRequete(Requete.UPDATE_FICHIER_ANNULER_PARID, format))
+                        throw new Exception(string.Format(Message.ERREUR_DROP_TABLE, Requete.TABLE_FICHIER));
                 }
                 //on supprime aussi les erreur des fichiers annulés
                 ErreurSrv srvErr = new ErreurSrv();

@@ -279,10 +279,10 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 					// kept is the one from the last site.
 					foreach (EtablissementGeo item in Etat.EtabEnCours.ListEtabGeoDialyse)
 					{
+						// Each site is queried for the chosen period, but for this one site.
+						paramInfoPMSI.Periode = periodeChoisie.Mois;
 						if (item.FinessGeo == "940033460")
 						{
-							// The changed period stays on the shared parameter object, so every
-							// site queried after this one uses it as well.
 							paramInfoPMSI.Periode = 6;
 						}
 						GetInfoPMSI getInfoPMSI2 = ChargerInfoPMSI_Etablissement(item.FinessGeo, paramInfoPMSI);
@@ -455,7 +455,7 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 					archive.RepertoireTmp = Etat.EtabEnCours.CheminEtablissement + ConfigurationManager.AppSettings["Dezip"];
 					try
 					{
-						archive.ExtensionsFiltrees = "Ext_Filtre".Split(';');
+						archive.ExtensionsFiltrees = ConfigurationManager.AppSettings["Ext_Filtre"].Split(';');
 						fichierSourceArchive = archive.SearchBackUpFile(finess, periodeChoisie.Annee.ToString(), periodeChoisie.Mois.ToString(), signatureArchiv, nomArchiv);
 					}
 					catch (EPmsiInfoException ex)
@@ -534,17 +534,16 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 						}
 						else
 						{
-							// A part that does not parse leaves -1, and -1 differs from any value
-							// parsed from the other name.
+							// A year that does not parse leaves 0, which is out of range.
 							int.TryParse(array[1], out num);
 							int.TryParse(array2[1], out num2);
-							if (num != num2 || (num < Etat.ANNEE_EN_COURS && num > Etat.ANNEE_EN_COURS + 1) || (num2 < Etat.ANNEE_EN_COURS && num2 > Etat.ANNEE_EN_COURS + 1))
+							if (num != num2 || (num < Etat.ANNEE_EN_COURS || num > Etat.ANNEE_EN_COURS + 1) || (num2 < Etat.ANNEE_EN_COURS || num2 > Etat.ANNEE_EN_COURS + 1))
 							{
 								flag = true;
 							}
 							int.TryParse(array[2], out num3);
 							int.TryParse(array2[2], out num4);
-							if (num3 != num4 || (num3 < 0 && num3 > 12) || (num4 < 0 && num4 > 12))
+							if (num3 != num4 || (num3 < 0 || num3 > 12) || (num4 < 0 || num4 > 12))
 							{
 								flag = true;
 							}

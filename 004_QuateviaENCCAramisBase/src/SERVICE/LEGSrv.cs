@@ -191,10 +191,9 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                                     string[] linestItem = ligne.Split(';');
                                     for (int indice = 6; indice < linestItem.Length; indice++)
                                     {
-                                        // Only fields starting with "12" are counted. Since such a
-                                        // value is always at least 12, the numerreur < 10 branch
-                                        // for E18 never fires, and 12 to 199 lands in E20.
-                                        if (linestItem[indice].StartsWith("12"))
+                                        // Every numeric field is counted in the code of its range;
+                                        // an empty field is skipped.
+                                        if (linestItem[indice] != "")
                                         {
                                             int numerreur = 0;
                                             if (int.TryParse(linestItem[indice], out numerreur))
