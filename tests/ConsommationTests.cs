@@ -128,5 +128,20 @@ namespace Quatevia.ENCC.Aramis.Tests
             Assert.Equal(new[] { "F06_C09" }, Codes(ds));
             Assert.Empty(new F06_ConsoSiipsSrv().ExportDonnees());
         }
+
+        [Fact]
+        public void Fichier6_ligne_sans_delimiteur_et_UM_inconnue_en_seances_H_sont_bloquantes()
+        {
+            Preparer();
+            new VerPMSISRV().EnregistrerTypeUmSac(VerPMSISRV.TypeImportUMSAC.FichierPatient);
+            Assert.Empty(Codes(new F02_DSPSrv().ControlerDSP(Environnement.Fichier("dsp.txt", "SEJ1;1;2;REA01"))));
+            string bonne = F + ";SEJ1;1;REA01;2;X;X;X";
+
+            Assert.Equal(new[] { "F06_C01" }, Codes(new F06_ConsoSiipsSrv().ControleConsoSiips(Environnement.Fichier("f6.txt", bonne, "SEJ1 sans délimiteur"))));
+            Assert.Empty(new F06_ConsoSiipsSrv().ExportDonnees());
+            Assert.Equal(new[] { "F06_C11", "F06_C18" }, Codes(new F06_ConsoSiipsSrv().ControleConsoSiips(Environnement.Fichier("f6.txt", bonne, F + ";SEJ1;1;UM99;1;X;H;X"))));
+            Assert.Empty(Codes(new F06_ConsoSiipsSrv().ControleConsoSiips(Environnement.Fichier("f6.txt", bonne))));
+            Assert.Equal("REA01", Assert.Single(new F06_ConsoSiipsSrv().ExportDonnees()).NumUmOuSa);
+        }
     }
 }

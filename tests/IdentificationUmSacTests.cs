@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Quatevia.ENCC.Aramis.Service;
 using Quatevia.ENCC.AramisBase.DAL;
 using Quatevia.ENCC.AramisBase.DOMAINE;
@@ -84,6 +85,28 @@ namespace Quatevia.ENCC.Aramis.Tests
 
             Assert.Empty(Erreurs(ds));
             Assert.Equal("SAC02", new SaSrv().RecupererSAParUM(F, "UM02", true).Numero);
+
+            // Une ligne sans site suivie d'une ligne avec son site.
+            Assert.Empty(Erreurs(new F01_CorrespondanceUMSACSrv().ControleUMSAC(Environnement.Fichier("umsac.txt", "UM02;SAC02", F + ";UM01;SAC01"))));
+        }
+
+        [Fact]
+        public void Premier_chargement_des_identifiants_par_dossier_avec_un_doublon_non_bloquant()
+        {
+            Environnement.Preparer();
+            Environnement.ImporterSejours(TypeIdentSejour.NumSejourPMSI,
+                new[] { "0000000001", "SEJ1", "ADM1", "UM01", "01012017", "04012017", "0003", "00" },
+                new[] { "0000000002", "SEJ2", "ADM1", "UM02", "02012017", "04012017", "0002", "00" });
+            // Le fichier des UM ne connaît pas UM02 : SEJ2 n'a pas de site, son doublon n'est pas bloquant.
+            string pmsi = "ArchivesPMSI\\" + F;
+            new RSSSrv().SupprimerTableRSS();
+            new RSSSrv().Enregistrer(Etat.EtabEnCours.CheminEtablissement + pmsi + ".rss", Environnement.Fichier(pmsi + ".ium", "UM01" + F), Etat.EtabEnCours.ListEtabGeoDialyse[0]);
+            new ControleDoublonSrv().ControleDoublonSejour();
+            Etat.EtabEnCours.TypeImportFichiers = TypeImport.Dossier;
+            // Premier chargement : aucune clé du cache n'est encore notée.
+            typeof(FichierEntreeMCOSrv).GetField("_finessEnCoursIdentifiantSejour", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
+
+            Assert.NotNull(FichierEntreeMCOSrv.ListIdentifiantPMSI);
         }
 
         [Fact]
