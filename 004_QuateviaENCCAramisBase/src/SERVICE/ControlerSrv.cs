@@ -575,7 +575,7 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                     if (sw != null)
                         sw.Close();
                 }
-                // supprimer les anciennes erreurs 
+                // supprimer les anciennes erreurs
                 // Errors already stored for this file id are deleted, once the detail file is
                 // written, before the new ones are saved. Running the control again replaces its
                 // results instead of adding to them.

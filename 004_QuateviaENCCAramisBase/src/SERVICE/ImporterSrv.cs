@@ -279,7 +279,7 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 					// kept is the one from the last site.
 					foreach (EtablissementGeo item in Etat.EtabEnCours.ListEtabGeoDialyse)
 					{
-						// Each site is queried for the chosen period, but for this one site.
+						// Each site is queried for the chosen period, this one site for period 6.
 						paramInfoPMSI.Periode = periodeChoisie.Mois;
 						if (item.FinessGeo == "940033460")
 						{
