@@ -78,6 +78,23 @@ namespace Quatevia.ENCC.Aramis.Tests
 
                 Assert.Equal(Environnement.FINESS + "2017", Etat.EtabEnCours.FINESS + Etat.EtabEnCours.Annee);
                 Assert.Equal(new[] { "130000000", Environnement.FINESS }, new EtablissementSrv().RecupererLesEtablissement().Select(e => e.FINESS));
+
+                // Supprimer l'année courante garde le dossier de l'année suivante, rangé dans le sien.
+                Etablissement suivante = new Etablissement { Id = -1, FINESS = Environnement.FINESS, RaisonSociale = "Hôpital test", Annee = "2018", Statut = Statut.dgf, ParticipationEnc = true };
+                new EtablissementSrv().Enregistrer(suivante, false);
+                string temoin = (suivante.CheminEtablissement + "BDD\\temoin.txt").Replace('\\', '/');
+                Directory.CreateDirectory(Path.GetDirectoryName(temoin));
+                File.WriteAllText(temoin, "");
+                Etablissement autre = new EtablissementSrv().RecupererLesEtablissement().First(e => e.FINESS == "130000000");
+                new EtablissementSrv().Enregistrer(autre, true);
+                Etat.EtabEnCours = autre;
+                Environnement.Appeler(ecran, "ChargerListeEtab", "");
+                grille.CurrentCell = grille.Rows.Cast<DataGridViewRow>().Single(r => ((Etablissement)r.DataBoundItem).FINESS + ((Etablissement)r.DataBoundItem).Annee == Environnement.FINESS + "2017").Cells[0];
+
+                Environnement.FermerDialogues(() => ecran.Supprimer(), DialogResult.Yes);
+
+                Assert.True(File.Exists(temoin));
+                Assert.False(File.Exists((courant.CheminEtablissement + "BDD\\" + Environnement.FINESS + ".bin").Replace('\\', '/')));
             }
         }
 

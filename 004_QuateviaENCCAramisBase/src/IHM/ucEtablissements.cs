@@ -482,12 +482,27 @@ namespace Quatevia.ENCC.AramisBase.IHM
                             ChargerListeEtab("");
 
                         // The folder is deleted last, after the base is closed. Failures are
-                        // ignored, so the deletion from the list still stands.
+                        // ignored, so the deletion from the list still stands. The next year of
+                        // the same FINESS, when kept, has its folder inside this one and keeps it.
                         if (System.IO.Directory.Exists(etabAsupp.CheminEtablissement))
                         {
                             try
                             {
-                                System.IO.Directory.Delete(etabAsupp.CheminEtablissement, true);
+                                string anneeSuivante = Convert.ToString(Etat.ANNEE_EN_COURS + 1);
+                                bool garderAnneeSuivante = false;
+                                foreach (Etablissement etab in _listeEtab)
+                                    garderAnneeSuivante |= etab.FINESS == etabAsupp.FINESS && etab.Annee == anneeSuivante && etabAsupp.Annee != anneeSuivante;
+                                System.IO.DirectoryInfo dossier = new System.IO.DirectoryInfo(etabAsupp.CheminEtablissement);
+                                if (!garderAnneeSuivante)
+                                    dossier.Delete(true);
+                                else
+                                {
+                                    foreach (System.IO.FileInfo fichier in dossier.GetFiles())
+                                        fichier.Delete();
+                                    foreach (System.IO.DirectoryInfo sousDossier in dossier.GetDirectories())
+                                        if (sousDossier.Name != anneeSuivante)
+                                            sousDossier.Delete(true);
+                                }
                             }
                             catch (Exception)
                             {
