@@ -58,7 +58,7 @@ namespace Quatevia.ENCC.Aramis.Tests
         }
 
         [Fact]
-        public void Supprimer_une_autre_annee_du_FINESS_courant_garde_l_etablissement_courant()
+        public void Supprimer_une_annee_du_FINESS_garde_l_etablissement_courant_et_le_dossier_de_l_annee_suivante()
         {
             Environnement.Preparer("130000000");
             Etablissement courant = new Etablissement { Id = -1, FINESS = Environnement.FINESS, RaisonSociale = "Hôpital test", Annee = "2017", Statut = Statut.dgf, ParticipationEnc = true };
