@@ -38,9 +38,7 @@ namespace Quatevia.ENCC.Aramis.DOMAINE
 
 			// NbLis2, IdSejour and NumAdmin are not exported. NbUO uses default decimal
 			// formatting, not the configured decimal format used for charges.
-			string export = finess + PARAMETRE.FormaterSeparateurTexte + NumSequentiel.ToString() + PARAMETRE.FormaterSeparateurTexte + NbUO + PARAMETRE.FormaterSeparateurTexte + SA;
-
-			return export;
+			return finess + PARAMETRE.FormaterSeparateurTexte + NumSequentiel.ToString() + PARAMETRE.FormaterSeparateurTexte + NbUO + PARAMETRE.FormaterSeparateurTexte + SA;
 		} // LigneExport Subroutine End
 
 

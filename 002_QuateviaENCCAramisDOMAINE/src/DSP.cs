@@ -31,9 +31,7 @@ namespace Quatevia.ENCC.Aramis.DOMAINE
 		{
 			// The import line carries IdSejour instead of NumSequentiel and stops after SA,
 			// without TypeAut or UM.
-			string export = Finess + PARAMETRE.FormaterSeparateurTexte + IdSejour + PARAMETRE.FormaterSeparateurTexte + NumOrdre + PARAMETRE.FormaterSeparateurTexte + NbJouS + PARAMETRE.FormaterSeparateurTexte + SA;
-
-			return export;
+			return Finess + PARAMETRE.FormaterSeparateurTexte + IdSejour + PARAMETRE.FormaterSeparateurTexte + NumOrdre + PARAMETRE.FormaterSeparateurTexte + NbJouS + PARAMETRE.FormaterSeparateurTexte + SA;
 		} // ToString_IMPORT Subroutine End
 
 		/// <summary>
@@ -44,9 +42,7 @@ namespace Quatevia.ENCC.Aramis.DOMAINE
 	    {
 		    // The export adds TypeAut and then UM after SA. Keep this order; it differs from the
 		    // declaration order.
-		    string export = Finess + PARAMETRE.FormaterSeparateurTexte + NumSequentiel + PARAMETRE.FormaterSeparateurTexte + NumOrdre + PARAMETRE.FormaterSeparateurTexte + NbJouS + PARAMETRE.FormaterSeparateurTexte + SA  + PARAMETRE.FormaterSeparateurTexte + TypeAut + PARAMETRE.FormaterSeparateurTexte + UM;
-			
-			return export;
+		    return Finess + PARAMETRE.FormaterSeparateurTexte + NumSequentiel + PARAMETRE.FormaterSeparateurTexte + NumOrdre + PARAMETRE.FormaterSeparateurTexte + NbJouS + PARAMETRE.FormaterSeparateurTexte + SA  + PARAMETRE.FormaterSeparateurTexte + TypeAut + PARAMETRE.FormaterSeparateurTexte + UM;
 	    } // ToString_Export Subroutine End
 
 		#endregion			
