@@ -44,10 +44,10 @@ namespace Quatevia.ENCC.Aramis
         {
             // Writes one line per checking error that has a mapping, for the current facility, and
             // then copies the file to the study's export folder.
-            StreamWriter sr = null;
+            StreamWriter sw = null;
             FolderBrowserDialog fbd = new FolderBrowserDialog();        
             string requete = string.Empty;
-            string strPathFichierSortieHorsPourit = string.Empty;
+            string strPathFichierSortieArcanh = string.Empty;
             string strPrefFichierENC = new FichierSortieMCOSrv().PrefFichierENC;
 
             try
@@ -88,11 +88,11 @@ namespace Quatevia.ENCC.Aramis
 
                     if (fbd.ShowDialog(this) == DialogResult.OK)
                     {
-                        strPathFichierSortieHorsPourit = fbd.SelectedPath + ResourceKeys.KeyLookup.GetString(10492) + EtabEnCours.FINESS + ResourceKeys.KeyLookup.GetString(10546);
-                        if (File.Exists(strPathFichierSortieHorsPourit)) File.Delete(strPathFichierSortieHorsPourit);
+                        strPathFichierSortieArcanh = fbd.SelectedPath + ResourceKeys.KeyLookup.GetString(10492) + EtabEnCours.FINESS + ResourceKeys.KeyLookup.GetString(10546);
+                        if (File.Exists(strPathFichierSortieArcanh)) File.Delete(strPathFichierSortieArcanh);
 
                         // Encoding.Default writes in the system ANSI code page, not UTF-8.
-                        sr = new StreamWriter(strPathFichierSortieHorsPourit, false, Encoding.Default);
+                        sw = new StreamWriter(strPathFichierSortieArcanh, false, Encoding.Default);
 
                         requete = RequeteMCO.SELECT_EXPORT_Fichier7_PourArcanh;
                         if (requete != string.Empty)
@@ -106,14 +106,14 @@ namespace Quatevia.ENCC.Aramis
                                     string cle = dictCorrErreur[vars[0].ToString()];
                                     // The amount goes through Convert.ToDecimal and is formatted
                                     // with the current culture's decimal separator.
-                                    sr.WriteLine(cle + ResourceKeys.KeyLookup.GetString(8516) + vars[1].ToString() + ResourceKeys.KeyLookup.GetString(8516) + Convert.ToDecimal(vars[2]));
+                                    sw.WriteLine(cle + ResourceKeys.KeyLookup.GetString(8516) + vars[1].ToString() + ResourceKeys.KeyLookup.GetString(8516) + Convert.ToDecimal(vars[2]));
                                 }
                             }                            
 
                             cheminInitial = fbd.SelectedPath;
                             DateTime datFin = DateTime.Now;
 
-                            MessageEnc.MessageInfo(ResourceKeys.KeyLookup.GetString(7806), ResourceKeys.KeyLookup.GetString(10558) + strPathFichierSortieHorsPourit + ResourceKeys.KeyLookup.GetString(10584));
+                            MessageEnc.MessageInfo(ResourceKeys.KeyLookup.GetString(7806), ResourceKeys.KeyLookup.GetString(10558) + strPathFichierSortieArcanh + ResourceKeys.KeyLookup.GetString(10584));
                             // Opens the chosen folder in the shell so the user can see the new
                             // file.
                             System.Diagnostics.Process.Start(fbd.SelectedPath);
@@ -134,15 +134,15 @@ namespace Quatevia.ENCC.Aramis
             {
                 // Closing comes before the copy below so that buffered lines are flushed to disk
                 // and the copied file is complete.
-                if (sr != null) sr.Close();
+                if (sw != null) sw.Close();
                 fbd.Dispose();
-                string strPathFichierHPSortieEncENC = EtabEnCours.RepExportENC + strPrefFichierENC + ResourceKeys.KeyLookup.GetString(10818);
+                string strPathFichierArcanhExportENC = EtabEnCours.RepExportENC + strPrefFichierENC + ResourceKeys.KeyLookup.GetString(10818);
                 // The copy runs in finally, so it happens after the writer is closed whether or
                 // not the export succeeded, and it overwrites any earlier copy in the export
                 // folder. A failed copy is shown, as the export's own errors are.
                 try
                 {
-                    if (File.Exists(strPathFichierSortieHorsPourit)) File.Copy(strPathFichierSortieHorsPourit, strPathFichierHPSortieEncENC, true);
+                    if (File.Exists(strPathFichierSortieArcanh)) File.Copy(strPathFichierSortieArcanh, strPathFichierArcanhExportENC, true);
                 }
                 catch (Exception ex)
                 {
@@ -161,7 +161,7 @@ namespace Quatevia.ENCC.Aramis
             // Writes the day totals per care unit into sPath and copies the file to the export
             // folder. Returns true only when there was data to write. Exceptions are passed on to
             // the caller.
-            StreamWriter sr = null;
+            StreamWriter sw = null;
 
             Dictionary<string, int> dctRetour = new Dictionary<string, int>();
 
@@ -172,7 +172,7 @@ namespace Quatevia.ENCC.Aramis
             {
                 // A missing target folder is created before the writer opens a file inside it.
                 if (!System.IO.Directory.Exists(sPath)) System.IO.Directory.CreateDirectory(sPath);
-                sr = new StreamWriter(strPathFichierSortieExport, false, Encoding.Default);
+                sw = new StreamWriter(strPathFichierSortieExport, false, Encoding.Default);
 
                 F02_DSPSrv dspSrv = new F02_DSPSrv();
                 List<DSP> listDSP = new List<DSP>();
@@ -219,7 +219,7 @@ namespace Quatevia.ENCC.Aramis
                     // were added.
                     foreach(string codeRum in dctRetour.Keys)
                     {
-                        sr.WriteLine(ResourceKeys.KeyLookup.GetString(10904) + codeRum + ResourceKeys.KeyLookup.GetString(8516)  + dctRetour[codeRum].ToString());
+                        sw.WriteLine(ResourceKeys.KeyLookup.GetString(10904) + codeRum + ResourceKeys.KeyLookup.GetString(8516)  + dctRetour[codeRum].ToString());
                     }
 
                     // Without any unit of the two prefixes there is nothing to export either.
@@ -237,7 +237,7 @@ namespace Quatevia.ENCC.Aramis
             }
             finally
             {
-                if (sr != null) sr.Close();  
+                if (sw != null) sw.Close();  
 
                 string strPathFichierDossierExportENC = EtabEnCours.RepExportENC + strPrefFichierENC + ResourceKeys.KeyLookup.GetString(11112);
                 // The file is copied even when no days were found, because it was created before
