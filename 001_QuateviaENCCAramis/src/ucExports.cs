@@ -97,7 +97,7 @@ namespace Quatevia.ENCC.Aramis
                         requete = RequeteMCO.SELECT_EXPORT_Fichier7_PourArcanh;
                         if (requete != string.Empty)
                         {
-                            foreach (List<object> vars in (List<List<object>>)BaseEtab.Selection(requete))
+                            foreach (List<object> vars in BaseEtab.Selection(requete))
                             {
                                 // Rows whose error code has no mapping are skipped. The written
                                 // line holds the mapped code, the second column and the amount.

@@ -107,7 +107,7 @@ namespace Quatevia.ENCC.Aramis
 
                 // The CSV name is rebuilt from the HTML name before each export, so a change to
                 // NomFichierHtml after construction is picked up here.
-                ifInfoProg.NomFichierExportCSV = new FileInfo(ifInfoProg.NomFichierHtml.FullName.Replace(".htm", ".csv"));;
+                ifInfoProg.NomFichierExportCSV = new FileInfo(ifInfoProg.NomFichierHtml.FullName.Replace(".htm", ".csv"));
 
                 // Génération du fichier structure des fichiers annexes
                 srvFicAnnexe.GenererCSVStandard(_dsControleInfoSejourProg, ifInfoProg.NomFichierExportCSV.FullName);

@@ -121,7 +121,7 @@ namespace Quatevia.ENCC.Aramis
                         cbxPeriode.Items.Clear();
                         // Here the year is ANNEE_EN_COURS + 1. For example, 2024 gives "Mode Test
                         // 2025" with Annee 2025.
-                        cbxPeriode.Items.Add(new Periode("Mode Test " + Convert.ToInt32(Etat.ANNEE_EN_COURS + 1), 0, Etat.ANNEE_EN_COURS + 1, true));
+                        cbxPeriode.Items.Add(new Periode("Mode Test " + (Etat.ANNEE_EN_COURS + 1), 0, Etat.ANNEE_EN_COURS + 1, true));
                     }
                 }
 
