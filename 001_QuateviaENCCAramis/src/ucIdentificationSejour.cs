@@ -414,10 +414,7 @@ namespace Quatevia.ENCC.Aramis
             }
         }
 
-        /// <summary>
-        /// rdbNumeroSejour is wired to this handler.
-        /// </summary>
-        private void rdbNumeroSejourSSR_CheckedChanged(object sender, EventArgs e)
+        private void rdbNumeroSejour_CheckedChanged(object sender, EventArgs e)
         {
             try
             {
@@ -526,7 +523,7 @@ namespace Quatevia.ENCC.Aramis
             this.rdbNumeroSejour.TabStop = true;
             this.rdbNumeroSejour.Text = "Numéro de séjour hospitalier ou SEJOUR_PREDIAG";
             this.rdbNumeroSejour.UseVisualStyleBackColor = true;
-            this.rdbNumeroSejour.CheckedChanged += new System.EventHandler(this.rdbNumeroSejourSSR_CheckedChanged);
+            this.rdbNumeroSejour.CheckedChanged += new System.EventHandler(this.rdbNumeroSejour_CheckedChanged);
             // 
             // rdbNumeroAdministratif
             // 
