@@ -179,9 +179,9 @@ namespace Quatevia.ENCC.Aramis
                 List<FichierImport> lstFichiers = new FichierImportSrv().RecupererFichierImporter();
                 VerPMSISRV.TypeImportUMSAC typeSac = new VerPMSISRV().ObtenirTypeUmSac();               
                 
-                // The source depends on the import type. SAC reads from the third imported file
-                // and UM or MiXTE from the second, each only if that import succeeded. Any other
-                // type leaves the list empty.
+                // The source depends on the import type. The patient pathway reads from the third
+                // imported file, and the correspondence file or manual entry from the second, each
+                // only if that import succeeded. Any other type leaves the list empty.
                 if (typeSac == VerPMSISRV.TypeImportUMSAC.FichierPatient)
                 {
                     if (lstFichiers[2].ImportOK == true)

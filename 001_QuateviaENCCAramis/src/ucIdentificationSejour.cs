@@ -29,8 +29,8 @@ namespace Quatevia.ENCC.Aramis
             this.ifIdentSej.TitreFichier = Message.TITREIMPORTFICHIERIDENTSEJ;
             this.ifIdentSej.MethodeImport = new ucImportFichier.DelegImportFichier(ImporterFichierIdentSej);
             this.ifIdentSej.MethodeAnnulerFichier = new ucImportFichier.DelegAnnulerFichier(AnnulerFichier);
-            // The field initializer has already run here, so this is IdentificationSejour. It
-            // replaces the DescriptionSejour value set by InitializeComponent.
+            // The field initializer has already run here, so this is D_IDENT_SEJ, the value
+            // InitializeComponent also set.
             this.ifIdentSej.EtapeEnCours = _etapeEnCours;
             // Record id 0 is the correspondence file that this screen manages.
             this.ifIdentSej.FicImport = srvFic.RecupererFichierImportParId(0);
@@ -90,7 +90,7 @@ namespace Quatevia.ENCC.Aramis
             try
             {                
                 rdbNumeroSejour.Text = Message.NUMEROSEJOURPREDIAG;
-                // Etat.EtabEnCours is checked for null here, but lines 113 and beyond use it
+                // Etat.EtabEnCours is checked for null here, but the code below uses it
                 // directly.
                 if (Etat.EtabEnCours != null)
                 {
@@ -158,7 +158,7 @@ namespace Quatevia.ENCC.Aramis
                 Cursor.Current = Cursors.WaitCursor;
                 ControleDoublonSrv doublonSrv = new ControleDoublonSrv();
                 // The duplicate lists are reloaded on each Enter, and GererAffichageTypeImport
-                // reads them. Both must be filled before line 179.
+                // reads them. Both must be filled before it is called below.
                 _lstDoublonTous = doublonSrv.RecupererTousLesDoublonsRSS();
 
                 _lstDoublBloquant = doublonSrv.RecupererTousLesDoublonsBloquant();
@@ -252,7 +252,7 @@ namespace Quatevia.ENCC.Aramis
                     else
                     {
                         // GererImportFichier runs the delegate ImporterFichierIdentSej before the
-                        // establishment is saved at line 240.
+                        // establishment is saved below.
                         this.ifIdentSej.GererImportFichier();
                     }
                 }
@@ -267,7 +267,7 @@ namespace Quatevia.ENCC.Aramis
                 _srvIdentification.Enregistrer(Etat.EtabEnCours);
 
                 // Only the non-internal choices reset the correspondence file here. For the
-                // internal identifier, the import triggered at line 231 records the file and
+                // internal identifier, the import triggered above records the file and
                 // updates the step itself.
                 if (!rdbNumeroSejourInterne.Checked)
                 {

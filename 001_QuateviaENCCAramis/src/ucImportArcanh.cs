@@ -287,7 +287,7 @@ namespace Quatevia.ENCC.Aramis
                 else
                 {
                     // The fields are reset before Enregistrer so that the save at the end stores
-                    // the cleared parameter file, the definitive stay identifier and the "none" UM
+                    // the cleared parameter file, the unknown stay identifier and the "none" UM
                     // SAC import type.
                     Etat.EtabEnCours.FichierParam = string.Empty;
                     Etat.EtabEnCours.IdentSej = TypeIdentSejour.INCONNU;

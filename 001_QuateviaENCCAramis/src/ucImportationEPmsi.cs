@@ -717,7 +717,7 @@ namespace Quatevia.ENCC.Aramis
                     txtCodeAcces.Visible = false;
                 }
 
-                // Archive information is only shown once the ControlesDivers step is valid.
+                // Archive information is only shown once the import step is valid.
                 // Otherwise the box keeps its previous text.
                 if (_srvEtape.RecupererEtape(EnumEtape.B_IMPORT).Valide)
                 {
