@@ -8,7 +8,6 @@ namespace Quatevia.ENCC.Aramis
     using System.Text;
     using System.Windows.Forms;
     using System.IO;
-    using System.Runtime.CompilerServices;
     using Quatevia.ENCC.AramisBase.SERVICE;
     using static Quatevia.ENCC.AramisBase.SERVICE.Etat;
     using Quatevia.ENCC.AramisBase.COMMON;
@@ -27,7 +26,6 @@ namespace Quatevia.ENCC.Aramis
         #endregion
 
         #region Evenements
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ucExports()
         {
             InitializeComponent();
@@ -39,7 +37,6 @@ namespace Quatevia.ENCC.Aramis
         /// <summary>
         /// Export du fichier .arcanh, suite à la demande du client
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btExportArcanh_Click(object sender, EventArgs e)
         {
             // Writes one line per checking error that has a mapping, for the current facility, and
@@ -155,7 +152,6 @@ namespace Quatevia.ENCC.Aramis
         /// <summary>
         /// Export du fichier d'extract pour RTC, suite à la demande du client
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool GenererFichierPourRTC(string sPath)
         {
             // Writes the day totals per care unit into sPath and copies the file to the export
@@ -249,7 +245,6 @@ namespace Quatevia.ENCC.Aramis
         /// <summary>
         /// Export du fichier d'extract pour RTC, suite à la demande du client
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btExportRTC_Click(object sender, EventArgs e)
         {
             try
@@ -292,7 +287,6 @@ namespace Quatevia.ENCC.Aramis
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -306,7 +300,6 @@ namespace Quatevia.ENCC.Aramis
         /// Required method for Designer support - do not modify 
         /// the contents of this method with the code editor.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucExports));
