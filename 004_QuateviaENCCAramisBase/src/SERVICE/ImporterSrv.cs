@@ -83,25 +83,25 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool ImportArcanH(string fichier, ref Dictionary<string, string> dataEtabSuppl)
 		{
-			bool flag = false;
+			bool importReussi = false;
 			SaSrv saSrv = new SaSrv();
 			QuateviaZipNetLib quateviaZipNetLib = new QuateviaZipNetLib();
 			try
 			{
 				// The extraction folder is emptied and recreated on every import, so files left by
 				// an earlier archive cannot satisfy the presence checks below.
-				string text = Etat.EtabEnCours.CheminEtablissement + ConfigurationManager.AppSettings["Dezip"];
-				if (Directory.Exists(text))
+				string dossierExtraction = Etat.EtabEnCours.CheminEtablissement + ConfigurationManager.AppSettings["Dezip"];
+				if (Directory.Exists(dossierExtraction))
 				{
-					Directory.Delete(text, recursive: true);
+					Directory.Delete(dossierExtraction, recursive: true);
 				}
-				Directory.CreateDirectory(text);
+				Directory.CreateDirectory(dossierExtraction);
 				if (!File.Exists(fichier))
 				{
 					throw new AramisInfoException(Message.FICHIER_INTROUVABLE);
 				}
 				quateviaZipNetLib.ZipFileName = fichier;
-				quateviaZipNetLib.OutputFolder = text;
+				quateviaZipNetLib.OutputFolder = dossierExtraction;
 				try
 				{
 					quateviaZipNetLib.Unzip();
@@ -112,36 +112,36 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 					// and any other unzip failure is treated as a corrupt archive.
 					throw ex;
 				}
-				catch (IOException ex2)
+				catch (IOException ex)
 				{
-					throw new AramisException(Message.ERREUR_LECTURE_FICHIER + ex2.Message, Message.ERREUR_LECTURE_FICHIER_TITRE);
+					throw new AramisException(Message.ERREUR_LECTURE_FICHIER + ex.Message, Message.ERREUR_LECTURE_FICHIER_TITRE);
 				}
 				catch (Exception)
 				{
 					throw new AramisInfoException(Message.FICHIER_CORROMPU, Message.ERREUR_LECTURE_FICHIER_TITRE);
 				}
-				if (!File.Exists(text + "\\" + NamingConvention.NOM_FICHIER_DESCRIPTION))
+				if (!File.Exists(dossierExtraction + "\\" + NamingConvention.NOM_FICHIER_DESCRIPTION))
 				{
 					throw new AramisInfoException(Message.FICHIER_CORROMPU);
 				}
-				if (!File.Exists(text + "\\" + NamingConvention.NOM_FICHIER_NOT_PUBLI_MOIS_COURRANT))
+				if (!File.Exists(dossierExtraction + "\\" + NamingConvention.NOM_FICHIER_NOT_PUBLI_MOIS_COURRANT))
 				{
 					throw new AramisInfoException(Message.FICHIER_CORROMPU);
 				}
-				if (!File.Exists(text + "\\" + NamingConvention.NOM_FICHIER_CODE_MO))
+				if (!File.Exists(dossierExtraction + "\\" + NamingConvention.NOM_FICHIER_CODE_MO))
 				{
 					throw new AramisInfoException(Message.FICHIER_CORROMPU);
 				}
-				StreamReader streamReader = new StreamReader(text + "\\" + NamingConvention.NOM_FICHIER_CODE_MO);
-				string text2 = streamReader.ReadLine();
-				streamReader.Close();
+				StreamReader lecteurControle = new StreamReader(dossierExtraction + "\\" + NamingConvention.NOM_FICHIER_CODE_MO);
+				string codeControle = lecteurControle.ReadLine();
+				lecteurControle.Close();
 				// The control code in the code file must match the one computed over the
 				// description file and the specialty file together. Any change to either file
 				// after packaging makes it differ.
-				if (text2 != ControlIntegrite.CalculVersion(new string[2]
+				if (codeControle != ControlIntegrite.CalculVersion(new string[2]
 				{
-					text + "\\" + NamingConvention.NOM_FICHIER_DESCRIPTION,
-					text + "\\" + NamingConvention.NOM_FICHIER_NOT_PUBLI_MOIS_COURRANT
+					dossierExtraction + "\\" + NamingConvention.NOM_FICHIER_DESCRIPTION,
+					dossierExtraction + "\\" + NamingConvention.NOM_FICHIER_NOT_PUBLI_MOIS_COURRANT
 				}))
 				{
 					// With a debugger attached, a mismatch only shows a message and the import
@@ -152,55 +152,55 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 					}
 					MessageEnc.MessageInfo("Code de contrôle du fichier de paramétrage incorrect", Message.FICHIER_CORROMPU_DONNE_CHANGEE);
 				}
-				StreamReader streamReader2 = null;
+				StreamReader lecteurDescription = null;
 				try
 				{
-					streamReader2 = new StreamReader(text + "\\" + NamingConvention.NOM_FICHIER_DESCRIPTION, Encoding.Default);
+					lecteurDescription = new StreamReader(dossierExtraction + "\\" + NamingConvention.NOM_FICHIER_DESCRIPTION, Encoding.Default);
 					// The first line of the description file is skipped. Lines two to four hold
 					// the establishment identifier, the company name and the funding status, in
 					// that order.
-					streamReader2.ReadLine();
-					string text3 = streamReader2.ReadLine();
-					string raisonSociale = streamReader2.ReadLine();
+					lecteurDescription.ReadLine();
+					string finessFichier = lecteurDescription.ReadLine();
+					string raisonSociale = lecteurDescription.ReadLine();
 					// The status is lower-cased so that "DGF" and "dgf" both match. If the file
 					// has fewer than four lines, ReadLine returns null here and the call throws.
-					string text4 = streamReader2.ReadLine().ToLower();
-					if (text3 != Etat.EtabEnCours.FINESS)
+					string statutFichier = lecteurDescription.ReadLine().ToLower();
+					if (finessFichier != Etat.EtabEnCours.FINESS)
 					{
-						throw new AramisInfoException(Message.FICHIERS_PARAMETRE_ERRONE + text3);
+						throw new AramisInfoException(Message.FICHIERS_PARAMETRE_ERRONE + finessFichier);
 					}
 					// Only dgf and oqn establishments are checked against the file. Any other
 					// current status accepts whatever status the file declares.
-					if ((Etat.EtabEnCours.Statut == Statut.dgf && text4 != "dgf") || (Etat.EtabEnCours.Statut == Statut.oqn && text4 != "oqn"))
+					if ((Etat.EtabEnCours.Statut == Statut.dgf && statutFichier != "dgf") || (Etat.EtabEnCours.Statut == Statut.oqn && statutFichier != "oqn"))
 					{
-						throw new AramisInfoException(Message.FICHIERS_PARAMETRE_ERRONE_STATUT + text4);
+						throw new AramisInfoException(Message.FICHIERS_PARAMETRE_ERRONE_STATUT + statutFichier);
 					}
 					Etat.EtabEnCours.RaisonSociale = raisonSociale;
-					string text5;
-					int num = 1;
+					string ligne;
+					int numeroLigne = 1;
 					// Each remaining line becomes one entry, keyed by the text before the first
 					// ';'. A line with no ';' is stored under a numbered "#ErreurNomChamp" key so
 					// its content is kept. A repeated key makes Add throw, which aborts the
 					// import.
-					while ((text5 = streamReader2.ReadLine()) != null)
+					while ((ligne = lecteurDescription.ReadLine()) != null)
 					{
-						string[] array = text5.Split(';');
-						if (array.Length > 1)
+						string[] champs = ligne.Split(';');
+						if (champs.Length > 1)
 						{
-							dataEtabSuppl.Add(array[0], array[1]);
+							dataEtabSuppl.Add(champs[0], champs[1]);
 						}
 						else
 						{
-							dataEtabSuppl.Add("#ErreurNomChamp" + num, array[0]);
+							dataEtabSuppl.Add("#ErreurNomChamp" + numeroLigne, champs[0]);
 						}
-						num++;
+						numeroLigne++;
 					}
 				}
 				finally
 				{
-					if (streamReader2 != null)
+					if (lecteurDescription != null)
 					{
-						streamReader2.Close();
+						lecteurDescription.Close();
 					}
 				}
 				// The old unit rows are cleared before the specialty rows, and the new data is
@@ -208,25 +208,25 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 				// therefore leaves the existing tables untouched.
 				saSrv.SupprimerTableUMSA();
 				saSrv.SupprimerTableSA();
-				if (!saSrv.Enregistrer(text + "\\" + NamingConvention.NOM_FICHIER_NOT_PUBLI_MOIS_COURRANT))
+				if (!saSrv.Enregistrer(dossierExtraction + "\\" + NamingConvention.NOM_FICHIER_NOT_PUBLI_MOIS_COURRANT))
 				{
 					throw new AramisInfoException(Message.IMPOSSIBLE_ME_RENDRE_SPACIALITE);
 				}
 				// The archive path is recorded only once the data is stored, so it always points
 				// at the last archive that imported successfully.
 				Etat.EtabEnCours.FichierParam = fichier;
-				flag = true;
+				importReussi = true;
 			}
-			catch (AramisInfoException ex3)
+			catch (AramisInfoException ex)
 			{
-				ex3.TitreFenetre = Message.ERREUR_LECTURE_FICHIER_TITRE;
-				throw ex3;
+				ex.TitreFenetre = Message.ERREUR_LECTURE_FICHIER_TITRE;
+				throw ex;
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				throw new AramisException(ex4, Message.ERREUR_LECTURE_FICHIER_TITRE);
+				throw new AramisException(ex, Message.ERREUR_LECTURE_FICHIER_TITRE);
 			}
-			return flag;
+			return importReussi;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -277,33 +277,33 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 					// joined with a trailing ';', for example "a;b;". One site without a name sets
 					// the whole value to "ND", but later sites keep appending to it. The signature
 					// kept is the one from the last site.
-					foreach (EtablissementGeo item in Etat.EtabEnCours.ListEtabGeoDialyse)
+					foreach (EtablissementGeo etabGeo in Etat.EtabEnCours.ListEtabGeoDialyse)
 					{
 						// Each site is queried for the chosen period, this one site for period 6.
 						paramInfoPMSI.Periode = periodeChoisie.Mois;
-						if (item.FinessGeo == "940033460")
+						if (etabGeo.FinessGeo == "940033460")
 						{
 							paramInfoPMSI.Periode = 6;
 						}
-						GetInfoPMSI getInfoPMSI2 = ChargerInfoPMSI_Etablissement(item.FinessGeo, paramInfoPMSI);
-						item.InfoPMSI = getInfoPMSI2.InfosPMSI;
-						item.NomArchivePMSI = Convert.ToString(item.InfoPMSI[GetInfoPMSI.enumValeurCle.val_A.ToString()]);
-						if (item.InfoPMSI != null && item.InfoPMSI.Contains(GetInfoPMSI.enumValeurCle.val_A.ToString()))
+						GetInfoPMSI getInfoPMSI = ChargerInfoPMSI_Etablissement(etabGeo.FinessGeo, paramInfoPMSI);
+						etabGeo.InfoPMSI = getInfoPMSI.InfosPMSI;
+						etabGeo.NomArchivePMSI = Convert.ToString(etabGeo.InfoPMSI[GetInfoPMSI.enumValeurCle.val_A.ToString()]);
+						if (etabGeo.InfoPMSI != null && etabGeo.InfoPMSI.Contains(GetInfoPMSI.enumValeurCle.val_A.ToString()))
 						{
-							_nomArchivePMSI = _nomArchivePMSI + item.NomArchivePMSI + ";";
+							_nomArchivePMSI = _nomArchivePMSI + etabGeo.NomArchivePMSI + ";";
 						}
 						else
 						{
 							_nomArchivePMSI = "ND";
 						}
-						_signatureArchivePMSI = getInfoPMSI2.SignatureArchive;
+						_signatureArchivePMSI = getInfoPMSI.SignatureArchive;
 					}
 				}
 				return true;
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw new AramisException(ex2, Message.ERREUR_CHARGEMENT_INFO_PMSI);
+				throw new AramisException(ex, Message.ERREUR_CHARGEMENT_INFO_PMSI);
 			}
 		}
 
@@ -312,14 +312,14 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 		{
 			ParamInfoPMSI paramInfoPMSI = new ParamInfoPMSI();
 			paramInfoPMSI.Finess = finess;
-			string text = new ParamSrv().ObtenirEnvironnementPMSI();
+			string environnement = new ParamSrv().ObtenirEnvironnementPMSI();
 			// The environment name is compared without regard to case. Any value other than DEV or
 			// TEST selects the production address.
-			if (text.ToUpper() == "DEV")
+			if (environnement.ToUpper() == "DEV")
 			{
 				paramInfoPMSI.UrlAdressEpmsi = "https://dev.plateforme.example/epopserver.v156/epop.aspx";
 			}
-			else if (text.ToUpper() == "TEST")
+			else if (environnement.ToUpper() == "TEST")
 			{
 				paramInfoPMSI.UrlAdressEpmsi = "https://test.plateforme.example/epopserver.v240/epop.aspx";
 			}
@@ -416,39 +416,39 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 				string fichierSourceArchive = null;
 				if (!periodeChoisie.ModeTest)
 				{
-					string text = finess + "." + periodeChoisie.Annee + "." + periodeChoisie.Mois;
-					string text2 = string.Empty;
-					string empty = string.Empty;
+					string finessAnneeMois = finess + "." + periodeChoisie.Annee + "." + periodeChoisie.Mois;
+					string nomArchiveAttendue = string.Empty;
+					string suffixeStatut = string.Empty;
 					if (Etat.ChampPMSI == champPMSI.MCO || Etat.ChampPMSI == champPMSI.HAD)
 					{
 						if (Etat.EtabEnCours.Statut == Statut.dgf)
 						{
-							empty = ".DGF";
+							suffixeStatut = ".DGF";
 						}
 						if (Etat.EtabEnCours.Statut == Statut.oqn)
 						{
-							empty = ".OQN";
+							suffixeStatut = ".OQN";
 						}
-						text2 = "exhaustivite" + finess + "_202107_CT" + periodeChoisie.Mois.ToString("00") + ".pop_" + empty + ".";
+						nomArchiveAttendue = "exhaustivite" + finess + "_202107_CT" + periodeChoisie.Mois.ToString("00") + ".pop_" + suffixeStatut + ".";
 					}
 					else
 					{
-						text2 = "exhaustivite" + finess + "_202107_CT" + periodeChoisie.Mois.ToString("00") + ".pop_" + Etat.EtabEnCours.Statut.ToString().ToUpper() + ".";
+						nomArchiveAttendue = "exhaustivite" + finess + "_202107_CT" + periodeChoisie.Mois.ToString("00") + ".pop_" + Etat.EtabEnCours.Statut.ToString().ToUpper() + ".";
 					}
-					string text3 = "MCO";
+					string libelleChamp = "MCO";
 					if (Etat.ChampPMSI == champPMSI.SSR)
 					{
-						text3 = "SSR";
+						libelleChamp = "SSR";
 					}
 					else if (Etat.ChampPMSI == champPMSI.HAD)
 					{
-						text3 = "HAD";
+						libelleChamp = "HAD";
 					}
 					// An "ND" or empty signature means no archive was found remotely, so the
 					// backup search is not attempted.
 					if (signatureArchiv == "ND" || signatureArchiv == "")
 					{
-						throw new AramisInfoException(Message.IMPOSIBLE_RECUPERER_ARCHIVE + text2);
+						throw new AramisInfoException(Message.IMPOSIBLE_RECUPERER_ARCHIVE + nomArchiveAttendue);
 					}
 					archive = new Archive();
 					archive.DossierSauvegarde = dossiersauvegardePMSI;
@@ -460,24 +460,24 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 					}
 					catch (EPmsiInfoException ex)
 					{
-						string text4 = "";
+						string messageErreur = "";
 						if (ex.CodeErreur == EPmsiInfoException.CodErreur.BACNETWORK)
 						{
-							text4 = "Aucun dossier de sauvegarde n'a été configuré pour l'import des archives MCO.\r\nMerci de contacter l'ARS pour en configurer un.\r\n" + text3;
+							messageErreur = "Aucun dossier de sauvegarde n'a été configuré pour l'import des archives MCO.\r\nMerci de contacter l'ARS pour en configurer un.\r\n" + libelleChamp;
 						}
 						else if (ex.CodeErreur == EPmsiInfoException.CodErreur.BACINEXISTANT)
 						{
-							text4 = "Le dossier de sauvegarde configuré pour l'import des archives MCO est inexistant.\r\nMerci de contacter l'ARS pour en configurer un existant.\r\n" + text + "\r\n" + text + "\r\n";
+							messageErreur = "Le dossier de sauvegarde configuré pour l'import des archives MCO est inexistant.\r\nMerci de contacter l'ARS pour en configurer un existant.\r\n" + finessAnneeMois + "\r\n" + finessAnneeMois + "\r\n";
 						}
 						else if (ex.CodeErreur == EPmsiInfoException.CodErreur.NOMARCHIVEKO || ex.CodeErreur == EPmsiInfoException.CodErreur.BACVIDE)
 						{
-							text4 = ((!(nomArchiv != string.Empty)) ? "Pas de dossier de sauvegarde configuré\r\nMerci de prendre contact avec votre DIM" : ("L'archive " + nomArchiv + " est introuvable \r\nMerci de prendre contact avec votre DIM"));
+							messageErreur = ((nomArchiv == string.Empty) ? "Pas de dossier de sauvegarde configuré\r\nMerci de prendre contact avec votre DIM" : ("L'archive " + nomArchiv + " est introuvable \r\nMerci de prendre contact avec votre DIM"));
 						}
 						else
 						{
-							text4 = ex.Message;
+							messageErreur = ex.Message;
 						}
-						throw new AramisInfoException(text4, Message.ERREUR_LECTURE_FICHIER_TITRE);
+						throw new AramisInfoException(messageErreur, Message.ERREUR_LECTURE_FICHIER_TITRE);
 					}
 					catch (Exception ex2)
 					{
@@ -504,76 +504,76 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 					{
 						throw new AramisInfoException(Message.DOSSIER_INTROUVABLE, Message.AVERTISSEMENT_TITRE_FEN);
 					}
-					FileInfo[] files = Array.FindAll(directoryInfo.GetFiles(finess + ".*.*.zip"), f => !f.Name.EndsWith("_att.zip"));
-					FileInfo[] files2 = directoryInfo.GetFiles(finess + ".*.*.zip.xml");
-					int num = -1;
-					int num2 = -1;
-					int num3 = -1;
-					int num4 = -1;
-					string text5 = "Dossier : " + dossiersauvegardePMSI + "  ou fichier : " + finess + "." + periodeChoisie.Annee + ".**.zip ou fichier " + finess + "." + periodeChoisie.Annee + ".**.zip.xml";
-					bool flag = false;
-					if (files.Length == 0 || files2.Length == 0)
+					FileInfo[] archives = Array.FindAll(directoryInfo.GetFiles(finess + ".*.*.zip"), f => !f.Name.EndsWith("_att.zip"));
+					FileInfo[] fichiersXml = directoryInfo.GetFiles(finess + ".*.*.zip.xml");
+					int anneeArchive = -1;
+					int anneeXml = -1;
+					int moisArchive = -1;
+					int moisXml = -1;
+					string messageIntrouvable = "Dossier : " + dossiersauvegardePMSI + "  ou fichier : " + finess + "." + periodeChoisie.Annee + ".**.zip ou fichier " + finess + "." + periodeChoisie.Annee + ".**.zip.xml";
+					bool archiveInvalide = false;
+					if (archives.Length == 0 || fichiersXml.Length == 0)
 					{
-						flag = true;
+						archiveInvalide = true;
 					}
-					else if (files.Length > 1 || files2.Length > 1)
+					else if (archives.Length > 1 || fichiersXml.Length > 1)
 					{
-						flag = true;
+						archiveInvalide = true;
 					}
 					else
 					{
-						string[] array = files[0].Name.Split('.');
-						string[] array2 = files2[0].Name.Split('.');
-						if (array.Length < 5 || array2.Length < 5)
+						string[] partiesArchive = archives[0].Name.Split('.');
+						string[] partiesXml = fichiersXml[0].Name.Split('.');
+						if (partiesArchive.Length < 5 || partiesXml.Length < 5)
 						{
-							flag = true;
+							archiveInvalide = true;
 						}
-						else if (array[0] != finess || array2[0] != finess)
+						else if (partiesArchive[0] != finess || partiesXml[0] != finess)
 						{
-							flag = true;
+							archiveInvalide = true;
 						}
 						else
 						{
 							// A year that does not parse leaves 0, which is out of range.
-							int.TryParse(array[1], out num);
-							int.TryParse(array2[1], out num2);
-							if (num != num2 || (num < Etat.ANNEE_EN_COURS || num > Etat.ANNEE_EN_COURS + 1) || (num2 < Etat.ANNEE_EN_COURS || num2 > Etat.ANNEE_EN_COURS + 1))
+							int.TryParse(partiesArchive[1], out anneeArchive);
+							int.TryParse(partiesXml[1], out anneeXml);
+							if (anneeArchive != anneeXml || (anneeArchive < Etat.ANNEE_EN_COURS || anneeArchive > Etat.ANNEE_EN_COURS + 1) || (anneeXml < Etat.ANNEE_EN_COURS || anneeXml > Etat.ANNEE_EN_COURS + 1))
 							{
-								flag = true;
+								archiveInvalide = true;
 							}
-							int.TryParse(array[2], out num3);
-							int.TryParse(array2[2], out num4);
-							if (num3 != num4 || (num3 < 0 || num3 > 12) || (num4 < 0 || num4 > 12))
+							int.TryParse(partiesArchive[2], out moisArchive);
+							int.TryParse(partiesXml[2], out moisXml);
+							if (moisArchive != moisXml || (moisArchive < 0 || moisArchive > 12) || (moisXml < 0 || moisXml > 12))
 							{
-								flag = true;
+								archiveInvalide = true;
 							}
 						}
 						// The chosen period is overwritten with the year and month read from the
 						// archive name. This happens even when a check above has set the error
 						// flag; that flag throws just below.
-						periodeChoisie.Annee = num;
-						periodeChoisie.Mois = num3;
+						periodeChoisie.Annee = anneeArchive;
+						periodeChoisie.Mois = moisArchive;
 						// The returned path is the folder plus the archive name, without ".zip".
-						fichierSourceArchive = dossiersauvegardePMSI + "\\" + files2[0].Name.Replace(".zip.xml", "");
+						fichierSourceArchive = dossiersauvegardePMSI + "\\" + fichiersXml[0].Name.Replace(".zip.xml", "");
 					}
-					if (flag)
+					if (archiveInvalide)
 					{
-						throw new AramisInfoException(text5, Message.FICHIER_INTROUVABLE);
+						throw new AramisInfoException(messageIntrouvable, Message.FICHIER_INTROUVABLE);
 					}
 				}
 				result = fichierSourceArchive;
 			}
-			catch (AramisInfoException ex4)
+			catch (AramisInfoException ex)
 			{
-				if (string.IsNullOrEmpty(ex4.TitreFenetre))
+				if (string.IsNullOrEmpty(ex.TitreFenetre))
 				{
-					ex4.TitreFenetre = Message.ERREUR_LECTURE_FICHIER_TITRE;
+					ex.TitreFenetre = Message.ERREUR_LECTURE_FICHIER_TITRE;
 				}
-				throw ex4;
+				throw ex;
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				throw new AramisException(ex5, Message.ERREUR_LECTURE_FICHIER_TITRE);
+				throw new AramisException(ex, Message.ERREUR_LECTURE_FICHIER_TITRE);
 			}
 			return result;
 		}
