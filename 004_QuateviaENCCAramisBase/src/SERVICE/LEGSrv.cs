@@ -251,7 +251,7 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                     {
                         dsLEG.ERREUR_LEGRow item = this._ctrlLEG.ERREUR_LEG.NewERREUR_LEGRow();
                         item.TypeErreur = key;
-                        item.LibErreur = lstLibErreur[key].ToString();
+                        item.LibErreur = lstLibErreur[key];
                         item.NbErreur = lstNumErreur[key].ToString();
                         this._ctrlLEG.ERREUR_LEG.Rows.Add(item);
                         if (lstNumErreur[key] > 0)
@@ -355,7 +355,7 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                         dsLEG.ERREUR_LEGRow item = this._ctrlLEG.ERREUR_LEG.NewERREUR_LEGRow();
                         item.Finess = finess;
                         item.TypeErreur = key.Replace(";", "");
-                        item.LibErreur = lstLibErreur[key].ToString();
+                        item.LibErreur = lstLibErreur[key];
                         item.NbErreur = lstNumErreur[key].ToString();
                         this._ctrlLEG.ERREUR_LEG.Rows.Add(item);
                         if (lstNumErreur[key] > 0)

@@ -38,8 +38,8 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             int numeroJour = date.DayOfYear;
             // Le jour de la semaine du premier janvier de l’année
             int premierJanvier = (int)new DateTime(date.Year, 1, 1).DayOfWeek;
-            // Despite its name, this holds the weekday of 31 December.
-            int dernierJanvier = (int)new DateTime(date.Year, 12, 31).DayOfWeek;
+            // The weekday of 31 December.
+            int dernierDecembre = (int)new DateTime(date.Year, 12, 31).DayOfWeek;
 
             // On met le 1er janvier au dimanche = 7 au lieu de 0
             if (premierJanvier == 0)
@@ -47,15 +47,15 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
                 premierJanvier = 7;
             }
             // De même pour le 31 décembre.
-            if (dernierJanvier == 0)
+            if (dernierDecembre == 0)
             {
-                dernierJanvier = 7;
+                dernierDecembre = 7;
             }
 
             // Décalage des jours de début d’année par rapport au jour de la semaine ISO 8601
             int NbJourDepart = 8 - premierJanvier;
             // S’il y a un jeudi, l’année est comptée
-            if ((premierJanvier == 4) || (dernierJanvier == 4))
+            if ((premierJanvier == 4) || (dernierDecembre == 4))
             {
                 bAnneeComptee = true;
             }
