@@ -214,29 +214,29 @@ namespace Quatevia.ENCC.AramisBase.IHM
         StatutEtab statut = 0;
 
         // enveloppe pmsi
-        ChampPMSI com = 0;
+        ChampPMSI champ = 0;
 
-        // Maps the local champPMSI to the ePMSI enum. When none of the three matches, com keeps
+        // Maps the local champPMSI to the ePMSI enum. When none of the three matches, champ keeps
         // the value 0.
         if (HAPI.Etat.ChampPMSI == champPMSI.SSR)
         {
-          com = ChampPMSI.SSR;
+          champ = ChampPMSI.SSR;
         }
 
         if (HAPI.Etat.ChampPMSI == champPMSI.HAD)
         {
-          com = ChampPMSI.HAD;
+          champ = ChampPMSI.HAD;
         }
 
         if (HAPI.Etat.ChampPMSI == champPMSI.MCO)
         {
-          com = ChampPMSI.MCO;
+          champ = ChampPMSI.MCO;
         }
 
         //année ePMSI
         int ANNEE_EN_COURS = HAPI.Etat.ANNEE_EN_COURS;
 
-        GetVersions gv = new GetVersions(version, statut, com, ANNEE_EN_COURS);
+        GetVersions gv = new GetVersions(version, statut, champ, ANNEE_EN_COURS);
         ImporterSrv imp = new ImporterSrv();
         //config serveur ePop
         Quatevia.ePMSI.EPOPClientConfiguration EpopConfig = imp.ConfigParamEpop;
@@ -260,19 +260,19 @@ namespace Quatevia.ENCC.AramisBase.IHM
           ver = ListVer[ListVer.Count - 1];
           Version dispo = new Version(Regex.Replace(ver.Version, "[(AramisEpop)-]", ""));
           // si la version courrante ne correspond pas à la version disponible et la version courrante n'est pas la derniere
-          Boolean n = false;
+          Boolean versionCouranteListee = false;
           foreach (VersionLogiciel vv in ListVer)
           {
             Version vss = new Version(Regex.Replace(vv.Version, "[(AramisEpop)-]", ""));
             if (VersionCourante == vss)
-              n = true;
+              versionCouranteListee = true;
           }
           // The user is prompted only when the running version is older than that entry and
           // matches no version in the list.
-          if (VersionCourante < dispo && n == false)
+          if (VersionCourante < dispo && versionCouranteListee == false)
           {
-            String n1 = "Nouvelle version disponible";
-            if (MessageBox.Show("Une nouvelle version est disponible" + ver.Version + "\n Voulez-vous la telecharger?", n1, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+            String titre = "Nouvelle version disponible";
+            if (MessageBox.Show("Une nouvelle version est disponible" + ver.Version + "\n Voulez-vous la telecharger?", titre, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
             {
               Process.Start("https://www.editeur-logiciels.example/plates-formes-de-transmission/logiciels-etablissements/logiciel/494?version_id=2/");
               this.Invoke((MethodInvoker)this.Close);

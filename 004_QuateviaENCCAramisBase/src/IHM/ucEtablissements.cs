@@ -584,7 +584,7 @@ namespace Quatevia.ENCC.AramisBase.IHM
                         // in MCO, where the group is visible.
                         _IdentEnCours.ParticipationEnc = true;
                         if (Quatevia.ENCC.AramisBase.SERVICE.Etat.ChampPMSI == Quatevia.ENCC.AramisBase.DOMAINE.champPMSI.MCO)
-                            _IdentEnCours.ParticipationEnc = (rdbEncOui.Checked ? true : false);
+                            _IdentEnCours.ParticipationEnc = rdbEncOui.Checked;
 
                         // The active establishment's descriptive fields are mirrored when its own
                         // row is saved.
@@ -759,7 +759,7 @@ namespace Quatevia.ENCC.AramisBase.IHM
                 txtFiness.Text = txtFiness.Text.Trim();
                 // The entry is rejected unless EtablissementSrv.VerifFiness accepts it. The
                 // message states the expected format.
-                if (!EtablissementSrv.VerifFiness(txtFiness.Text) == true)
+                if (!EtablissementSrv.VerifFiness(txtFiness.Text))
                     throw new AramisInfoException("Un FINESS Etablissement est composé de 9 chiffres.");
                 if (string.IsNullOrEmpty(txtRaisonSociale.Text))
                     throw new AramisInfoException("Le nom de l'établissement est obligatoire.");
