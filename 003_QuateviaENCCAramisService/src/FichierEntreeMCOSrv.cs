@@ -187,9 +187,9 @@ namespace Quatevia.ENCC.Aramis.Service
 
             // Keys are the facility code, an underscore and the upper-cased identifier. The first
             // lookup does not trim, although the returned value is trimmed.
-            if (!ListIdentifiantPMSI.ContainsKey(finess + Constantes.ConstantesString.Underscore + ident.ToUpper()))
+            if (!ListIdentifiantPMSI.ContainsKey(finess + Constantes.ConstantesString.SeparateurCleSejour + ident.ToUpper()))
             {
-                if (!ListIdentifiantPMSI.ContainsKey(finess + Constantes.ConstantesString.Underscore + ident.ToUpper().PadLeft(lg, '0')))
+                if (!ListIdentifiantPMSI.ContainsKey(finess + Constantes.ConstantesString.SeparateurCleSejour + ident.ToUpper().PadLeft(lg, '0')))
                 {
                     AjouterErreurDsControl(ref dsControl, Controle.GRP_ERR_CG000, libErreur, ligne, true, numeroligne);
                     bBloquant = true;

@@ -17,7 +17,7 @@ namespace Quatevia.ENCC.AramisBase.Common
             public const string CSV = ".csv";
             public const string CSVHAD = "_HAD.csv";
             /// <summary>Séparateur FINESS / identifiant des clés de séjour (celui de TRASrv).</summary>
-            public const string Underscore = "#";
+            public const string SeparateurCleSejour = "#";
         }
 
         public static class Fichiers
