@@ -29,7 +29,7 @@ namespace Quatevia.ENCC.AramisBase.DOMAINE
         private string _signaturePmsi;
         private bool _participationEnc;
         private string _cheminEtab;
-        private List<DOMAINE.EtablissementGeo> _listEtabGeoDialsye;
+        private List<DOMAINE.EtablissementGeo> _listEtabGeoDialyse;
         #endregion
 
         #region accesseurs
@@ -197,8 +197,8 @@ namespace Quatevia.ENCC.AramisBase.DOMAINE
 
         public List<DOMAINE.EtablissementGeo> ListEtabGeoDialyse
         {
-            get { return _listEtabGeoDialsye; }
-            set { _listEtabGeoDialsye = value; }
+            get { return _listEtabGeoDialyse; }
+            set { _listEtabGeoDialyse = value; }
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace Quatevia.ENCC.AramisBase.DOMAINE
         /// </summary>
         public bool EstMultiFinessDialyse
         {
-            get { return _listEtabGeoDialsye.Count > 1; }
+            get { return _listEtabGeoDialyse.Count > 1; }
         }
 
         /// <summary>
@@ -216,11 +216,11 @@ namespace Quatevia.ENCC.AramisBase.DOMAINE
         /// </summary>
         public DOMAINE.EtablissementGeo ObtenirEtabGeoDialyse(string finess)
         {
-            if (_listEtabGeoDialsye.Count == 0)
+            if (_listEtabGeoDialyse.Count == 0)
             {
                 return new EtablissementGeo();
             }
-            foreach (EtablissementGeo etabGeoDial in _listEtabGeoDialsye)
+            foreach (EtablissementGeo etabGeoDial in _listEtabGeoDialyse)
             {
                 // Plain string equality: case and spaces count, and the first match wins if the
                 // FINESS appears twice.
@@ -240,7 +240,7 @@ namespace Quatevia.ENCC.AramisBase.DOMAINE
             get
             {
                 // Stops at the first facility found without stays; an empty list gives false.
-                foreach (EtablissementGeo etabGeoDial in _listEtabGeoDialsye)
+                foreach (EtablissementGeo etabGeoDial in _listEtabGeoDialyse)
                 {
                     if (etabGeoDial.EstDialyseSansSejour)
                     {
@@ -264,7 +264,7 @@ namespace Quatevia.ENCC.AramisBase.DOMAINE
             this._periodeMois = -1;
             this._periodeAnnee = -1;
             this._participationEnc = true;
-            this._listEtabGeoDialsye = new List<EtablissementGeo>();
+            this._listEtabGeoDialyse = new List<EtablissementGeo>();
 
         }
         #endregion
