@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Quatevia.ENCC.AramisBase.SERVICE;
 using Quatevia.ENCC.AramisBase.Common;
 using System.Resources;
-using System.Runtime.CompilerServices;
 
 namespace Quatevia.ENCC.AramisBase.IHM
 {
@@ -15,7 +14,6 @@ namespace Quatevia.ENCC.AramisBase.IHM
 
         #region constructeur
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public frmAccueil()
         {
             InitializeComponent();
@@ -55,7 +53,6 @@ namespace Quatevia.ENCC.AramisBase.IHM
 
         #region methodes
         
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void button1_Click(object sender, EventArgs e)
         {
             // Close is called before the preference is saved, and this still works because the
@@ -85,7 +82,6 @@ namespace Quatevia.ENCC.AramisBase.IHM
         private RichTextBox richTextBox1;
 
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -96,7 +92,6 @@ namespace Quatevia.ENCC.AramisBase.IHM
         }
 
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmAccueil));

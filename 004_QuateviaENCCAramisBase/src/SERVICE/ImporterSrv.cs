@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using Quatevia.ePMSI;
@@ -30,7 +29,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 
 		public EPOPClientConfiguration ConfigParamEpop
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				_configClientEpop = new EPOPClientConfiguration();
@@ -48,7 +46,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 
 		public string NomArchivePMSI
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _nomArchivePMSI;
@@ -57,7 +54,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 
 		public Hashtable InfoPMSI
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _infosPmsi;
@@ -66,21 +62,18 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 
 		public string SignatureArchivePMSI
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _signatureArchivePMSI;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool ImportArcanH(string fichier)
 		{
 			Dictionary<string, string> dataEtabSuppl = new Dictionary<string, string>();
 			return ImportArcanH(fichier, ref dataEtabSuppl);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool ImportArcanH(string fichier, ref Dictionary<string, string> dataEtabSuppl)
 		{
 			bool importReussi = false;
@@ -229,7 +222,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 			return importReussi;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool ChargerInfoPMSI(Periode periodeChoisie)
 		{
 			try
@@ -307,7 +299,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ParamInfoPMSI CreerParamInfoPMSI(Periode periodeChoisie, string finess, Statut statut)
 		{
 			ParamInfoPMSI paramInfoPMSI = new ParamInfoPMSI();
@@ -353,7 +344,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 			return paramInfoPMSI;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public GetInfoPMSI ChargerInfoPMSI_Etablissement(string finess, ParamInfoPMSI param)
 		{
 			param.Finess = finess;
@@ -366,7 +356,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 			return getInfoPMSI;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool TestConnexion()
 		{
 			try
@@ -394,19 +383,16 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string RecupereFichierValiderEPmsi(string finess, ref Periode periodeChoisie, string dossiersauvegardePMSI)
 		{
 			return RecupereFichierValiderEPmsi(finess, ref periodeChoisie, SignatureArchivePMSI, NomArchivePMSI, dossiersauvegardePMSI, null);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string RecupereFichierValiderEPmsi(EtablissementGeo etab, ref Periode periodeChoisie, string dossiersauvegardePMSI)
 		{
 			return RecupereFichierValiderEPmsi(etab.FinessGeo, ref periodeChoisie, etab.SignaturePmsi, etab.NomArchivePMSI, dossiersauvegardePMSI, null);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string RecupereFichierValiderEPmsi(string finess, ref Periode periodeChoisie, string signatureArchiv, string nomArchiv, string dossiersauvegardePMSI, string dossiersauvegardeLAMBDA)
 		{
 			string result;
@@ -578,7 +564,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string CalculerCodeM0(string signatureArchive)
 		{
 			string result = "";

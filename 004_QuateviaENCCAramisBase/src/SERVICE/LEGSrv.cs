@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Xsl;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
-using System.Runtime.CompilerServices;
 
 namespace Quatevia.ENCC.AramisBase.SERVICE
 {
@@ -26,7 +25,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         #endregion
 
         #region Constructeur
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public LEGSrv(Periode periodeChoisie)
         {
             this._ctrlLEG = new dsLEG();
@@ -42,7 +40,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// </summary>
         public FileInfo NomFichierRapport
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string dossier = Etat.EtabEnCours.RepFichiersPMSI;
@@ -72,12 +69,10 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// </summary>
         public bool ErreurExiste
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this._erreurExiste;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this._erreurExiste = value;
@@ -91,7 +86,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// fresh dataset with one row per code, zero counts included. If the field is neither HAD
         /// nor SSR, no codes are defined and the report has no rows.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public dsLEG GenererRapportErreurLEG(string nomfichier)
         {
             StreamReader fichierLEG = null;
@@ -290,7 +284,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// appends to the existing dataset and does not reset the error flag, so several
         /// establishments can build up one report.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public dsLEG GenererRapportErreurLEG_MCO(string finess, string nomfichierLEG, Dictionary<string, string> lstNumSequentielTra)
         {
             StreamReader fichierLEG = null;
@@ -389,7 +382,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// Writes the dataset to an XML file beside the report, transforms it with
         /// SynthseLEG_HTML.xsl from the application folder into the .html, then deletes the XML.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void GenenerFichierHTMLSyntheseLEG()
         {
             try

@@ -5,7 +5,6 @@ using System.Collections;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ePMSI;
-using System.Runtime.CompilerServices;
 
 namespace Quatevia.ENCC.AramisBase.SERVICE
 {
@@ -26,14 +25,12 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 
         public FileInfo FichierZip
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get { return _fichierZip; }
             
         }
 
         public FileInfo FichierExportZip
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get 
             {
                 // This is rebuilt on every read from the current state, so it can differ from the
@@ -50,7 +47,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 
         private string PrefixeNomFichier
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 if (Etat.EtabEnCours.PeriodeModeTest == true)
@@ -70,7 +66,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
 
         #region "Constructeur"
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public TransmissionBaseSrv(string signatureAppli)
         {
             this._champ = "";
@@ -86,7 +81,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         #region "Methodes"
 
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void GenererArchiveEpop(ArrayList listeFichier)
         {
             if (listeFichier.Count <= 0)
@@ -214,7 +208,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         }
 
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public bool EnvoyerEPMSI(ArrayList listeFichier, string envEPmsi)
         {
             try
@@ -259,7 +252,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             }
         }
         
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public bool ExporterArchiveEpop(ArrayList listeFichier)
         {
             bool result = false;
@@ -318,7 +310,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             return result;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private static void SupprFicExport()
         {
             string[] list = Directory.GetFiles(Etat.EtabEnCours.RepExportENC);
@@ -333,7 +324,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private static void ViderDossier(string rep)
         {
             // Creating a missing folder lets callers empty a folder without checking that it

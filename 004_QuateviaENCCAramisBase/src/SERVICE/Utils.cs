@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace Quatevia.ENCC.AramisBase.SERVICE
 {
@@ -14,7 +13,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// </summary>
         /// <param name="dateChaine"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int CalculNumSem(string dateChaine)
         {
             // The input must be exactly DDMMYYYY digits. For example, "05012021" gives 5 January
@@ -29,7 +27,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// </summary>
         /// <param name="date"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int NumeroDeLaSemaine(DateTime date)
         {
             bool bAnneeComptee = false;
@@ -95,7 +92,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// <param name="numerosemaine"></param>
         /// <param name="annee"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static DateTime RecupererDateLundi(int numerosemaine, int annee)
         {
             // Week 1 is the week that holds the first Thursday, so its Monday is found by moving
@@ -128,7 +124,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// fields with ';' into ligne. Any exception is swallowed, which leaves the fields or ligne
         /// partly updated.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void TransformationParametre(ref string[] param, ref string ligne)
         {
             try
@@ -184,13 +179,11 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
         /// <summary>
         /// Nom du fichier du bilan de contrôle daté, ex : 20240131_143005.json
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string NomFichierControleBilan(DateTime date)
         {
             return date.ToString("yyyyMMdd_HHmmss") + ".json";
         }
                 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ConcatenerFichiersProcess(List<string> fichiers, string destFileName)
         {
             // File.Create truncates any existing destination. The sources are copied byte for byte
@@ -205,7 +198,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ConcatenerFichiersWriteAllLines(List<string> fichiers, string destFileName)
         {
             // Re-reads each file line by line and writes it back with the system line ending, so
@@ -214,7 +206,6 @@ namespace Quatevia.ENCC.AramisBase.SERVICE
             File.WriteAllLines(destFileName, fichiers.ToArray().SelectMany(File.ReadLines));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ConcatenerFichiersStreamCopyTo(List<string> fichiers, string destFileName)
         {
             string[] sourceFiles = fichiers.ToArray();
