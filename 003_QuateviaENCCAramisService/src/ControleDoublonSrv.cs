@@ -125,7 +125,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 if (Etat.BaseEtab.VerificationTableExist("LISTE_DOUBLONS"))
                 {
                     _listeTousSejourDoublon = TransformerEnListSejourDoublon(
-                        (List<List<Object>>)Etat.BaseEtab.Selection(RequeteMCO.SELECT_SEJOUR_DOUBLON_RSS));
+                        Etat.BaseEtab.Selection(RequeteMCO.SELECT_SEJOUR_DOUBLON_RSS));
 
                     return _listeTousSejourDoublon;
                 }
@@ -147,7 +147,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 if (Etat.BaseEtab.VerificationTableExist("LISTE_DOUBLONS") && Etat.BaseEtab.VerificationTableExist(RequeteMCO.TABLE_RSA))
                 {
                     _listeSejDoublon28 = TransformerEnListSejourDoublon(
-                        (List<List<Object>>)Etat.BaseEtab.Selection(RequeteMCO.SELECT_SEJOUR_DOUBLON_28));
+                        Etat.BaseEtab.Selection(RequeteMCO.SELECT_SEJOUR_DOUBLON_28));
 
                     return _listeSejDoublon28;
                 }

@@ -132,7 +132,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 // rather than an error.
                 if (BaseEtab.VerificationTableExist(RequeteMCO.TABLE_ERR_FORMAT))
                 {
-                    _listeSejErrFormat = TransformeEnListRSS_ErreurFormat((List<List<object>>)BaseEtab.Selection(RequeteMCO.SELECT_RSS_ERR_FORMAT));
+                    _listeSejErrFormat = TransformeEnListRSS_ErreurFormat(BaseEtab.Selection(RequeteMCO.SELECT_RSS_ERR_FORMAT));
                     return _listeSejErrFormat;
                 }
                 else

@@ -128,7 +128,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     if (etabGeo.EstDialyseSansSejour)
                     {
                         //Controle : period absente dans correspondance sejour
-                        foreach (List<object> lstParamsRes in (List<List<object>>)Etat.BaseEtab.Selection(RequeteMCO.SELECT_CORRESP_FACTURE_ABSENT_CORRESP, formatParam))
+                        foreach (List<object> lstParamsRes in Etat.BaseEtab.Selection(RequeteMCO.SELECT_CORRESP_FACTURE_ABSENT_CORRESP, formatParam))
                         {
                             intIdErreur--;
                             isError = true;
@@ -139,7 +139,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     else
                     {
                         //Controle : period absente dans correspondance sejour
-                        foreach (List<object> lstParamsRes in (List<List<object>>)Etat.BaseEtab.Selection(RequeteMCO.SELECT_CORRESP_SEJOUR_ABSENT_CORRESP, formatParam))
+                        foreach (List<object> lstParamsRes in Etat.BaseEtab.Selection(RequeteMCO.SELECT_CORRESP_SEJOUR_ABSENT_CORRESP, formatParam))
                         {
                             intIdErreur--;
                             isError = true;
@@ -155,7 +155,7 @@ namespace Quatevia.ENCC.Aramis.Service
                  */
                 intIdErreur = 0;
                 //Pour chaque numéro de séjour présent dans la correspondance des séjours, on vérifie qu'il existe bien dans le fichier rsa.
-                foreach (List<object> lstParamsRes in (List<List<object>>)Etat.BaseEtab.Selection(Requete.SELECT_CC4_NUMSEJ_PMSI))
+                foreach (List<object> lstParamsRes in Etat.BaseEtab.Selection(Requete.SELECT_CC4_NUMSEJ_PMSI))
                 {
                     intIdErreur--;
                     isError = true;
@@ -164,7 +164,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 }
 
                 //Pour chaque numéro de séjour dans le fichier rss, on vérifie qu'il existe bien dans le fichier en cours.
-                foreach (List<object> lstParamsRes in (List<List<object>>)Etat.BaseEtab.Selection(Requete.SELECT_CC4_NUMSEJ_INTERNE))
+                foreach (List<object> lstParamsRes in Etat.BaseEtab.Selection(Requete.SELECT_CC4_NUMSEJ_INTERNE))
                 {
                     intIdErreur--;
                     isError = true;

@@ -760,7 +760,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 if (Etat.BaseEtab.VerificationTableExist(RequeteMCO.TABLE_CONSO_SAMT_LABO))
                 {
                     return TransformeEnListObj(
-                        (List<List<object>>)Etat.BaseEtab.Selection(string.Format(RequeteMCO.SELECT_EXPORT_CONSO_SAMT_LABO))
+                        Etat.BaseEtab.Selection(string.Format(RequeteMCO.SELECT_EXPORT_CONSO_SAMT_LABO))
                     );
                 }
                 return new List<ConsoSAMT_Labo>();
@@ -782,7 +782,7 @@ namespace Quatevia.ENCC.Aramis.Service
             {
                 string requete = string.Format(RequeteMCO.SELECT_EXPORT_Tous_DOUBLON_LISSAGE_CONSO, idFichier);
                 return TransformeEnDicoConsoLissage(
-                    (List<List<object>>)Etat.BaseEtab.Selection(requete)
+                    Etat.BaseEtab.Selection(requete)
                 );
             }
             catch (Exception ex)

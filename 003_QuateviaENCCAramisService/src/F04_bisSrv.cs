@@ -375,7 +375,7 @@ namespace Quatevia.ENCC.Aramis.Service
             {
                 if (BaseEtab.VerificationTableExist(RequeteMCO.TABLE_RECUEIL_ACTES_ASN))
                 {
-                    return TransformeEnListObj((List<List<object>>)BaseEtab.Selection(String.Format(RequeteMCO.SELECT_EXPORT_RECUEIL_ACTES_ASN)));
+                    return TransformeEnListObj(BaseEtab.Selection(String.Format(RequeteMCO.SELECT_EXPORT_RECUEIL_ACTES_ASN)));
                 }
                 else
                     return new List<RecueilActesASN>();

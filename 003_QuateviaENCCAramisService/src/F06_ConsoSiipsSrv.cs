@@ -631,7 +631,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 }
                                 else if (!string.IsNullOrEmpty(tabChampLigne[Siips_BaseCol]))
                                 {
-                                    beanF06.Siips_Base = tabChampLigne[Siips_BaseCol].ToString();
+                                    beanF06.Siips_Base = tabChampLigne[Siips_BaseCol];
                                 }
 
                                 //controle Siips_Tech
@@ -652,7 +652,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 }
                                 else if (!string.IsNullOrEmpty(tabChampLigne[Siips_TechCol]))
                                 {
-                                    beanF06.Siips_Tech = tabChampLigne[Siips_TechCol].ToString();
+                                    beanF06.Siips_Tech = tabChampLigne[Siips_TechCol];
                                 }
 
                                 ///Controle SSR Seances O/N si Siips tech H ou C alors le sa doit être de type CS

@@ -587,7 +587,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     string strNumSA = "null";
                     if (cc.numSA != null)
                     {
-                        strNumSA = "'" + ProtegerValeurSql(cc.numSA.ToString()) + "'";
+                        strNumSA = "'" + ProtegerValeurSql(cc.numSA) + "'";
                     }
 
                     requete = RequeteMCO.INSERTION_CHARGESCOMMUN.Replace("$_NOMTABLE_$", NomTABLE)

@@ -1219,7 +1219,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     table.Columns.Add("Bloquant");
 
                     var listeRapport =
-                        (List<List<object>>)erreurSrv.RecupererListeErreurSynthese(fichier.Id);
+                        erreurSrv.RecupererListeErreurSynthese(fichier.Id);
                     foreach (List<object> ligne in listeRapport)
                     {
                         DataRow dr = table.NewRow();

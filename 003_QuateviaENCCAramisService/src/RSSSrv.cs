@@ -267,7 +267,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 {
                     List<Date_RUM> date_RUM = new List<Date_RUM>();
 
-                    List<List<object>> lignesSelect = (List<List<object>>)BaseEtab.Selection(RequeteMCO.SELECT_EXPORT_DATE_RUM);
+                    List<List<object>> lignesSelect = BaseEtab.Selection(RequeteMCO.SELECT_EXPORT_DATE_RUM);
                     
                     foreach (List<object> ligneSelect in lignesSelect)
                     {
@@ -307,7 +307,7 @@ namespace Quatevia.ENCC.Aramis.Service
             {
                 if (BaseEtab.VerificationTableExist(RequeteMCO.TABLE_RSS))
                 {
-                    List<List<object>> lignesSelect = (List<List<object>>)BaseEtab.Selection(RequeteMCO.SELECT_FINESS_GEO_UM_RSS);
+                    List<List<object>> lignesSelect = BaseEtab.Selection(RequeteMCO.SELECT_FINESS_GEO_UM_RSS);
 
                     return TransformeEnListRSS_UM(lignesSelect);
                 }
@@ -378,7 +378,7 @@ namespace Quatevia.ENCC.Aramis.Service
             {
                 if (BaseEtab.VerificationTableExist(RequeteMCO.TABLE_RSS))
                 {
-                    List<List<object>> lignesSelect = (List<List<object>>)BaseEtab.Selection(RequeteMCO.SELECT_UM_NULL);
+                    List<List<object>> lignesSelect = BaseEtab.Selection(RequeteMCO.SELECT_UM_NULL);
 
                     return TransformeEnListRSS_UM(lignesSelect);
                 }

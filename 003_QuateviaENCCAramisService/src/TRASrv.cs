@@ -187,7 +187,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                     format.ChampFormat.Add(new ChampFormat("ETABID", 0, 0, DbType.String, etabGeo.FinessGeo));
 
-                    foreach (List<object> ligne in (List<List<object>>)BaseEtab.Selection(RequeteMCO.SELECT_TRA_FINESS, format))
+                    foreach (List<object> ligne in BaseEtab.Selection(RequeteMCO.SELECT_TRA_FINESS, format))
                     {
                         string stringLigne = "";
 
@@ -276,7 +276,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
 
                 // A stay-type value not handled by the switch leaves the query empty.
-                foreach (List<object> ligne in (List<List<object>>)BaseEtab.Selection(requete, format))
+                foreach (List<object> ligne in BaseEtab.Selection(requete, format))
                 {
                     RSS rss = new RSS();
 

@@ -195,7 +195,7 @@ namespace Quatevia.ENCC.Aramis.Service
             {
                 CreationTable();
                 Format Format = new Format();
-                List<List<object>> lignesSelect = (List<List<object>>)BaseEtab.Selection(RequeteMCO.SELECT_VERPMSI, Format);
+                List<List<object>> lignesSelect = BaseEtab.Selection(RequeteMCO.SELECT_VERPMSI, Format);
 
                 foreach (List<object> ligneSelect in lignesSelect)
                 {
