@@ -82,9 +82,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     {
                         // One failing file marks the whole import as failing, but the remaining
                         // files are still checked.
-                        if (ControlerFichierUMSA(fi.FullName))
-                            erreurfichier = erreurfichier;
-                        else
+                        if (!ControlerFichierUMSA(fi.FullName))
                             erreurfichier = true;
                     }
                 }

@@ -71,9 +71,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     // Each file is checked even after an earlier one failed, so every file's
                     // errors are reported. Once avecErreur becomes true, it stays true.
                     foreach (FileInfo fic in new DirectoryInfo(nomfichierOURep).GetFiles())
-                        if (ControlerFichierDSP(fic.FullName))
-                            avecErreur = avecErreur;
-                        else
+                        if (!ControlerFichierDSP(fic.FullName))
                             avecErreur = true;
                 }
                 else

@@ -91,7 +91,8 @@ namespace Quatevia.ENCC.Aramis.Service
                     foreach (var f in (new DirectoryInfo(nomfichierOURep)).GetFiles())
                     {
                         //fichier en erreur ou non
-                        toutEstOk = ControleFichierConsoSAMTLabo(f.FullName, Idfichier) ? toutEstOk : true;
+                        if (!ControleFichierConsoSAMTLabo(f.FullName, Idfichier))
+                            toutEstOk = true;
                     }
                 }
                 #endregion

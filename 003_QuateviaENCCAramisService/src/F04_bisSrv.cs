@@ -75,9 +75,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     {
                         // s'il y une erreur dans un des fichiers, on continue l'importation 
                         //des autres fichiers, le statut final de l'importation du répertoire est en erreur
-                        if (ControlerFichierActesASN(fi.FullName))
-                            blnErreurImport = blnErreurImport;
-                        else
+                        if (!ControlerFichierActesASN(fi.FullName))
                             blnErreurImport = true;
                     }
                 }

@@ -120,7 +120,7 @@ namespace Quatevia.ENCC.Aramis.Service
                         {
                             // Errors are also reported with the file name, so the current import
                             // file is cleared once all files are read.
-                            anyBloquant |= true;
+                            anyBloquant = true;
                         }
                     }
                 }

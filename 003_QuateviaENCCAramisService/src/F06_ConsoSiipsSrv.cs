@@ -116,11 +116,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     foreach (FileInfo fi in fic) // Pour chaque fichier du repertoire
                     {
                         // Appel du controle fichier
-                        if (ControleFichierConsoSiips(fi.FullName))
-                        {
-                            erreur = erreur;
-                        }
-                        else
+                        if (!ControleFichierConsoSiips(fi.FullName))
                         {
                             erreur = true;
                         }

@@ -118,9 +118,8 @@ namespace Quatevia.ENCC.Aramis.Service
                     {
                         // AValider becomes true as soon as one file fails and never goes back to
                         // false, so a single bad file blocks saving for the whole set.
-                        if (ControleFichierChargesCOMMUN(ficChargesCommunes.FullName, this.IdFichier_renseigne))
-                            AValider = AValider;
-                        else AValider = true;
+                        if (!ControleFichierChargesCOMMUN(ficChargesCommunes.FullName, this.IdFichier_renseigne))
+                            AValider = true;
                     }
                 }
                 else if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier)

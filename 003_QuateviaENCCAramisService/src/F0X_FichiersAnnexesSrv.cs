@@ -60,13 +60,9 @@ namespace Quatevia.ENCC.Aramis.Service
 
                     foreach (FileInfo fichiercourant in new DirectoryInfo(nomfichierOURep).GetFiles())
                     {
-                        if (this.ControleFichierAnnexe(fichiercourant.FullName, this.Idfichier))
+                        if (!this.ControleFichierAnnexe(fichiercourant.FullName, this.Idfichier))
                         {
-                            erreurcontrol |= false;
-                        }
-                        else
-                        {
-                            erreurcontrol |= true;
+                            erreurcontrol = true;
                         }
                     }
                 }
