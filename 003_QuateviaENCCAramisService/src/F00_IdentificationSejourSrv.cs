@@ -63,9 +63,9 @@ namespace Quatevia.ENCC.Aramis.Service
                 _lstCorrespSejour = new List<CorrespSejour>();
                 _lstFinessFichier = new List<string>();
 
-                // IdentSej is switched to Base only while ListIdentifiantPMSI is read, so the PMSI
-                // stay numbers come from the database. It is then set to Autre for the rest of the
-                // import.
+                // IdentSej is switched to NumSejourPMSI only while ListIdentifiantPMSI is read, so
+                // the PMSI stay numbers come from the database. It is then set to NumSejInterne for
+                // the rest of the import.
                 Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejourPMSI;
                 _lstIdentifiantSejourPMSI = ListIdentifiantPMSI;//On recupère les identifiants sejour PMSI en base
                 Etat.EtabEnCours.IdentSej = TypeIdentSejour.NumSejInterne;
@@ -299,7 +299,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 //Mise en majuscule du numéro de sejour
                                 Utils.TransformationParametre(ref lstchpscourant, ref line);
 
-                                object objAr = new CorrespSejour();
+                                CorrespSejour correspSejour = new CorrespSejour();
 
                                 //Controle(i) finess
                                 if (lstchpscourant.Length == iNbLigneFichier && !ControlerFinessAutorise(lstchpscourant[iFinessFichier]))
@@ -312,7 +312,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 // key.
                                 string strFiness = Etat.EtabEnCours.FINESS; // initialisation à l'entité de reprise 
                                 if (lstchpscourant.Length == iNbLigneFichier) strFiness = lstchpscourant[iFinessFichier];
-                                ((CorrespSejour)objAr).Finess = strFiness;
+                                correspSejour.Finess = strFiness;
                                 // Each FINESS is recorded only once. This list drives the check
                                 // for sites missing from the file.
                                 if (!_lstFinessFichier.Contains(strFiness))
@@ -359,14 +359,14 @@ namespace Quatevia.ENCC.Aramis.Service
                                         }
                                         else
                                         {
-                                            ((CorrespSejour)objAr).NumSejourPmsi = lstchpscourant[iNumSejPmsi].ToUpper().PadLeft(longueurIdentSejPMSI, '0');
-                                            ((CorrespSejour)objAr).NumSequentiel = _lstIdentifiantSejourPMSI[strFiness + Message.SEPARATEUR_DATE_TIRET + lstchpscourant[iNumSejPmsi].ToUpper().PadLeft(longueurIdentSejPMSI, '0')].NumSequentiel;
+                                            correspSejour.NumSejourPmsi = lstchpscourant[iNumSejPmsi].ToUpper().PadLeft(longueurIdentSejPMSI, '0');
+                                            correspSejour.NumSequentiel = _lstIdentifiantSejourPMSI[strFiness + Message.SEPARATEUR_DATE_TIRET + lstchpscourant[iNumSejPmsi].ToUpper().PadLeft(longueurIdentSejPMSI, '0')].NumSequentiel;
                                         }
                                     }
                                     else
                                     {
-                                        ((CorrespSejour)objAr).NumSejourPmsi = lstchpscourant[iNumSejPmsi].Trim().ToUpper();
-                                        ((CorrespSejour)objAr).NumSequentiel = _lstIdentifiantSejourPMSI[strFiness + Message.SEPARATEUR_DATE_TIRET + lstchpscourant[iNumSejPmsi].Trim().ToUpper()].NumSequentiel;
+                                        correspSejour.NumSejourPmsi = lstchpscourant[iNumSejPmsi].Trim().ToUpper();
+                                        correspSejour.NumSequentiel = _lstIdentifiantSejourPMSI[strFiness + Message.SEPARATEUR_DATE_TIRET + lstchpscourant[iNumSejPmsi].Trim().ToUpper()].NumSequentiel;
                                     }
                                 }
 
@@ -384,16 +384,16 @@ namespace Quatevia.ENCC.Aramis.Service
                                 }
                                 else
                                 {
-                                    ((CorrespSejour)objAr).NumSejourInterne = lstchpscourant[iNumSejInterne].Trim().ToUpper();
+                                    correspSejour.NumSejourInterne = lstchpscourant[iNumSejInterne].Trim().ToUpper();
                                 }
 
                                 // Only a mapping with all three values filled is kept. A line that
                                 // failed the PMSI or internal number check is left out but still
                                 // counts as an error.
-                                if (!String.IsNullOrEmpty(((CorrespSejour)objAr).Finess)
-                                && !String.IsNullOrEmpty(((CorrespSejour)objAr).NumSejourPmsi)
-                                && !String.IsNullOrEmpty(((CorrespSejour)objAr).NumSejourInterne))
-                                    _lstCorrespSejour.Add((CorrespSejour)objAr);
+                                if (!String.IsNullOrEmpty(correspSejour.Finess)
+                                && !String.IsNullOrEmpty(correspSejour.NumSejourPmsi)
+                                && !String.IsNullOrEmpty(correspSejour.NumSejourInterne))
+                                    _lstCorrespSejour.Add(correspSejour);
                             }
                             // This is outside the `if (!isError)` block, so a field-count error is
                             // also recorded in the file result.
