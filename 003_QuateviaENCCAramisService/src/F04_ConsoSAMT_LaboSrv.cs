@@ -39,7 +39,7 @@ namespace Quatevia.ENCC.Aramis.Service
         public dsControle ControleConsoSAMTLabo(string nomfichierOURep)
         {
             Idfichier = (int)FichiersEntree.ConsoSAMT_Labo;
-            var toutEstOk = false;
+            var avecErreur = false;
             _dsControl = new dsControle();
             _dsControl.FichierEnControl = new FichierImport(Idfichier, nomfichierOURep);
 
@@ -92,7 +92,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     {
                         //fichier en erreur ou non
                         if (!ControleFichierConsoSAMTLabo(f.FullName, Idfichier))
-                            toutEstOk = true;
+                            avecErreur = true;
                     }
                 }
                 #endregion
@@ -101,7 +101,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 {
                     //Indique si l'import concerne plus d'un fichier
                     ImportMultiFichiers = false;
-                    toutEstOk = !ControleFichierConsoSAMTLabo(nomfichierOURep, Idfichier);
+                    avecErreur = !ControleFichierConsoSAMTLabo(nomfichierOURep, Idfichier);
                 }
                 NomFichierImportEnCours = null;
                 #endregion
@@ -120,7 +120,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 }
                 #endregion
 
-                if (!toutEstOk)
+                if (!avecErreur)
                 {
                     foreach (var l in _lstLissage.Values)
                     {
@@ -200,16 +200,16 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (ControlerSrv.AnnulationImportException)
             {
-                toutEstOk = true;    //on ne veut pas de message de contrôle
+                avecErreur = true;    //on ne veut pas de message de contrôle
             }
             catch (Exception ex)
             {
-                toutEstOk = true;
+                avecErreur = true;
                 throw new AramisException(ex, MessageResource.F04_Erreur_ControleFichierConsoUOSAMTLabo_Exception);
             }
             finally
             {
-                EnregistrerDsControl(_dsControl, toutEstOk, Nbligne, nomFicDetailErreurs);
+                EnregistrerDsControl(_dsControl, avecErreur, Nbligne, nomFicDetailErreurs);
                 ValiderEtapFichier();
             }
             return _dsControl;

@@ -209,7 +209,7 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             StreamReader sr = null;
             var isErreur = false;
-            var isFormatLigneCorrect = false;
+            var isErreurLigne = false;
             string Ligne = null;
             var NumLigne = 0;
             int idxFinessEt = 0;
@@ -225,7 +225,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 {
                     Nbligne++;
                     NumLigne++;
-                    isFormatLigneCorrect = false;
+                    isErreurLigne = false;
                     if (!String.IsNullOrEmpty(Ligne.Trim()))
                     {
                         ConsoSAMX_Rea consosam = new ConsoSAMX_Rea();
@@ -257,10 +257,9 @@ namespace Quatevia.ENCC.Aramis.Service
                                 )   
                             {
                                 AjouterErreurDsControl(ref _dsControl, Erreurs.MAUVAIS_FORMAT, Controle.LIB_CG002, Ligne, true, NumLigne);
-                                // The flag name reads the opposite way: true means the line has an
-                                // error, and it is then kept out of the saved rows and the lissage
-                                // data.
-                                isFormatLigneCorrect = true;
+                                // True means the line has an error, and it is then kept out of the
+                                // saved rows and the lissage data.
+                                isErreurLigne = true;
                             }
                             #region si le format de la ligne correspond
                             // With 3 fields every index moves down by one because the
@@ -277,7 +276,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 idxOMEGA = 2;
                                 idxSA = 3;
                             }
-                            if (!isFormatLigneCorrect)
+                            if (!isErreurLigne)
                             {
                                 //TRANSFORMATION DES CHAMPS VIDES EN STRING.EMPTY
                                 Utils.TransformationParametre(ref param, ref Ligne);
@@ -287,7 +286,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (param.Length == 4 && !ControlerFinessAutorise(param[idxFinessEt]))
                                 {
                                     AjouterErreurDsControl(ref _dsControl, Erreurs.FINESS_ETAB_INVALIDE, Controle.LIB_CG008, Ligne, true, NumLigne);
-                                    isFormatLigneCorrect = true;
+                                    isErreurLigne = true;
                                 }
                                 string finessPmsi = Etat.EtabEnCours.FINESS;
                                 if (param.Length == 4)
@@ -301,12 +300,12 @@ namespace Quatevia.ENCC.Aramis.Service
                                         AjouterErreurDsControl(ref _dsControl, Erreurs.IDENTIFIANT_ABSENT, Controle.LIB_CG006_DIALYSE, Ligne, true, NumLigne); //n° aramis absent en dialyse
                                     else
                                         AjouterErreurDsControl(ref _dsControl, Erreurs.IDENTIFIANT_ABSENT, Controle.LIB_CG006, Ligne, true, NumLigne); //n° aramis absent en hors dialyse
-                                    isFormatLigneCorrect = true;
+                                    isErreurLigne = true;
                                 }
                                 else
                                 {
                                     //on est soit au format pmsi soit en dialyse établissement
-                                    var res = ControlerIdentifiantPMSI(finessPmsi, param[idxSej].ToUpper(), Ligne, NumLigne, ref _dsControl, ref isFormatLigneCorrect); //format numero aramis et test sejour correct
+                                    var res = ControlerIdentifiantPMSI(finessPmsi, param[idxSej].ToUpper(), Ligne, NumLigne, ref _dsControl, ref isErreurLigne); //format numero aramis et test sejour correct
                                     if (!string.IsNullOrEmpty(res))
                                     {
                                         consosam.IdSejour = res;
@@ -319,7 +318,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (!controlChampNonNull(param[idxOMEGA]))
                                 {
                                     AjouterErreurDsControl(ref _dsControl, Controle.FIC_CONSOCSAMXREA, Controle.LIB_F5_C02, Ligne, true, NumLigne); //MANQUANT
-                                    isFormatLigneCorrect = true;
+                                    isErreurLigne = true;
                                 }
                                 else
                                 {
@@ -327,7 +326,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                     if (!controlDecimal(param[idxOMEGA], ref omega))
                                     {
                                         AjouterErreurDsControl(ref _dsControl, Erreurs.CHAMP_NON_NUMERIQUE, Controle.LIB_CG004, Ligne, true, NumLigne); //non numérique
-                                        isFormatLigneCorrect = true;
+                                        isErreurLigne = true;
                                     }
                                     else
                                     {
@@ -338,12 +337,12 @@ namespace Quatevia.ENCC.Aramis.Service
                                         if (omega == 0)
                                         {
                                             AjouterErreurDsControl(ref _dsControl, Controle.FIC_CONSOCSAMXREA, Controle.LIB_F5_C05, Ligne, true, NumLigne); //ZERO
-                                            isFormatLigneCorrect = true;
+                                            isErreurLigne = true;
                                         }
                                         else if (omega < 0)
                                         {
                                             AjouterErreurDsControl(ref _dsControl, Controle.FIC_CONSOCSAMXREA, Controle.LIB_F5_C03, Ligne, true, NumLigne); //NEGATIF
-                                            isFormatLigneCorrect = true;
+                                            isErreurLigne = true;
                                         }
                                         consosam.Nb_OMEGA = omega;
 
@@ -352,7 +351,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (!controlChampNonNull(param[idxSA]))
                                 {
                                     AjouterErreurDsControl(ref _dsControl, Controle.FIC_CONSOCSAMXREA, Controle.LIB_F5_C08, Ligne, true, NumLigne);
-                                    isFormatLigneCorrect = true;
+                                    isErreurLigne = true;
                                 }
                                 else
                                 {
@@ -360,7 +359,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                     if (!_lstSAC_Rea.Exists(f => f.Numero == param[idxSA].Trim()))
                                     {
                                         AjouterErreurDsControl(ref _dsControl, Controle.FIC_CONSOCSAMXREA, Controle.LIB_F5_C06, Ligne, true, NumLigne);
-                                        isFormatLigneCorrect = true;
+                                        isErreurLigne = true;
                                     }
                                     consosam.SAC_Rea = param[idxSA].Trim();
                                     // Every unit read is recorded, even when the line has errors
@@ -369,7 +368,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                     // valid lines.
                                     _lstSAMTX_fichier.Add(consosam.SAC_Rea);
                                 }
-                                if (!isFormatLigneCorrect)
+                                if (!isErreurLigne)
                                 {
                                     // A stay listed among the duplicates can match several
                                     // entries; each match opens or counts a lissage entry keyed
@@ -416,7 +415,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             #endregion
                             // One bad line marks the whole file as failed, but reading goes on so
                             // every error is reported.
-                            isErreur |= isFormatLigneCorrect;
+                            isErreur |= isErreurLigne;
                         }
                     }
                 }

@@ -68,7 +68,7 @@ namespace Quatevia.ENCC.Aramis.Service
             // The file id must be set through IdFichier_renseigne before this call, because it
             // selects the field layout and the rules for files 7, 8 and 9.
             this.Idfichier = this.IdFichier_renseigne;
-            bool AValider = false;
+            bool avecErreur = false;
             this._dsControl = new Quatevia.ENCC.AramisBase.SERVICE.dsControle();
             this._dsControl.FichierEnControl = new FichierImport(this.Idfichier, nomfichierOURep);
             base.PreControlesAvantImportFichier(nomfichierOURep, this._nomRepFichiers + this.nomFicDetailErreurs);
@@ -116,16 +116,16 @@ namespace Quatevia.ENCC.Aramis.Service
                     ImportMultiFichiers = new DirectoryInfo(nomfichierOURep).GetFiles().Length > 1;
                     foreach (FileInfo ficChargesCommunes in (new DirectoryInfo(nomfichierOURep).GetFiles()))
                     {
-                        // AValider becomes true as soon as one file fails and never goes back to
+                        // avecErreur becomes true as soon as one file fails and never goes back to
                         // false, so a single bad file blocks saving for the whole set.
                         if (!ControleFichierChargesCOMMUN(ficChargesCommunes.FullName, this.IdFichier_renseigne))
-                            AValider = true;
+                            avecErreur = true;
                     }
                 }
                 else if (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier)
                 {
                     ImportMultiFichiers = false;
-                    AValider = (!ControleFichierChargesCOMMUN(nomfichierOURep, this.IdFichier_renseigne));
+                    avecErreur = (!ControleFichierChargesCOMMUN(nomfichierOURep, this.IdFichier_renseigne));
 
                 }
                 else throw new AramisInfoException(Message.NOM_ARBO_NON_FOURNI, Title.IMPORT_FICHIERS);
@@ -137,7 +137,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 // Smoothing, database save, output file and report run only when every file
                 // passed.
-                if (!AValider)
+                if (!avecErreur)
                 {
                     foreach (LissageCharges lis in this._lstLissage.Values)
                     {
@@ -178,13 +178,13 @@ namespace Quatevia.ENCC.Aramis.Service
                 }
 
             }
-            catch (ControlerSrv.AnnulationImportException) { AValider = true; }
-            catch (Exception ex) { AValider = true; throw new AramisException(ex, Title.CONTROLE_ERREUR_FICHIER); }
+            catch (ControlerSrv.AnnulationImportException) { avecErreur = true; }
+            catch (Exception ex) { avecErreur = true; throw new AramisException(ex, Title.CONTROLE_ERREUR_FICHIER); }
             finally
             {
                 // Runs on success, failure and cancel alike, so the control result and line count
                 // are always written.
-                base.EnregistrerDsControl(this._dsControl, AValider, base.Nbligne, this.nomFicDetailErreurs);
+                base.EnregistrerDsControl(this._dsControl, avecErreur, base.Nbligne, this.nomFicDetailErreurs);
 
                 ValiderEtapFichier();
             }
@@ -199,8 +199,8 @@ namespace Quatevia.ENCC.Aramis.Service
             // Reads one file line by line and records an error for each failed check. Valid lines
             // are added to the shared list, the totals and the smoothing map.
             StreamReader strChrgCommunes = null;
-            bool aValiderFichier = false;
-            bool aValiderLigne = false;
+            bool erreurFichier = false;
+            bool erreurLigne = false;
             int nb_index = 0;
             // Expected field count per file id: 7 gives 7 fields, 8 gives 6 and 9 gives 5. Any
             // other id leaves this at 0, so every line fails the count check.
@@ -226,7 +226,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 while ((ligne = strChrgCommunes.ReadLine()) != null)
                 {
                     nbligne++;
-                    aValiderLigne = false;
+                    erreurLigne = false;
                     // Blank lines are skipped but still counted in nbligne, so reported line
                     // numbers match the physical lines of the file.
                     if (!string.IsNullOrEmpty(ligne.Trim()))
@@ -247,7 +247,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 base.AjouterErreurDsControl(ref this._dsControl, Controle.FCHARGES_C01, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001 + ", dans le fichier " + this.NomFichierImportEnCours.Name, ligne, true, -1);
                                 return true;
                             }
-                            else { base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C01, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001, ligne, true, nbligne); aValiderFichier = true; }
+                            else { base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C01, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG001, ligne, true, nbligne); erreurFichier = true; }
                         }
                         else
                         {
@@ -260,7 +260,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                || (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier) && param.Length != nb_index) && (param.Length != nb_index - 1)))
                             {
                                 base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C02, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG002, ligne, true, nbligne);
-                                aValiderLigne = true;
+                                erreurLigne = true;
                             }
 
                             // When FINESS is omitted, every index shifts left by one, for that line
@@ -284,7 +284,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 idxNumSa = 6;
                             }
 
-                            if (!aValiderLigne)
+                            if (!erreurLigne)
                             {
                                 #region transformation parametre
                                 Utils.TransformationParametre(ref param, ref ligne);
@@ -295,7 +295,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if ((param.Length == nb_index) && (!ControlerFinessAutorise(param[idxFiness])))
                                 {
                                     base.AjouterErreurDsControl(ref this._dsControl, Controle.FCHARGES_C08, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG008, ligne, true, nbligne);
-                                    aValiderLigne = true;
+                                    erreurLigne = true;
                                 }
 
                                 // Without a FINESS column, the line falls back to the FINESS of
@@ -319,14 +319,14 @@ namespace Quatevia.ENCC.Aramis.Service
                                         base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C06, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG006, ligne, true, nbligne);
 
                                     }
-                                    aValiderLigne = true;
+                                    erreurLigne = true;
                                 }
                                 else
                                 {
                                     // ControlerIdentifiantPMSI may record its own error and set
-                                    // aValiderLigne. An empty result leaves IdSejour null, which
+                                    // erreurLigne. An empty result leaves IdSejour null, which
                                     // later disables the date check.
-                                    string strIdentifiantPMSI = ControlerIdentifiantPMSI(finessPMSI, param[idxIDSEJ].ToUpper(), ligne, nbligne, ref this._dsControl, ref aValiderLigne);
+                                    string strIdentifiantPMSI = ControlerIdentifiantPMSI(finessPMSI, param[idxIDSEJ].ToUpper(), ligne, nbligne, ref this._dsControl, ref erreurLigne);
 
                                     if (!string.IsNullOrEmpty(strIdentifiantPMSI))
                                     {
@@ -342,14 +342,14 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (!controlChampNonNull(param[idxTypeDep]))
                                 {
                                     base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C03), Controle.LIB_FCHARGES_C01, ligne, true, nbligne);
-                                    aValiderLigne = true;
+                                    erreurLigne = true;
                                 }
                                 else if (!typeDepenseOK.Contains(param[idxTypeDep].Trim()))
                                 {
                                     // The error text comes from ErreurFichier, so that table must
                                     // hold an entry for this code.
                                     base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C02), ErreurFichier[Controle.FCHARGES_C02].ToString(), ligne, true, nbligne);
-                                    aValiderLigne = true;
+                                    erreurLigne = true;
                                 }
                                 else { chargeCommunLigne.TypeDepense = Convert.ToInt32(param[idxTypeDep].Trim()); }
 
@@ -357,7 +357,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (!controlChampNonNull(param[idxMontant]))
                                 {
                                     base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C04), Controle.LIB_FCHARGES_C03, ligne, true, nbligne);
-                                    aValiderLigne = true;
+                                    erreurLigne = true;
                                 }
                                 else
                                 {
@@ -365,7 +365,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                     if (!controlDecimal(param[idxMontant], ref num))
                                     {
                                         base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C04, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG004, ligne, true, nbligne);
-                                        aValiderLigne = true;
+                                        erreurLigne = true;
                                     }
                                     else
                                     {
@@ -374,7 +374,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                         if (num <= 0)
                                         {
                                             base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C04), Controle.LIB_FCHARGES_C03, ligne, true, nbligne);
-                                            aValiderLigne = true;
+                                            erreurLigne = true;
                                         }
                                         chargeCommunLigne.Montant = num;
                                     }
@@ -391,7 +391,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                         if (param[idxCHAR_NumSA_] != "")
                                         {
                                             base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C07), Controle.LIB_FCHARGES_C07, ligne, true, nbligne);
-                                            aValiderLigne = true;
+                                            erreurLigne = true;
                                             ucdEnErreur = true;
                                         }
                                     }
@@ -410,7 +410,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                         if ((param[idxCHAR_NumSA_].Length != 13 && param[idxCHAR_NumSA_].Length != 7) || ((!estlong) || (ni < 0)))
                                         {
                                             base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C06), Controle.LIB_FCHARGES_C06, ligne, true, nbligne);
-                                            aValiderLigne = true;
+                                            erreurLigne = true;
                                         }
                                         else
                                         {
@@ -429,7 +429,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                     if (!controlChampNonNull(param[idxNumSa]))
                                     {
                                         // A missing NumSA is recorded with false, and
-                                        // aValiderLigne is not set, so the line still counts as
+                                        // erreurLigne is not set, so the line still counts as
                                         // valid.
                                         base.AjouterErreurDsControl(ref _dsControl, Controle.F7_C12, Controle.LIB_F7_C12, ligne, false, nbligne);
                                     }
@@ -438,7 +438,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                         if (!_lstSAC.Exists(f => f.Numero == param[idxNumSa].Trim()))
                                         {
                                             base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.CONTROLE_11), Controle.LIB_F7_C11, ligne, true, nbligne);
-                                            aValiderLigne = true;
+                                            erreurLigne = true;
                                         }
                                         chargeCommunLigne.numSA = param[idxNumSa].Trim();
                                     }
@@ -458,7 +458,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                     if (!ControlerDate(param[idxDateDep], ref dt))
                                     {
                                         base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C05, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG003, ligne, true, nbligne);
-                                        aValiderLigne = true;
+                                        erreurLigne = true;
                                     }
                                     else { chargeCommunLigne.Date = dt.ToString("yyyyMMdd"); }
                                     //si etab diaylse sans sejour on controle pas les dates car pas de sejour
@@ -480,14 +480,14 @@ namespace Quatevia.ENCC.Aramis.Service
                                         if ((dt < date_entree_temp) || (dt > date_sortie_temp))
                                         {
                                             base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C11), Controle.LIB_FCHARGES_C05, ligne, true, nbligne);
-                                            aValiderLigne = true;
+                                            erreurLigne = true;
                                         }
                                     }
                                 }
                             }
                             // Only fully valid lines enter smoothing, the saved list and the
                             // totals.
-                            if (!aValiderLigne)
+                            if (!erreurLigne)
                             {
                                 foreach (SejourDoublon sej in this._listeSejourDoublon28)
                                 {
@@ -530,13 +530,13 @@ namespace Quatevia.ENCC.Aramis.Service
                                 }
                             }
                             // One invalid line is enough to make the whole file fail.
-                            aValiderFichier |= aValiderLigne;
+                            erreurFichier |= erreurLigne;
 
                         }
                     }
                 }
                 // Returns true when no line of the file failed.
-                return (!aValiderFichier);
+                return (!erreurFichier);
             }
             catch (ControlerSrv.AnnulationImportException) { return false; }
             catch (Exception ex) { throw new AramisException(ex, Title.CONTROLE_FICHIER + " de charges communes"); }
