@@ -377,9 +377,9 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <returns>true si ok, false sinon</returns>
         private bool ControleFichierConsoSiips(string fichierCtrl)
         {
-            StreamReader fichie = null;
+            StreamReader fichier = null;
             bool erreur = false;
-            bool erreurModification = false;
+            bool erreurLigne = false;
 
             int nbdelimiteurstd = 8;
             int FinessCol = 0;
@@ -403,13 +403,13 @@ namespace Quatevia.ENCC.Aramis.Service
 
             try
             {
-                fichie = new StreamReader(fichierCtrl);
+                fichier = new StreamReader(fichierCtrl);
 
                 #region Ajout F06X9
                 NomFichierImportEnCours = new FileInfo(fichierCtrl);
                 #endregion
 
-                while ((ligne = fichie.ReadLine()) != null)
+                while ((ligne = fichier.ReadLine()) != null)
                 {
                     //Numéro de ligne cumulé sur l'ensemble des fichiers,
                     //sinon le numéro de ligne est le même pour plusieurs fichiers
@@ -417,7 +417,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                     nbLigneTrait++;
 
-                    erreurModification = false;
+                    erreurLigne = false;
                     // Blank lines are counted but neither checked nor stored.
                     if (ligne.Trim() != "")
                     {
@@ -452,7 +452,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 (tabChampLigne.Length != nbdelimiteurstd && tabChampLigne.Length != (nbdelimiteurstd - 1))))
                             {
                                 this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_STRU_F06_C02, Controle.LIB_CG002, ligne, true, nbLigneTrait);
-                                erreurModification = true;
+                                erreurLigne = true;
                             }
                             else
                             {
@@ -482,7 +482,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 }
                             }
 
-                            if (!erreurModification)
+                            if (!erreurLigne)
                             {
                                 Utils.TransformationParametre(ref tabChampLigne, ref ligne);
 
@@ -491,7 +491,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (tabChampLigne.Length == nbdelimiteurstd && !ControlerFinessAutorise(tabChampLigne[FinessCol]))
                                 {
                                     this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C02, Controle.LIB_CG008, ligne, true, nbLigneTrait);
-                                    erreurModification = true;
+                                    erreurLigne = true;
                                 }
 
                                 string finessGeo = EtabEnCours.FINESS;
@@ -513,11 +513,11 @@ namespace Quatevia.ENCC.Aramis.Service
                                     {
                                         this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C03, Controle.LIB_CG006, ligne, true, nbLigneTrait);
                                     }
-                                    erreurModification = true;
+                                    erreurLigne = true;
                                 }
                                 else
                                 {
-                                    string identifiantSej = ControlerIdentifiantPMSI(finessGeo, tabChampLigne[NumSequentielCol].ToUpper(), ligne, nbLigneTrait, ref _dsControl, ref erreurModification);
+                                    string identifiantSej = ControlerIdentifiantPMSI(finessGeo, tabChampLigne[NumSequentielCol].ToUpper(), ligne, nbLigneTrait, ref _dsControl, ref erreurLigne);
                                     if (!string.IsNullOrEmpty(identifiantSej))
                                     {
                                         beanF06.IdSejour = identifiantSej;
@@ -538,12 +538,12 @@ namespace Quatevia.ENCC.Aramis.Service
                                     if (_typeImport.Equals(VerPMSISRV.TypeImportUMSAC.FichierPatient))
                                     {
                                         this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C11, Controle.LIB_F6_C11, ligne, true, nbLigneTrait);
-                                        erreurModification = true;
+                                        erreurLigne = true;
                                     }
                                     else
                                     {
                                         this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C10, Controle.LIB_F6_C10, ligne, true, nbLigneTrait);
-                                        erreurModification = true;
+                                        erreurLigne = true;
                                     }
 
                                 }
@@ -560,7 +560,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (!this.controlChampNonNull(tabChampLigne[NumOrdreCol]) || !Int32.TryParse(tabChampLigne[NumOrdreCol], out NumOrdre) || NumOrdre <= 0)
                                 {
                                     this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C04, Controle.LIB_F2_C04, ligne, true, nbLigneTrait);
-                                    erreurModification = true;
+                                    erreurLigne = true;
                                 }
                                 else
                                 {
@@ -569,19 +569,19 @@ namespace Quatevia.ENCC.Aramis.Service
 
                                 ///Controle que la durée des seances et hors seances est allouer en rum
                                 string mClef = finessGeo + "_" + beanF06.IdSejour + "_" + beanF06.NumOrdre + "_" + beanF06.NumUmOuSa + "_";
-                                if (!erreurModification)
+                                if (!erreurLigne)
                                 {
                                     if (!_dicoDureeSeances.ContainsKey(mClef) && !_dicoDureeHorsSeances.ContainsKey(mClef))
                                     {
                                         if (_typeImport.Equals(VerPMSISRV.TypeImportUMSAC.FichierPatient))
                                         {
                                             this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C12, Controle.LIB_F6_C02, ligne, true, nbLigneTrait);
-                                            erreurModification = true;
+                                            erreurLigne = true;
                                         }
                                         else
                                         {
                                             this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C11, Controle.LIB_F6_C01, ligne, true, nbLigneTrait);
-                                            erreurModification = true;
+                                            erreurLigne = true;
                                         }
                                     }
                                     else
@@ -598,7 +598,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 if (!this.controlChampNonNull(tabChampLigne[Nb_JourSeanceCol]) || !Int32.TryParse(tabChampLigne[Nb_JourSeanceCol], out Nb_JourSeance) || Nb_JourSeance < 0)
                                 {
                                     this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C05, Controle.LIB_F2_C05, ligne, true, nbLigneTrait);
-                                    erreurModification = true;
+                                    erreurLigne = true;
                                 }
                                 else
                                 {
@@ -623,7 +623,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 else if (tabChampLigne[Siips_BaseCol] != "X" & tabChampLigne[Siips_BaseCol] != "R" & tabChampLigne[Siips_BaseCol] != "P" & tabChampLigne[Siips_BaseCol] != "F")
                                 {
                                     this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C13, Controle.LIB_F6_C13, ligne, true, nbLigneTrait);
-                                    erreurModification = true;
+                                    erreurLigne = true;
                                 }
                                 else if (!string.IsNullOrEmpty(tabChampLigne[Siips_BaseCol]))
                                 {
@@ -644,7 +644,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                          tabChampLigne[Siips_TechCol] != "C")
                                 {
                                     this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C15, Controle.LIB_F6_C15, ligne, true, nbLigneTrait);
-                                    erreurModification = true;
+                                    erreurLigne = true;
                                 }
                                 else if (!string.IsNullOrEmpty(tabChampLigne[Siips_TechCol]))
                                 {
@@ -661,7 +661,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                             if (!tabChampLigne[NumUmOuSaCol].StartsWith("RHSO"))
                                             {
                                                 this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C18, Controle.LIB_F6_C18, ligne, true, nbLigneTrait);
-                                                erreurModification = true;
+                                                erreurLigne = true;
                                             }
                                         }
                                         else
@@ -670,7 +670,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                             if (_dicoSA_UMSA.ContainsKey(mCle) && !_dicoSA_UMSA[mCle].StartsWith("RHSO"))
                                             {
                                                 this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C19, Controle.LIB_F6_C19, ligne, true, nbLigneTrait);
-                                                erreurModification = true;
+                                                erreurLigne = true;
                                             }
                                         }
                                     }
@@ -685,7 +685,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 else if (tabChampLigne[Siips_RelationCol] != "X" & tabChampLigne[Siips_RelationCol] != "R" & tabChampLigne[Siips_RelationCol] != "P" & tabChampLigne[Siips_RelationCol] != "F")
                                 {
                                     this.AjouterErreurDsControl(ref _dsControl, Message.ERREUR_GENE_F06_C17, Controle.LIB_F6_C17, ligne, true, nbLigneTrait);
-                                    erreurModification = true;
+                                    erreurLigne = true;
                                 }
                                 else if (!string.IsNullOrEmpty(tabChampLigne[Siips_RelationCol]))
                                 {
@@ -704,7 +704,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 _lstConsoSiips.Add(beanF06);
                             }
                             // erreur stays true once set, so one bad line fails the whole file.
-                            erreur = erreur || erreurModification;
+                            erreur = erreur || erreurLigne;
                         }
                     }
                 }
@@ -725,9 +725,9 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             finally
             {
-                if (fichie != null)
+                if (fichier != null)
                 {
-                    fichie.Close();
+                    fichier.Close();
                 }
             }
         }

@@ -60,7 +60,7 @@ namespace Quatevia.ENCC.Aramis.Service
         public dsControle ControlerConsoCOMMUM(string nomfichierOURep)
         {
             Idfichier = IdFichier_renseigne;
-            bool BoolAnnulation = false;
+            bool avecErreur = false;
             _dsControl = new dsControle();
             _dsControl.FichierEnControl = new FichierImport(Idfichier, nomfichierOURep);
             PreControlesAvantImportFichier(nomfichierOURep, _nomRepFichiers + nomFicDetailErreurs);
@@ -90,14 +90,14 @@ namespace Quatevia.ENCC.Aramis.Service
                     {
                         if (ControlerFichierConsoCOMMUN(finfo.FullName) == false)
                         {
-                            BoolAnnulation = true;
+                            avecErreur = true;
                         }
                     }
                 }
                 else
                 {
                     ImportMultiFichiers = false;
-                    BoolAnnulation = !ControlerFichierConsoCOMMUN(nomfichierOURep);
+                    avecErreur = !ControlerFichierConsoCOMMUN(nomfichierOURep);
                 }
 
                 NomFichierImportEnCours = null;
@@ -113,7 +113,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     }
                 }
 
-                if (!BoolAnnulation)
+                if (!avecErreur)
                 {
 
                     foreach (KeyValuePair<string, LissageConso> kp in _lstLissage)
@@ -154,21 +154,21 @@ namespace Quatevia.ENCC.Aramis.Service
             }
             catch (ControlerSrv.AnnulationImportException)
             {
-                BoolAnnulation = true;
+                avecErreur = true;
             }
             catch (AramisException ex)
             {
-                BoolAnnulation = true;
+                avecErreur = true;
                 throw ex;
             }
             catch (Exception ex)
             {
-                BoolAnnulation = true;
+                avecErreur = true;
                 throw new AramisException(ex, "Erreur dans la procédure ControlerConso (Service)");
             }
             finally
             {
-                EnregistrerDsControl(_dsControl, BoolAnnulation, Nbligne, nomFicDetailErreurs);
+                EnregistrerDsControl(_dsControl, avecErreur, Nbligne, nomFicDetailErreurs);
                 ValiderEtapFichier();
             }
             return _dsControl;
@@ -189,41 +189,41 @@ namespace Quatevia.ENCC.Aramis.Service
             int idxIDSej = 1;
             int idxLIS = 2;
             int idxSA = 3;
-            string nomChamp = null;
+            string ligne = null;
 
-            int numeroPremiereLigne = 0;
+            int numLigne = 0;
             try
             {
                 sr = new StreamReader(fichierCtrl);
                 NomFichierImportEnCours = new FileInfo(fichierCtrl);
 
-                while ((nomChamp = sr.ReadLine()) != null)
+                while ((ligne = sr.ReadLine()) != null)
                 {
                     Nbligne++;
-                    numeroPremiereLigne++;
+                    numLigne++;
                     ligneErreur = false;
-                    if (!string.IsNullOrEmpty(nomChamp.Trim()))
+                    if (!string.IsNullOrEmpty(ligne.Trim()))
                     {
                         ConsoCOMMUN conso = new ConsoCOMMUN();
 
-                        if (!controledelimiteur(nomChamp))
+                        if (!controledelimiteur(ligne))
                         {
-                            if (numeroPremiereLigne == 1 && ImportMultiFichiers)
+                            if (numLigne == 1 && ImportMultiFichiers)
                             {
-                                AjouterErreurDsControl(ref _dsControl, Constante.GP_CG001, AramisBase.SERVICE.Controle.LIB_CG001 + NomTABLE + NomFichierImportEnCours.Name, nomChamp, true, -1);
+                                AjouterErreurDsControl(ref _dsControl, Constante.GP_CG001, AramisBase.SERVICE.Controle.LIB_CG001 + NomTABLE + NomFichierImportEnCours.Name, ligne, true, -1);
                                 return true;
                             }
-                            AjouterErreurDsControl(ref _dsControl, Constante.GP_CG001, AramisBase.SERVICE.Controle.LIB_CG001, nomChamp, true, numeroPremiereLigne);
+                            AjouterErreurDsControl(ref _dsControl, Constante.GP_CG001, AramisBase.SERVICE.Controle.LIB_CG001, ligne, true, numLigne);
                             boolErreur = true;
                             continue;
                         }
 
-                        string[] param = nomChamp.Split(new char[] { ';' });
+                        string[] param = ligne.Split(new char[] { ';' });
 
                         if ((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier && param.Length != inbParam)
                             || (Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier && param.Length != inbParam && param.Length != inbParam - 1))
                         {
-                            AjouterErreurDsControl(ref _dsControl, Constante.GP_CG002, AramisBase.SERVICE.Controle.LIB_CG002, nomChamp, true, numeroPremiereLigne);
+                            AjouterErreurDsControl(ref _dsControl, Constante.GP_CG002, AramisBase.SERVICE.Controle.LIB_CG002, ligne, true, numLigne);
                             ligneErreur = true;
                         }
 
@@ -242,11 +242,11 @@ namespace Quatevia.ENCC.Aramis.Service
 
                         if (!ligneErreur)
                         {
-                            Utils.TransformationParametre(ref param, ref nomChamp);
+                            Utils.TransformationParametre(ref param, ref ligne);
 
                             if ((param.Length == inbParam) && !ControlerFinessAutorise(param[idxFinessGeo]))
                             {
-                                AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FGEO_C08), AramisBase.SERVICE.Controle.LIB_CG008, nomChamp, true, numeroPremiereLigne);
+                                AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FGEO_C08), AramisBase.SERVICE.Controle.LIB_CG008, ligne, true, numLigne);
                                 ligneErreur = true;
                             }
 
@@ -261,17 +261,17 @@ namespace Quatevia.ENCC.Aramis.Service
                             {
                                 if (Etat.EtabEnCours.AvecEtabDialyseSansSejour)
                                 {
-                                    AjouterErreurDsControl(ref _dsControl, Constante.GP_CG006, AramisBase.SERVICE.Controle.LIB_CG006_DIALYSE, nomChamp, true, numeroPremiereLigne);
+                                    AjouterErreurDsControl(ref _dsControl, Constante.GP_CG006, AramisBase.SERVICE.Controle.LIB_CG006_DIALYSE, ligne, true, numLigne);
                                 }
                                 else
                                 {
-                                    AjouterErreurDsControl(ref _dsControl, Constante.GP_CG006, AramisBase.SERVICE.Controle.LIB_CG006, nomChamp, true, numeroPremiereLigne);
+                                    AjouterErreurDsControl(ref _dsControl, Constante.GP_CG006, AramisBase.SERVICE.Controle.LIB_CG006, ligne, true, numLigne);
                                 }
                                 ligneErreur = true;
                             }
                             else
                             {
-                                string idSejourPmsi = ControlerIdentifiantPMSI(finessGeo, param[idxIDSej].ToUpper(), nomChamp, numeroPremiereLigne, ref _dsControl, ref ligneErreur);
+                                string idSejourPmsi = ControlerIdentifiantPMSI(finessGeo, param[idxIDSej].ToUpper(), ligne, numLigne, ref _dsControl, ref ligneErreur);
 
                                 if (!string.IsNullOrEmpty(idSejourPmsi))
                                 {
@@ -282,7 +282,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             }
                             if (!controlChampNonNull(param[idxLIS]))
                             {
-                                AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C01), Controle.LIB_FCONSO_C01, nomChamp, true, numeroPremiereLigne);
+                                AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C01), Controle.LIB_FCONSO_C01, ligne, true, numLigne);
                                 ligneErreur = true;
                             }
                             else
@@ -290,19 +290,19 @@ namespace Quatevia.ENCC.Aramis.Service
                                 decimal nbuo = new decimal();
                                 if (!controlDecimal(param[idxLIS], ref nbuo))
                                 {
-                                    AjouterErreurDsControl(ref _dsControl, Constante.GP_CG004, AramisBase.SERVICE.Controle.LIB_CG004, nomChamp, true, numeroPremiereLigne);
+                                    AjouterErreurDsControl(ref _dsControl, Constante.GP_CG004, AramisBase.SERVICE.Controle.LIB_CG004, ligne, true, numLigne);
                                     ligneErreur = true;
                                 }
                                 else
                                 {
                                     if (nbuo == 0)
                                     {
-                                        AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C03), Controle.LIB_FCONSO_C03, nomChamp, true, numeroPremiereLigne);
+                                        AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C03), Controle.LIB_FCONSO_C03, ligne, true, numLigne);
                                         ligneErreur = true;
                                     }
                                     else if (nbuo < 0)
                                     {
-                                        AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C02), Controle.LIB_FCONSO_C02, nomChamp, true, numeroPremiereLigne);
+                                        AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C02), Controle.LIB_FCONSO_C02, ligne, true, numLigne);
                                         ligneErreur = true;
                                     }
                                     else
@@ -313,14 +313,14 @@ namespace Quatevia.ENCC.Aramis.Service
                             }
                             if (!controlChampNonNull(param[idxSA]))
                             {
-                                AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C06), (Controle.LIB_FCONSO_C06 ?? string.Empty).Replace("<NomTypeSA>", NomTypeSALibelle), nomChamp, true, numeroPremiereLigne);
+                                AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C06), (Controle.LIB_FCONSO_C06 ?? string.Empty).Replace("<NomTypeSA>", NomTypeSALibelle), ligne, true, numLigne);
                                 ligneErreur = true;
                             }
                             else
                             {
                                 if (!lstSA.Exists(f => f.Numero == param[idxSA].Trim()))
                                 {
-                                    AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C04), (Controle.LIB_FCONSO_C04 ?? string.Empty).Replace("<NomTypeSA>", NomTypeSALibelle), nomChamp, true, numeroPremiereLigne);
+                                    AjouterErreurDsControl(ref _dsControl, CodeErreur(CodeControle.FCONSO_C04), (Controle.LIB_FCONSO_C04 ?? string.Empty).Replace("<NomTypeSA>", NomTypeSALibelle), ligne, true, numLigne);
                                     ligneErreur = true;
                                 }
                                 conso.SA = param[idxSA].Trim();
