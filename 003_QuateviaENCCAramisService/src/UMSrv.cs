@@ -121,8 +121,8 @@ namespace Quatevia.ENCC.Aramis.Service
                 int longLigneExt = 40;
                 int longNbUM = 4;
                 int longAutUM = 2;
-                // The first 9 characters of the line form the key stored with each passage.
-                string cleRsa = LigneRSA.Substring(0, 9);
+                // The first 9 characters of the line, the FINESS, are stored with each passage.
+                string finessRsa = LigneRSA.Substring(0, 9);
                 int debutNbZonesTotalAct = 50;
                 int longNbZonesTotalAct = 2;
                 // The number of units comes from two characters at position 50. If they are not
@@ -148,11 +148,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 // these positions makes Substring throw.
                 for (int nbUM = 0; nbUM < nbZonesTotalAct; nbUM++)
                 {
-                    string CodeTypeUM = LigneRSA.Substring(12, 10).Trim();
-                    if (CodeTypeUM == "--")
-                    {
-                        CodeTypeUM = "--";
-                    }
+                    string numRsa = LigneRSA.Substring(12, 10).Trim();
                     int nbJoursUM = 0;
                     // TryParse leaves the day count at 0 when the four characters are blank or not
                     // numeric.
@@ -166,8 +162,8 @@ namespace Quatevia.ENCC.Aramis.Service
                     "CodeTypeUM ,numordreum ,NbreJoursUM ," +
                     "CodeAutorisationUM )" +
                     "VALUES" +
-                    "('" + cleRsa.Replace("'", "''") + "'," +
-                    "'" + CodeTypeUM.Replace("'", "''") + "',''," +
+                    "('" + finessRsa.Replace("'", "''") + "'," +
+                    "'" + numRsa.Replace("'", "''") + "',''," +
                     (nbUM + 1) + "," +
                     nbJoursUM + "," +
                     "'" + CodeAutorisationUM.Replace("'", "''") + "') ";
