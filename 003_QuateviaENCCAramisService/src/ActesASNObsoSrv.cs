@@ -104,9 +104,9 @@ namespace Quatevia.ENCC.Aramis.Service
             if (_listeActesASNObso == null)
             {
                 _listeActesASNObso = new List<string>();
-                foreach (List<object> l_erreur in Etat.BaseEtab.Selection(RequeteMCO.SELECT_TABLE_ACTES_ASN_OBSO))
+                foreach (List<object> l_ligne in Etat.BaseEtab.Selection(RequeteMCO.SELECT_TABLE_ACTES_ASN_OBSO))
                 {
-                    _listeActesASNObso.Add(l_erreur[0].ToString());
+                    _listeActesASNObso.Add(l_ligne[0].ToString());
                 }
             }
             return _listeActesASNObso;

@@ -120,14 +120,14 @@ namespace Quatevia.ENCC.Aramis.Service
                 }
                 //Contrôle les SAMT qui ne figurent pas dans le fichier CSV
                 i = -1;
-                foreach (SA saVerif2 in _lstSAMT_Autorise)
+                foreach (SA samtAutorise in _lstSAMT_Autorise)
                 {
-                    if (!_lstsac_fic.Contains(saVerif2.Numero))
+                    if (!_lstsac_fic.Contains(samtAutorise.Numero))
                     {
                         i -= 1;
                         // A missing medico-technical section is passed with false and, unlike the
                         // other checks, does not set bretour, so it never blocks the save.
-                        AjouterErreurDsControl(ref _dsControl, FICHIER_CSV, Controle.LIB_F1_C09, saVerif2.Numero, false, i);
+                        AjouterErreurDsControl(ref _dsControl, FICHIER_CSV, Controle.LIB_F1_C09, samtAutorise.Numero, false, i);
                     }
                 }
                 // The mapping is saved only when no file produced a blocking error and no unit or
@@ -386,12 +386,12 @@ namespace Quatevia.ENCC.Aramis.Service
                     }
                 }
                 i = -1;
-                foreach (SA saVerif2 in lstSAMT_Autorise)
+                foreach (SA samtAutorise in lstSAMT_Autorise)
                 {
-                    if (!lstSACControle.Exists(delegate(SA sa) { return sa.Numero == saVerif2.Numero; }))
+                    if (!lstSACControle.Exists(delegate(SA sa) { return sa.Numero == samtAutorise.Numero; }))
                     {
                         i -= 1;
-                        AjouterErreurDsControl(ref _dsControl, FICHIER_CSV, Controle.LIB_F1_C09, saVerif2.Numero, false, i);
+                        AjouterErreurDsControl(ref _dsControl, FICHIER_CSV, Controle.LIB_F1_C09, samtAutorise.Numero, false, i);
                     }
                 }
             }

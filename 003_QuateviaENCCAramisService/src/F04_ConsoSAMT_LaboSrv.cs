@@ -571,16 +571,16 @@ namespace Quatevia.ENCC.Aramis.Service
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool FichierObligatoire()
         {
-            var ISJV = false;
+            var estObligatoire = false;
             var fiSrv = new FichierImportSrv();
             var fichier = fiSrv.RecupererFichierImportParId((int)FichiersEntree.ConsoSAMT_Labo);
             try
             {
                 if (!(fichier.ImportOK) && RenvoieListeSAControler().Count != 0)
                 {
-                    ISJV = true;
+                    estObligatoire = true;
                 }
-                return ISJV;
+                return estObligatoire;
             }
             catch (Exception ex)
             {

@@ -18,13 +18,13 @@ namespace Quatevia.ENCC.Aramis.Service
     {
         public string nomFicDetailErreurs;
         private ActesASNObsoSrv _srvactes;
-        private List<RecueilActesASN> _lstActesASNObso;
+        private List<RecueilActesASN> _lstActesASN;
 
         public F04_bisSrv()
         {
             nomFicDetailErreurs = string.Empty;
             _srvactes = new ActesASNObsoSrv();
-            _lstActesASNObso = new List<RecueilActesASN>();
+            _lstActesASN = new List<RecueilActesASN>();
         }
         
         /// <summary>
@@ -32,7 +32,7 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary>
         public List<RecueilActesASN> ListActesASN
         {
-            get { return _lstActesASNObso; }
+            get { return _lstActesASN; }
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 // Nbligne counts lines across every file of a directory import; the per-file count
                 // is kept separately in ControlerFichierActesASN.
                 this.Nbligne = 0;
-                _lstActesASNObso = new List<RecueilActesASN>();
+                _lstActesASN = new List<RecueilActesASN>();
                 // si c'est un répertoire
                 if (EtabEnCours.TypeImportFichiers == TypeImport.Dossier)
                 {
@@ -89,7 +89,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 // MAJ finale if succès
                 if (!blnErreurImport)
-                    this.Enregistrer(_lstActesASNObso);
+                    this.Enregistrer(_lstActesASN);
             }
             catch (AnnulationImportException)
             {
@@ -250,7 +250,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 // The row is added even when one of its checks failed, with
                                 // invalid fields left unset. Saving is then blocked, because the
                                 // failure sets the global error.
-                                _lstActesASNObso.Add(cetteLigne);
+                                _lstActesASN.Add(cetteLigne);
                             }
 
                             // Lines failing only the delimiter check do not set the global error;
@@ -296,14 +296,14 @@ namespace Quatevia.ENCC.Aramis.Service
 
                 string ChaineSql = "";
                 // import des donnees de la liste dans la table RECUEIL_ACTES_ASN
-                foreach (RecueilActesASN PartiePMSI in lstActesASN)
+                foreach (RecueilActesASN acteASN in lstActesASN)
                 {
                     // Text values are quoted after their single quotes are doubled; the count is
                     // inserted unquoted, formatted with the current culture.
-                    ChaineSql = RequeteMCO.INSERTION_RECUEIL_ACTES_ASN.Replace("@@CodeActeInterne", "'" + EchapperSql(PartiePMSI.CodeActeInterne) + "'")
-                        .Replace("@@LibelleCodeActe", "'" + EchapperSql(PartiePMSI.LibelleCodeActe) + "'")
-                        .Replace("@@NatureCotation", "'" + EchapperSql(PartiePMSI.NatureCotation) + "'")
-                        .Replace("@@Nb_Cotation", PartiePMSI.Nb_Cotation.ToString());
+                    ChaineSql = RequeteMCO.INSERTION_RECUEIL_ACTES_ASN.Replace("@@CodeActeInterne", "'" + EchapperSql(acteASN.CodeActeInterne) + "'")
+                        .Replace("@@LibelleCodeActe", "'" + EchapperSql(acteASN.LibelleCodeActe) + "'")
+                        .Replace("@@NatureCotation", "'" + EchapperSql(acteASN.NatureCotation) + "'")
+                        .Replace("@@Nb_Cotation", acteASN.Nb_Cotation.ToString());
 
                     if (!BaseEtab.Insertion(ChaineSql))
                     {

@@ -595,31 +595,31 @@ namespace Quatevia.ENCC.Aramis.Service
             try
             {
                 CreationTableLissage();
-                List<Format> Lf = new List<Format>();
+                List<Format> lstFormats = new List<Format>();
                 // Lissage rows from earlier runs for this file type are removed first; the lissage
                 // table itself is kept and shared with other file types.
                 Etat.BaseEtab.Selection(string.Format(RequeteMCO.DELETE_LISSAGE_CONSO, Ident));
 
                 foreach (var item in lstLissage)
                 {
-                    Format f2 = new Format();
-                    f2.ChampFormat.Add(new ChampFormat(Champ.ID_FICHIER, 0, 0, DbType.Int32, item.IdFichier));
-                    f2.ChampFormat.Add(new ChampFormat(Champ.NUM_FINESS, 0, 0, DbType.String, item.Finess));
-                    f2.ChampFormat.Add(new ChampFormat(Champ.NUM_SEJOUR, 0, 0, DbType.String, item.NumSejour));
-                    f2.ChampFormat.Add(new ChampFormat(Champ.NUM_ADMINISTRATIF, 0, 0, DbType.String, item.NumAdmin));
-                    f2.ChampFormat.Add(new ChampFormat(Champ.TYPE_SA, 0, 0, DbType.String, item.TypeSA));
+                    Format ligneFormat = new Format();
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.ID_FICHIER, 0, 0, DbType.Int32, item.IdFichier));
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.NUM_FINESS, 0, 0, DbType.String, item.Finess));
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.NUM_SEJOUR, 0, 0, DbType.String, item.NumSejour));
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.NUM_ADMINISTRATIF, 0, 0, DbType.String, item.NumAdmin));
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.TYPE_SA, 0, 0, DbType.String, item.TypeSA));
                     // Only NbLis2 and AffectationInitiale are set by this file's control; the
                     // other lissage counts keep whatever values the LissageConso defaults give
                     // them.
-                    f2.ChampFormat.Add(new ChampFormat(Champ.NB_LISSAGE1, 0, 0, DbType.Decimal, item.NbLis1));
-                    f2.ChampFormat.Add(new ChampFormat(Champ.NB_LISSAGE2, 0, 0, DbType.Decimal, item.NbLis2));
-                    f2.ChampFormat.Add(new ChampFormat(Champ.NB_LISSAGE3, 0, 0, DbType.Decimal, item.NbLis3));
-                    f2.ChampFormat.Add(new ChampFormat(Champ.NB_LISSAGE4, 0, 0, DbType.Decimal, item.NbLis4));
-                    f2.ChampFormat.Add(new ChampFormat(Champ.AFFECTATION_INITIALE, 0, 0, DbType.Int32, item.AffectationInitiale));
-                    Lf.Add(f2);
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.NB_LISSAGE1, 0, 0, DbType.Decimal, item.NbLis1));
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.NB_LISSAGE2, 0, 0, DbType.Decimal, item.NbLis2));
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.NB_LISSAGE3, 0, 0, DbType.Decimal, item.NbLis3));
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.NB_LISSAGE4, 0, 0, DbType.Decimal, item.NbLis4));
+                    ligneFormat.ChampFormat.Add(new ChampFormat(Champ.AFFECTATION_INITIALE, 0, 0, DbType.Int32, item.AffectationInitiale));
+                    lstFormats.Add(ligneFormat);
                 }
 
-                if (!Etat.BaseEtab.Insertion(string.Format(RequeteMCO.INSERTION_LISSAGE_CONSO, RequeteMCO.TABLE_LISSAGE_CONSO), Lf))
+                if (!Etat.BaseEtab.Insertion(string.Format(RequeteMCO.INSERTION_LISSAGE_CONSO, RequeteMCO.TABLE_LISSAGE_CONSO), lstFormats))
                 {
                     throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, string.Format(RequeteMCO.INSERTION_LISSAGE_CONSO, RequeteMCO.TABLE_LISSAGE_CONSO)));
                 }

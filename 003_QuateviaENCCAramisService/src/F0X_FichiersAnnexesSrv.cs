@@ -108,7 +108,7 @@ namespace Quatevia.ENCC.Aramis.Service
             int idxSejour = 1;
             int idxTypeSejour = 2;
             int idxTypeHospit = 3;
-            int idxAmis2008 = 4;
+            int idxAdmis2008 = 4;
             int idxAdmisDimanche = 5;
             int idxTypePatient= 6;
 
@@ -167,7 +167,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 idxSejour = 0;
                                 idxTypeSejour = 1;
                                 idxTypeHospit = 2;
-                                idxAmis2008  = 3;
+                                idxAdmis2008  = 3;
                                 idxAdmisDimanche = 4;
                                 idxTypePatient = 5;
                             }
@@ -176,7 +176,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 idxSejour = 1;
                                 idxTypeSejour = 2;
                                 idxTypeHospit = 3;
-                                idxAmis2008 = 4;
+                                idxAdmis2008 = 4;
                                 idxAdmisDimanche = 5;
                                 idxTypePatient = 6;
                             }
@@ -222,11 +222,11 @@ namespace Quatevia.ENCC.Aramis.Service
                                     // number is read from the shared identifier map under the same
                                     // FINESS#id key, so the lookup must have returned a non-empty
                                     // id first.
-                                    string idseqended = ControlerIdentifiantPMSI(finesscourant, champs[idxSejour].ToUpper(), ligne, nbLigneFic, ref this._dsControl, ref erreursurLigne);
-                                    if (!String.IsNullOrEmpty(idseqended))
+                                    string idSejour = ControlerIdentifiantPMSI(finesscourant, champs[idxSejour].ToUpper(), ligne, nbLigneFic, ref this._dsControl, ref erreursurLigne);
+                                    if (!String.IsNullOrEmpty(idSejour))
                                     {
-                                        o.IdSejour = idseqended;
-                                        o.NumSequentiel = FichierEntreeMCOSrv.ListIdentifiantPMSI[finesscourant + "#" + idseqended].NumSequentiel;
+                                        o.IdSejour = idSejour;
+                                        o.NumSequentiel = FichierEntreeMCOSrv.ListIdentifiantPMSI[finesscourant + "#" + idSejour].NumSequentiel;
                                     }
                                 }
 
@@ -254,7 +254,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                     erreursurLigne = true;
                                 }
 
-                                if (champs[idxAmis2008] != String.Empty && champs[idxAmis2008] != "8" && champs[idxAmis2008] != "9")
+                                if (champs[idxAdmis2008] != String.Empty && champs[idxAdmis2008] != "8" && champs[idxAdmis2008] != "9")
                                 {
                                     this.AjouterErreurDsControl(ref this._dsControl, CodeErreur(Controle.EB_MCO_F20_000204), Controle.LIB_F20_C04, ligne, true, nbLigneFic);
                                     erreursurLigne = true;
@@ -279,7 +279,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 {
                                     if (champs[idxTypeHospit] == String.Empty)
                                         this.AjouterErreurDsControl(ref this._dsControl, CodeErreur(Controle.EB_MCO_F20_000207), Controle.LIB_F20_C07, ligne, false, nbLigneFic);
-                                    if (champs[idxAmis2008] == String.Empty)
+                                    if (champs[idxAdmis2008] == String.Empty)
                                         this.AjouterErreurDsControl(ref this._dsControl, CodeErreur(Controle.EB_MCO_F20_000208), Controle.LIB_F20_C08, ligne, false, nbLigneFic);
                                     if (champs[idxAdmisDimanche] == String.Empty)
                                         this.AjouterErreurDsControl(ref this._dsControl, CodeErreur(Controle.EB_MCO_F20_000209), Controle.LIB_F20_C09, ligne, false, nbLigneFic);
@@ -308,7 +308,7 @@ namespace Quatevia.ENCC.Aramis.Service
                             {
                                 o.TypeSejour = champs[idxTypeSejour].Trim();
                                 o.TypeHospit = champs[idxTypeHospit].Trim();
-                                o.Admis2008 = champs[idxAmis2008].Trim();
+                                o.Admis2008 = champs[idxAdmis2008].Trim();
                                 o.AdmisDimanche = champs[idxAdmisDimanche].Trim();
                                 o.TypePatient = champs[idxTypePatient].Trim();
                                 this._lstInfoProg.Add(o);

@@ -241,7 +241,7 @@ namespace Quatevia.ENCC.Aramis.Service
             {
                 string repFichierPmsi = Etat.EtabEnCours.RepFichiersPMSI;
 
-                FileInfo[] ff = new DirectoryInfo(repFichierPmsi).GetFiles(@"*" + extensionFic);
+                FileInfo[] fichiersPmsi = new DirectoryInfo(repFichierPmsi).GetFiles(@"*" + extensionFic);
 
                 // With several geographic facilities, the matching files of each facility are
                 // concatenated in facility order. A facility with no file adds nothing.
@@ -252,7 +252,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                     foreach (var etab in Etat.EtabEnCours.ListEtabGeoDialyse)
                     {
-                        foreach (var fi in ff)
+                        foreach (var fi in fichiersPmsi)
                         {
                             if (fi.Name.StartsWith(etab.FinessGeo) && fi.Name.EndsWith(extensionFic))
                             {
@@ -264,7 +264,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     // The empty-file branch tests the count of all files found, not the filtered
                     // list, so files that match no facility still lead to a concatenation of an
                     // empty list.
-                    if (ff.Length == 0)
+                    if (fichiersPmsi.Length == 0)
                     {
                         creeFichierVide(nomFichierSortie);
                     }
@@ -280,7 +280,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     string nomFicSrc = string.Empty;
                     // Single facility: if several files match, the last one listed is the one
                     // copied.
-                    foreach (var fi in ff)
+                    foreach (var fi in fichiersPmsi)
                     {
                         if (fi.Name.StartsWith(Etat.EtabEnCours.FINESS) && fi.Name.EndsWith(extensionFic))
                         {
@@ -665,13 +665,13 @@ namespace Quatevia.ENCC.Aramis.Service
         public string GenererFichierDateRUM(string nomFichier)
         {
             StreamWriter fichierTemp = null;
-            string nomFicDsp = null;
+            string nomFicDateRum = null;
 
             try
             {
-                nomFicDsp = _repExport + nomFichier;
+                nomFicDateRum = _repExport + nomFichier;
 
-                fichierTemp = new StreamWriter(nomFicDsp, false, Encoding.Default);
+                fichierTemp = new StreamWriter(nomFicDateRum, false, Encoding.Default);
 
                 RSSSrv MoteurRSS = new RSSSrv();
 
@@ -682,7 +682,7 @@ namespace Quatevia.ENCC.Aramis.Service
                     fichierTemp.WriteLine(L.LigneExport());
                 }
 
-                return nomFicDsp;
+                return nomFicDateRum;
             }
 
             catch (Exception ex)

@@ -238,7 +238,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 bool isDialysePure = EtabEnCours.ObtenirEtabGeoDialyse(finessIdentifiant).EstDialyseSansSejour;
                 // This is true only when the requested finess is the current establishment's own
                 // FINESS.
-                bool isEtabEjusqua = (EtabEnCours.FINESS == finessIdentifiant);
+                bool isEtabEnCours = (EtabEnCours.FINESS == finessIdentifiant);
                 // On recupere les infos du .tra
                 switch (TypeIdSejour)
                 {
@@ -258,7 +258,7 @@ namespace Quatevia.ENCC.Aramis.Service
                         // For the current establishment the stay-number column in the query text
                         // is swapped for the patient-number column. Other sites keep the
                         // stay-number column.
-                        requete = RequeteMCO.SELECT_IDRSS_TYPE_NUMADMIN.Replace(RequeteMCO.CHAMP_NUMSEJOUR_TRA, (isEtabEjusqua ? RequeteMCO.CHAMP_NUMPATIENT_TRA : RequeteMCO.CHAMP_NUMSEJOUR_TRA));
+                        requete = RequeteMCO.SELECT_IDRSS_TYPE_NUMADMIN.Replace(RequeteMCO.CHAMP_NUMSEJOUR_TRA, (isEtabEnCours ? RequeteMCO.CHAMP_NUMPATIENT_TRA : RequeteMCO.CHAMP_NUMSEJOUR_TRA));
                         break;
 
                     case TypeIdentSejour.NumSejInterne:
