@@ -201,19 +201,19 @@ namespace Quatevia.ENCC.Aramis.Service
             StreamReader strChrgCommunes = null;
             bool erreurFichier = false;
             bool erreurLigne = false;
-            int nb_index = 0;
+            int nbChamps = 0;
             // Expected field count per file id: 7 gives 7 fields, 8 gives 6 and 9 gives 5. Any
             // other id leaves this at 0, so every line fails the count check.
-            if (idFichier == 7) nb_index = 7;
-            if (idFichier == 8) nb_index = 6;
-            if (idFichier == 9) nb_index = 5;
+            if (idFichier == 7) nbChamps = 7;
+            if (idFichier == 8) nbChamps = 6;
+            if (idFichier == 9) nbChamps = 5;
 
             int idxFiness = 0;
             int idxIDSEJ = 1;
             int idxTypeDep = 2;
             int idxMontant = 3;
             int idxDateDep = 4;
-            int idxCHAR_NumSA_ = 5;
+            int idxCodeUCD = 5;
             int idxNumSa = 6;
             string ligne = null;
             int nbligne = 0;
@@ -256,8 +256,8 @@ namespace Quatevia.ENCC.Aramis.Service
                             // With several files the field count must match exactly. With a single
                             // file, one field fewer is also accepted; that form has no leading
                             // FINESS column.
-                            if (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier) && param.Length != nb_index)
-                               || (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier) && param.Length != nb_index) && (param.Length != nb_index - 1)))
+                            if (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Dossier) && param.Length != nbChamps)
+                               || (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier) && param.Length != nbChamps) && (param.Length != nbChamps - 1)))
                             {
                                 base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C02, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG002, ligne, true, nbligne);
                                 erreurLigne = true;
@@ -265,13 +265,13 @@ namespace Quatevia.ENCC.Aramis.Service
 
                             // When FINESS is omitted, every index shifts left by one, for that line
                             // only.
-                            if (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier) && (param.Length == nb_index - 1)))
+                            if (((Etat.EtabEnCours.TypeImportFichiers == TypeImport.Fichier) && (param.Length == nbChamps - 1)))
                             {
                                 idxIDSEJ = 0;
                                 idxTypeDep = 1;
                                 idxMontant = 2;
                                 idxDateDep = 3;
-                                idxCHAR_NumSA_ = 4;
+                                idxCodeUCD = 4;
                                 idxNumSa = 5;
                             }
                             else
@@ -280,7 +280,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 idxTypeDep = 2;
                                 idxMontant = 3;
                                 idxDateDep = 4;
-                                idxCHAR_NumSA_ = 5;
+                                idxCodeUCD = 5;
                                 idxNumSa = 6;
                             }
 
@@ -292,7 +292,7 @@ namespace Quatevia.ENCC.Aramis.Service
 
                                 // The FINESS authorisation check runs only when the line carries
                                 // its own FINESS column.
-                                if ((param.Length == nb_index) && (!ControlerFinessAutorise(param[idxFiness])))
+                                if ((param.Length == nbChamps) && (!ControlerFinessAutorise(param[idxFiness])))
                                 {
                                     base.AjouterErreurDsControl(ref this._dsControl, Controle.FCHARGES_C08, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG008, ligne, true, nbligne);
                                     erreurLigne = true;
@@ -301,7 +301,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                 // Without a FINESS column, the line falls back to the FINESS of
                                 // the establishment being processed.
                                 string finessPMSI = Etat.EtabEnCours.FINESS;
-                                if (param.Length == nb_index)
+                                if (param.Length == nbChamps)
                                 {
                                     finessPMSI = param[idxFiness];
                                 }
@@ -361,8 +361,8 @@ namespace Quatevia.ENCC.Aramis.Service
                                 }
                                 else
                                 {
-                                    decimal num = 0;
-                                    if (!controlDecimal(param[idxMontant], ref num))
+                                    decimal montant = 0;
+                                    if (!controlDecimal(param[idxMontant], ref montant))
                                     {
                                         base.AjouterErreurDsControl(ref _dsControl, Controle.FCHARGES_C04, Quatevia.ENCC.AramisBase.SERVICE.Controle.LIB_CG004, ligne, true, nbligne);
                                         erreurLigne = true;
@@ -371,12 +371,12 @@ namespace Quatevia.ENCC.Aramis.Service
                                     {
                                         // A zero or negative amount marks the line invalid, but
                                         // the amount is still stored on the object.
-                                        if (num <= 0)
+                                        if (montant <= 0)
                                         {
                                             base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C04), Controle.LIB_FCHARGES_C03, ligne, true, nbligne);
                                             erreurLigne = true;
                                         }
-                                        chargeCommunLigne.Montant = num;
+                                        chargeCommunLigne.Montant = montant;
                                     }
                                 }
 
@@ -388,7 +388,7 @@ namespace Quatevia.ENCC.Aramis.Service
                                     // check is skipped for it.
                                     if ((param[idxTypeDep] == "1010") || (param[idxTypeDep] == "2010") || (param[idxTypeDep] == "2011") || (param[idxTypeDep] == "2015") || (param[idxTypeDep] == "2016") || (param[idxTypeDep] == "2017") || (param[idxTypeDep] == "2021"))
                                     {
-                                        if (param[idxCHAR_NumSA_] != "")
+                                        if (param[idxCodeUCD] != "")
                                         {
                                             base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C07), Controle.LIB_FCHARGES_C07, ligne, true, nbligne);
                                             erreurLigne = true;
@@ -403,18 +403,18 @@ namespace Quatevia.ENCC.Aramis.Service
                                     // non-negative long. An empty field gives a null code and is
                                     // no error.
                                     bool estlong = true;
-                                    long ni = 0;
-                                    if (param[idxCHAR_NumSA_] != "")
+                                    long codeUCD = 0;
+                                    if (param[idxCodeUCD] != "")
                                     {
-                                        estlong = long.TryParse(param[idxCHAR_NumSA_], out ni);
-                                        if ((param[idxCHAR_NumSA_].Length != 13 && param[idxCHAR_NumSA_].Length != 7) || ((!estlong) || (ni < 0)))
+                                        estlong = long.TryParse(param[idxCodeUCD], out codeUCD);
+                                        if ((param[idxCodeUCD].Length != 13 && param[idxCodeUCD].Length != 7) || ((!estlong) || (codeUCD < 0)))
                                         {
                                             base.AjouterErreurDsControl(ref _dsControl, CodeErreur(Controle.FCHARGES_C06), Controle.LIB_FCHARGES_C06, ligne, true, nbligne);
                                             erreurLigne = true;
                                         }
                                         else
                                         {
-                                            chargeCommunLigne.CodeUCD = ni;
+                                            chargeCommunLigne.CodeUCD = codeUCD;
                                         }
                                     }
                                     else
