@@ -52,10 +52,8 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             bool erreurfichier = false;
             _dsControl = new dsControle();
-            FichierImport eFI = new FichierImport(Idfichier, nomfichierOURep);
-            _dsControl.FichierEnControl = eFI;
-            string org = FICHIER_CSV;
-            PreControlesAvantImportFichier(nomfichierOURep, _nomRepFichiers + org);
+            _dsControl.FichierEnControl = new FichierImport(Idfichier, nomfichierOURep);
+            PreControlesAvantImportFichier(nomfichierOURep, _nomRepFichiers + FICHIER_CSV);
             try
             {
                 bool bretour = false;             
@@ -151,7 +149,7 @@ namespace Quatevia.ENCC.Aramis.Service
             {
                 // Control results are recorded even after a cancellation or an unexpected error,
                 // using the line count reached so far.
-                EnregistrerDsControl(_dsControl, erreurfichier, Nbligne, org);
+                EnregistrerDsControl(_dsControl, erreurfichier, Nbligne, FICHIER_CSV);
                 ValiderEtapFichier();
             }
 
