@@ -38,7 +38,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 //On cree la table RSF
                 CreationTableRSF();
 
-                String newMsr = string.Empty;
+                String ligne = string.Empty;
 
                 List<Format> liste_format = new List<Format>();
                 reader = new StreamReader(fileName, Encoding.Default);
@@ -49,21 +49,21 @@ namespace Quatevia.ENCC.Aramis.Service
                 BaseEtab._cmd = BaseEtab._connexion.CreateCommand();
 
                 // On boucle sur les lignes
-                while ((newMsr = reader.ReadLine()) != null)
+                while ((ligne = reader.ReadLine()) != null)
                 {
 
                     // Only lines starting with "0" are header lines; empty lines are skipped by
                     // the length test, and other record types are ignored.
-                    if (newMsr.Length > 0 && newMsr.Substring(0, 1) == "0")
+                    if (ligne.Length > 0 && ligne.Substring(0, 1) == "0")
                     {
                         Format format = new Format();
                         // Fixed positions: FINESS is chars 1-9, NumSejour chars 19-38, NumFacture
                         // chars 59-67. A header line shorter than 68 characters makes Substring
                         // throw, which rolls back the whole file.
-                        format.ChampFormat.Add(new ChampFormat("FINESS", 0, 0, DbType.String, newMsr.Substring(1, 9).Trim(), null));
-                        format.ChampFormat.Add(new ChampFormat("NumSejour", 0, 0, DbType.String, newMsr.Substring(19, 20).Trim(), null));
+                        format.ChampFormat.Add(new ChampFormat("FINESS", 0, 0, DbType.String, ligne.Substring(1, 9).Trim(), null));
+                        format.ChampFormat.Add(new ChampFormat("NumSejour", 0, 0, DbType.String, ligne.Substring(19, 20).Trim(), null));
                         // Only 9 characters are read although the column allows 20.
-                        format.ChampFormat.Add(new ChampFormat("NumFacture", 0, 0, DbType.String, newMsr.Substring(59, 9).Trim(), null));
+                        format.ChampFormat.Add(new ChampFormat("NumFacture", 0, 0, DbType.String, ligne.Substring(59, 9).Trim(), null));
                         liste_format.Add(format);
                     }
                 }
