@@ -185,8 +185,8 @@ namespace Quatevia.ENCC.Aramis.Service
                 lg = 9;
             }
 
-            // Keys are the facility code, an underscore and the upper-cased identifier. The first
-            // lookup does not trim, although the returned value is trimmed.
+            // Keys are the facility code, '#' and the upper-cased identifier. The first lookup
+            // does not trim, although the returned value is trimmed.
             if (!ListIdentifiantPMSI.ContainsKey(finess + Constantes.ConstantesString.SeparateurCleSejour + ident.ToUpper()))
             {
                 if (!ListIdentifiantPMSI.ContainsKey(finess + Constantes.ConstantesString.SeparateurCleSejour + ident.ToUpper().PadLeft(lg, '0')))
