@@ -62,10 +62,7 @@ namespace Quatevia.ENCC.Aramis.Service
                 TypeSA type_SAtoUse = TypeSA.SAMT;
                 
                 SaSrv MyDataSasrv = new SaSrv();
-                List<SA> ListeSA_arcanh = new List<SA>();
-                ListeSA_arcanh = MyDataSasrv.RecupererSAParType(type_SAtoUse);
-
-                return ListeSA_arcanh;
+                return MyDataSasrv.RecupererSAParType(type_SAtoUse);
             }
 
             catch (Exception ex)

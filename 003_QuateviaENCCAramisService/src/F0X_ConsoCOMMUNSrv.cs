@@ -523,7 +523,6 @@ namespace Quatevia.ENCC.Aramis.Service
         {
             try
             {
-                Dictionary<string, ConsoCOMMUN> Result = new Dictionary<string, ConsoCOMMUN>();
                 string reqSql = string.Format(RequeteMCO.SELECT_EXPORT_Tous_DOUBLON_LISSAGE_CONSO, idFichier);
 
                 return TransformeEnDicoConsoLissage(Etat.BaseEtab.Selection(reqSql));

@@ -342,13 +342,11 @@ namespace Quatevia.ENCC.Aramis.Service
             try
             {
                 _listeSejUmNull = RecupererUM_Null();
-                int NumLigne_Aleatoire = -1;
                 foreach (RSS_UM Aum in _listeSejUmNull)
                 {
                     // Logs one "unit not filled" error per stay, pointing at its source line
                     // number.
                     AjouterErreurDsControl(ref _dsControl, "RSS", "B - UM non renseignée", "Le numéro de séjour est : " + Aum.NumSejour, false, Aum.NumLigne);
-                    NumLigne_Aleatoire = NumLigne_Aleatoire - 1;
                 }
             }
             catch (Exception exp)
