@@ -10,7 +10,6 @@ using Quatevia.ENCC.AramisBase.Common;
 
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using System.Runtime.CompilerServices;
 #endregion
 
 namespace Quatevia.ENCC.Aramis.Service
@@ -28,7 +27,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary> 
         /// <param name="nomfichierOURep">Fichier ou répertoire à contrôler en entrée</param>
         /// <returns>Dataset de contrôle contenant les erreurs détectées</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public dsControle ControleCorrespIdentSejour(string nomfichierOURep)
         {
             bool isError = false;
@@ -218,7 +216,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary> 
         /// <param name="fichierCtrl">Fichier à contrôler</param> 
         /// <returns>Vrai si aucune erreur n'a été détectée</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ControleFichierIdentSejour(string fichierCtrl)
         {
             const int NB_LIGNE_FICHIER_AVEC_FINESS = 3;
@@ -427,7 +424,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// Méthode qui écrit dans la base SQLite la correspondance des identifiants sejours
         /// </summary> 
         /// <param name="lstCorrespSejour">Liste d'objet correspondance sejour à enregistrer</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void EnregisrerCorrespSejour(List<CorrespSejour> lstCorrespSejour)
         {
             try

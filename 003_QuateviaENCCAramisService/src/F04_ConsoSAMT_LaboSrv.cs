@@ -6,7 +6,6 @@ using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
 using System.Data;
 using System;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 
 namespace Quatevia.ENCC.Aramis.Service
@@ -35,7 +34,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary>
         /// <param name="nomfichierOURep"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public dsControle ControleConsoSAMTLabo(string nomfichierOURep)
         {
             Idfichier = (int)FichiersEntree.ConsoSAMT_Labo;
@@ -226,7 +224,6 @@ namespace Quatevia.ENCC.Aramis.Service
         ///		-> impossible de lire le fichier.
 		///	-> error lors de la construction des parametres.
         /// </EXCEPTION>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Boolean ControleFichierConsoSAMTLabo(String fichierCtrl, int IdFichier)
         {
             {
@@ -536,7 +533,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// Methode qui renvoie la liste des UOs à controler à partir de la bdd (à cause des niveaux d'habilitation   )
         /// </summary>
         /// <returns> Liste des UOs à controler</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<SA> RenvoieListeSAControler()
         {
             try
@@ -568,7 +564,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// Renvoi true si le fichier est obligatoire
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool FichierObligatoire()
         {
             var estObligatoire = false;
@@ -595,7 +590,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// Methode d'enregistrement des donnees dans la base
         /// </summary>
         /// <param name="lstConsoSAMTLabo"> Liste des consommations SAMT Labo</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Enregistrer(List<ConsoSAMT_Labo> lstConsoSAMTLabo)
         {
             try
@@ -642,7 +636,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Methode pour la creation de la table ConsoUOSAMTLabo
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreationTable()
         {
             try
@@ -666,7 +659,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Methode pour la creation des index sur la table des consommations SAMT Labo
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreationIndexTableCommun()
         {
             try
@@ -683,7 +675,6 @@ namespace Quatevia.ENCC.Aramis.Service
 
         #region Lissage
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void EnregistrerLissage(List<LissageConso> lstLissage , int Ident)
         {
             try
@@ -730,7 +721,6 @@ namespace Quatevia.ENCC.Aramis.Service
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreationTableLissage()
         {
             try
@@ -753,7 +743,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// Methode d'export des donnees consommations SAMT Labo
         /// </summary>
         /// <returns> Liste des consommations SAMT Labo </returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<ConsoSAMT_Labo> ExportDonnees()
         {
             try
@@ -776,7 +765,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary>
         /// <param name="idFichier"> Id fichier</param>
         /// <returns> Dictionnaire des consommations SAMT Labo </returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Dictionary<string,ConsoSAMT_Labo> ExportTousDoublonsPourLissage(int idFichier)
         {
             try
@@ -797,7 +785,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary>
         /// <param name="list"> Liste de donnees a transformer</param>
         /// <returns> Dictionnaire des consommations SAMT Labo</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         // on a bessoin d'un dictionnaire pour appliquer ensuite le lissage sur plusieurs rangées
         private Dictionary<string,ConsoSAMT_Labo> TransformeEnDicoConsoLissage(List<List<object>> list)
         {
@@ -832,7 +819,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary>
         /// <param name="list"> Liste de donnees a transformer</param>
         /// <returns> Liste des consommations SAMT Labo</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<ConsoSAMT_Labo> TransformeEnListObj(List<List<object>> list)
         {
             var listeConso = new List<ConsoSAMT_Labo>();

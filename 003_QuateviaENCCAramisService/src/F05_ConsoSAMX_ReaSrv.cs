@@ -8,7 +8,6 @@ using Quatevia.ENCC.Aramis.DOMAINE;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
 using Quatevia.ENCC.AramisBase.SERVICE;
-using System.Runtime.CompilerServices;
 
 namespace Quatevia.ENCC.Aramis.Service 
 {
@@ -58,7 +57,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <param name="nomfichierOURep"></param>
         /// <param name="nomfichierOURep"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public dsControle ControlerConsoSAMXRea(string nomfichierOURep)
         {
             #region Initialisation
@@ -204,7 +202,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <param name="fichierCtrl">Le fichier consoSAMX_Rea à controler, avec le chemin complet</param>
         /// <param name="IdFichier">Identifiant de son type</param>
         /// <returns>True s'il n'y a pas eu d'erreur True</returns> 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ControlerFichierConsoSAMXRea (string fichierCtrl, int IdFichier)
         {
             StreamReader sr = null;
@@ -441,7 +438,6 @@ namespace Quatevia.ENCC.Aramis.Service
         #endregion
 
         #region Fonction de vérification si le fichier est obligatoire
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool FichierObligatoire1()
         {
             var rslt = false;
@@ -468,7 +464,6 @@ namespace Quatevia.ENCC.Aramis.Service
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool FichierObligatoire2()
         {
             var rslt = false;
@@ -500,7 +495,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// Enregistrer en base le contenu de la liste
         /// </summary>
         /// <param name="list">la liste à enregistrer en base</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Enregistrer(List<ConsoSAMX_Rea> lstConsoSAMX_Rea)
         {
             try
@@ -546,7 +540,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Création de la table accueillant les objets à enregistrer
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreationTable()
         {
             try
@@ -569,7 +562,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Création des index
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreationIndexTableCommun()
         {
             try
@@ -589,7 +581,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// Enregistrer en base le contenu de la liste
         /// </summary>
         /// <param name="list">la liste à enregistrer en base</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void EnregistrerLissage(List<LissageConso> lstLissage, int Ident)
         {
             try
@@ -633,7 +624,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Création de la table accueillant les objets à enregistrer
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreationTableLissage()
         {
             try
@@ -658,7 +648,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// Export des données de la table 
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<ConsoSAMX_Rea> ExportDonnees()
         {
             try
@@ -681,7 +670,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary>
         /// <param name="idFichiers"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Dictionary<string, ConsoSAMX_Rea> ExportTousDoublonsPourLissage(int idFichier)
         {
             try
@@ -700,7 +688,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary>
         /// <param name="list"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Dictionary<string, ConsoSAMX_Rea> TransformeEnDicoConsoLissage(List<List<object>> list)
         {
             Dictionary<string, ConsoSAMX_Rea> dico = new Dictionary<string, ConsoSAMX_Rea>();
@@ -736,7 +723,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// </summary>
         /// <param name="list"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<ConsoSAMX_Rea> TransformeEnListObj(List<List<object>> list)
         {
             List<ConsoSAMX_Rea> lstconso = new List<ConsoSAMX_Rea>();

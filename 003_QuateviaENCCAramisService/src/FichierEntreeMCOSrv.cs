@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Quatevia.ENCC.Aramis.DOMAINE;
 using Quatevia.ENCC.AramisBase.Common;
 using Quatevia.ENCC.AramisBase.DOMAINE;
@@ -166,7 +165,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// found as is, otherwise upper-cased and left-padded with zeros. Returns an empty string
         /// and sets bBloquant when neither form is known.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected string ControlerIdentifiantPMSI(string finess, string ident, string ligne, int numeroligne,
             ref dsControle dsControl, ref bool bBloquant)
         {
@@ -210,7 +208,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// True when the facility code is one of the dialysis geographic facilities, or otherwise
         /// one of the codes from ListFinessGeoRSS.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected bool ControlerFinessAutorise(string finessAVerif)
         {
             if (_finessEnCoursIdentifiantSejour != EtabEnCours.FINESS ||
@@ -251,7 +248,6 @@ namespace Quatevia.ENCC.Aramis.Service
             get { return Nbligne; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void ValiderEtapFichier()
         {
             EtapeSrv servEtap = new EtapeSrv();
@@ -271,7 +267,6 @@ namespace Quatevia.ENCC.Aramis.Service
             menu.GererAffichageMenu();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void PreControlesAvantImportFichier(string nomFicOuDossier, string nomFichierDetailCSV)
         {
             // Importing with no import type chosen is refused before any folder or file is
@@ -290,13 +285,11 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Genere un nom unique (date et heure) pour le fichier detail des erreurs d'un controle
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GenererIdenticfiant()
         {
             return "DetailErreurs" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".csv";
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SupprimerDonneesFichierEntree(EnumEtape etapeEnCours)
         {
             try
@@ -336,7 +329,6 @@ namespace Quatevia.ENCC.Aramis.Service
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SuppressionToutesCharge()
         {
             try
@@ -376,7 +368,6 @@ namespace Quatevia.ENCC.Aramis.Service
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SupprimerTouteConso()
         {
             try
@@ -411,7 +402,6 @@ namespace Quatevia.ENCC.Aramis.Service
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FichierEntreeMCOSrv()
         {
             // The input-file folder is the facility path followed by the FICIN application

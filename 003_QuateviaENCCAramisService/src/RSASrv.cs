@@ -20,7 +20,6 @@ namespace Quatevia.ENCC.Aramis.Service
          /// <summary>
          /// Description : Création table RSA
          /// </summary>
-         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
          private void CreationTableRSA()
          {
              try
@@ -48,7 +47,6 @@ namespace Quatevia.ENCC.Aramis.Service
          /// <summary>
          /// Description : Drop table RSA
          /// </summary>
-         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
          public void SupprimerTableRSA()
          {
             try
@@ -70,7 +68,6 @@ namespace Quatevia.ENCC.Aramis.Service
          /// <summary>
          /// Description : Création des index de la table RSA
          /// </summary>
-         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
          public void CreationIndexRSA()
          {
              try
@@ -92,7 +89,6 @@ namespace Quatevia.ENCC.Aramis.Service
          /// <summary>
          /// Description : Enregistrement des informations des RSA et RSA-UM
          /// </summary>
-         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
          public void EnregistrerRSAetUM(string nomFichierRSA,EtablissementGeo etabGeo)
          {
              StreamReader srFichierRSA = null;

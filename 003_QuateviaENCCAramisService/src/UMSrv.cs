@@ -20,7 +20,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Description : Création table RSA-UM
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void CreationTableUM()
         {
             try
@@ -47,7 +46,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Description : Drop table UM
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SupprimerTableUM()
         {
             try
@@ -65,7 +63,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Description : Creation table RSA-UM
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void CreationTable()
         {
             try
@@ -90,7 +87,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Description : Création des index de la table RSA-UM
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void CreationIndexRSA_UM()
         {
             try
@@ -109,7 +105,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Description : Enregistrement des informations des RSA_UM
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void EnregistrerRSA_UM(string LigneRSA)
         {
             try
@@ -185,7 +180,6 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Description : Vérifie l'existence d'un type d'autorisation d'UM de réanimation
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool ExisteTypeAutReanimation()
         {
             bool ret = false;
