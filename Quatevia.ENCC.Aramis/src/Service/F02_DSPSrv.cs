@@ -44,7 +44,7 @@ namespace Quatevia.ENCC.Aramis.Service
             _dsControl.FichierEnControl = new FichierImport(2, nomfichierOURep);
             // The same identifier names the working folder given to the pre-checks and the control
             // record saved in the finally block, so both refer to one run.
-            string identifiant = FichierEntreeMCOSrv.GenererIdenticfiant();
+            string identifiant = FichierEntreeMCOSrv.GenererIdentifiant();
             PreControlesAvantImportFichier(nomfichierOURep, _nomRepFichiers + identifiant);
             _lstParcoursPatient = new List<DSP>();
             _ListeDSP_Fichier_ParId = new Dictionary<string, List<DSP>>();

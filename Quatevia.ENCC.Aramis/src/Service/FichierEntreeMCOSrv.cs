@@ -285,7 +285,7 @@ namespace Quatevia.ENCC.Aramis.Service
         /// <summary>
         /// Genere un nom unique (date et heure) pour le fichier detail des erreurs d'un controle
         /// </summary>
-        public static string GenererIdenticfiant()
+        public static string GenererIdentifiant()
         {
             return "DetailErreurs" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".csv";
         }
