@@ -72,7 +72,7 @@ namespace Quatevia.ENCC.Aramis
                 else
                     ViderAffichageParametrage();
 
-                colCoseSA.Width = 100;
+                colCodeSA.Width = 100;
                 colLibelle.Width = 450;
                 colTypeSA.Width = 100;
 
@@ -115,7 +115,7 @@ namespace Quatevia.ENCC.Aramis
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnParamArcahn_Click(object sender, EventArgs e)
+        private void btnParamArcanh_Click(object sender, EventArgs e)
         {
             try
             {
@@ -123,9 +123,9 @@ namespace Quatevia.ENCC.Aramis
                 // whose only backslash is the first character.
                 int lastBarIndex = txtParamArcanh.Text.LastIndexOf('\\');
                 if (lastBarIndex > 0 && Directory.Exists(txtParamArcanh.Text.Substring(0, lastBarIndex)))
-                    ofdParamArcahn.InitialDirectory = txtParamArcanh.Text.Substring(0, lastBarIndex);
-                if (ofdParamArcahn.ShowDialog(this) == DialogResult.OK)
-                    txtParamArcanh.Text = ofdParamArcahn.FileName;
+                    ofdParamArcanh.InitialDirectory = txtParamArcanh.Text.Substring(0, lastBarIndex);
+                if (ofdParamArcanh.ShowDialog(this) == DialogResult.OK)
+                    txtParamArcanh.Text = ofdParamArcanh.FileName;
 
                 // This runs even when the dialog is cancelled, so an existing path typed by hand
                 // also updates the last selected directory.
@@ -326,13 +326,13 @@ namespace Quatevia.ENCC.Aramis
         private System.Windows.Forms.Label lblFichierArcanh;
         private System.Windows.Forms.TextBox txtParamArcanh;
         private System.Windows.Forms.Button btnParamArcanh;
-        private System.Windows.Forms.OpenFileDialog ofdParamArcahn;
+        private System.Windows.Forms.OpenFileDialog ofdParamArcanh;
         private System.Windows.Forms.Button btnEnregistrer;
         private System.Windows.Forms.GroupBox gbParamTrouve;
         private System.Windows.Forms.Label lblTypeStructureValeur;
         private System.Windows.Forms.Label lblTypeStructure;
         private System.Windows.Forms.ListView listView1;
-        private System.Windows.Forms.ColumnHeader colCoseSA;
+        private System.Windows.Forms.ColumnHeader colCodeSA;
         private System.Windows.Forms.ColumnHeader colLibelle;
         private System.Windows.Forms.ColumnHeader colTypeSA;
         private System.Windows.Forms.Label lblListeSA;
@@ -353,13 +353,13 @@ namespace Quatevia.ENCC.Aramis
             this.lblFichierArcanh = new System.Windows.Forms.Label();
             this.txtParamArcanh = new System.Windows.Forms.TextBox();
             this.btnParamArcanh = new System.Windows.Forms.Button();
-            this.ofdParamArcahn = new System.Windows.Forms.OpenFileDialog();
+            this.ofdParamArcanh = new System.Windows.Forms.OpenFileDialog();
             this.btnEnregistrer = new System.Windows.Forms.Button();
             this.gbParamTrouve = new System.Windows.Forms.GroupBox();
             this.lblTypeStructureValeur = new System.Windows.Forms.Label();
             this.lblTypeStructure = new System.Windows.Forms.Label();
             this.listView1 = new System.Windows.Forms.ListView();
-            this.colCoseSA = new System.Windows.Forms.ColumnHeader();
+            this.colCodeSA = new System.Windows.Forms.ColumnHeader();
             this.colLibelle = new System.Windows.Forms.ColumnHeader();
             this.colTypeSA = new System.Windows.Forms.ColumnHeader();
             this.lblListeSA = new System.Windows.Forms.Label();
@@ -391,7 +391,7 @@ namespace Quatevia.ENCC.Aramis
             this.btnParamArcanh.Size = new System.Drawing.Size(38, 36);
             this.btnParamArcanh.TabIndex = 2;
             this.btnParamArcanh.UseVisualStyleBackColor = true;
-            this.btnParamArcanh.Click += new System.EventHandler(this.btnParamArcahn_Click);
+            this.btnParamArcanh.Click += new System.EventHandler(this.btnParamArcanh_Click);
 
             this.btnEnregistrer.Font = new System.Drawing.Font("", 9F);
             this.btnEnregistrer.Location = new System.Drawing.Point(662, 66);
@@ -438,7 +438,7 @@ namespace Quatevia.ENCC.Aramis
 
             this.listView1.AutoArrange = false;
             this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.colCoseSA,
+            this.colCodeSA,
             this.colLibelle,
             this.colTypeSA});
             this.listView1.Font = new System.Drawing.Font("", 9F);
@@ -451,7 +451,7 @@ namespace Quatevia.ENCC.Aramis
             this.listView1.UseCompatibleStateImageBehavior = false;
             this.listView1.View = System.Windows.Forms.View.Details;
 
-            this.colCoseSA.Text = "";
+            this.colCodeSA.Text = "";
             this.colLibelle.Text = "";
             this.colTypeSA.Text = "";
 
