@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
@@ -40,6 +41,18 @@ namespace Quatevia.ENCC.Aramis.Tests
             Assert.Equal(new[] { "931111;SAC", "932111;SAMT", "933111;SAT" }, NumerosSA());
             Assert.Equal("Clinique du parc", Etat.EtabEnCours.RaisonSociale);
             Assert.Equal(zip, Etat.EtabEnCours.FichierParam);
+
+            // Importé de nouveau par l'écran après l'identification des séjours et la correspondance
+            // UM/SAC : la correspondance, vidée, est à refaire.
+            EtapeSrv etapes = new EtapeSrv();
+            etapes.ValiderEtape(EnumEtape.D_IDENT_SEJ);
+            etapes.ValiderEtape(EnumEtape.E_UMSAC);
+            ucImportArcanh ecran = new ucImportArcanh();
+            ecran.Controls.Find("txtParamArcanh", true)[0].Text = zip;
+            Assert.Equal(new[] { "Information" }, Environnement.FermerDialogues(() => Environnement.Appeler(ecran, "btnEnregistrer_Click", null, EventArgs.Empty)));
+            Assert.True(etapes.RecupererEtape(EnumEtape.C_PARAM).Valide);
+            Assert.True(etapes.RecupererEtape(EnumEtape.D_IDENT_SEJ).Valide);
+            Assert.False(etapes.RecupererEtape(EnumEtape.E_UMSAC).Valide);
         }
 
         [Fact]

@@ -98,15 +98,18 @@ namespace Quatevia.ENCC.Aramis.Tests
             List<string> fenetres = null;
 
             // "Année 2017 complète", importée deux fois dans la même visite : le journal LEG proposé
-            // s'ouvre sur Oui, pas sur Non.
+            // s'ouvre sur Oui, pas sur Non ; l'identification des séjours faite entre les deux est à
+            // refaire.
             SurPlateforme(archive, copie =>
             {
                 fenetres = Environnement.FermerDialogues(() => Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty), DialogResult.Yes);
+                new EtapeSrv().ValiderEtape(EnumEtape.D_IDENT_SEJ);
                 fenetres.AddRange(Environnement.FermerDialogues(() => Environnement.Appeler(ecran, "btnImporter_Click", null, EventArgs.Empty), DialogResult.No));
             });
 
             Assert.Equal(new[] { "Doublons bloquants", "Message", "Anomalies LEG", "Doublons bloquants", "Message" }, fenetres);
             Assert.True(new EtapeSrv().RecupererEtape(EnumEtape.B_IMPORT).Valide);
+            Assert.False(new EtapeSrv().RecupererEtape(EnumEtape.D_IDENT_SEJ).Valide);
             Assert.Equal(new[] { "750000001;0000000001;SEJ1;1;ADM1", "750000001;0000000002;SEJ2;1;ADM2", "750000001;0000000003;SEJ3;1;ADM1" }, Lignes("SELECT ETABID, NRSS, FTSS, CATS, SAERSS FROM TRA ORDER BY NRSS"));
             Assert.Equal(new[] { "750000001;0000000001;;1;2;01", "750000001;0000000001;;2;3;03", "750000001;0000000002;;1;4;01", "750000001;0000000003;;1;1;01" }, Lignes("SELECT FINESS, NUMRSA, CodeTypeUM, numordreum, NbreJoursUM, CodeAutorisationUM FROM RSA_UM ORDER BY NUMRSA, numordreum"));
             Assert.Equal(3, Lignes("SELECT * FROM RSA WHERE CodeTypeUM = '07A'").Count);

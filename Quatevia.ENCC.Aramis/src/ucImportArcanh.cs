@@ -169,8 +169,8 @@ namespace Quatevia.ENCC.Aramis
 
                 ChargerDonneesParametrage();
 
-                // Marks the step valid. This first deletes any input data previously stored for
-                // this step.
+                // Marks the step valid and the later ones not valid. This first deletes any input
+                // data previously stored for this step.
                 GererEtapeApresControles(true);
 
                 if (_srvEtape.RecupererEtape(EnumEtape.C_PARAM).Valide)
@@ -282,8 +282,12 @@ namespace Quatevia.ENCC.Aramis
                 // invalidating always starts from empty data.
                 FichierEntreeMCOSrv.SupprimerDonneesFichierEntree(EnumEtape.C_PARAM);
 
-                if (EtapeValide)            
-                    _srvEtape.ValiderEtape(EnumEtape.C_PARAM);            
+                // L'import a vidé la correspondance UM/SAC : cette étape et les suivantes sont à refaire.
+                if (EtapeValide)
+                {
+                    _srvEtape.ValiderEtape(EnumEtape.C_PARAM);
+                    _srvEtape.DevaliderEtapeImportPMSIOUArcanh(EnumEtape.E_UMSAC);
+                }
                 else
                 {
                     // The fields are reset before Enregistrer so that the save at the end stores

@@ -820,9 +820,13 @@ namespace Quatevia.ENCC.Aramis
                 // Supprimer le répertoire de décompression
                 FichierEntreeMCOSrv.SupprimerDonneesFichierEntree(EnumEtape.B_IMPORT);
 
-                // Validation de l'étape de l'import PMSI
+                // Validation de l'étape de l'import PMSI ; l'import a vidé l'identification des
+                // séjours et la correspondance UM/SAC, ces étapes et les suivantes sont à refaire.
                 if (EtapeValide)
+                {
                     _srvEtape.ValiderEtape(EnumEtape.B_IMPORT);
+                    _srvEtape.DevaliderEtapeImportPMSIOUArcanh(EnumEtape.D_IDENT_SEJ);
+                }
                 else
                 {
                     _srvEtape.DevaliderEtapeImportPMSIOUArcanh(EnumEtape.B_IMPORT);
